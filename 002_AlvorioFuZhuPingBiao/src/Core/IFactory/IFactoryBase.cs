@@ -1,0 +1,62 @@
+using System;
+using System.Data;
+using Alvorio.FuZhu.PingBiao.Core.DB.DBHelper;
+using System.Data.Common;
+using System.Reflection;
+using Alvorio.FuZhu.PingBiao.Core.Json;
+using Alvorio.FuZhu.PingBiao.Core.Global;
+
+namespace Alvorio.FuZhu.PingBiao.Core.IFactory
+{
+    /// <summary>
+    /// 通过基础类属性，建立派生类
+    /// </summary>
+    public class IFactoryBase
+    {
+        /// <summary>
+        /// 通过类名生成类对象
+        /// </summary>
+        /// <param name="FolderName">文件夹名称</param>
+        /// <param name="ClassName">类</param>
+        /// <returns>返回类名的类对象</returns>
+        private Type CreateDataBase(string FolderName, string ClassName)
+        {
+            string Name = "";
+            Type BaseType = null;
+            bool IsInvalid = false;
+            Type ReturnAssembly = null;
+            //读取类
+            Name = ClassName.Replace(".BLL.", ".DAL." + FolderName) + ".";
+            BaseType = Type.GetType(Name);
+            IsInvalid = BaseType != null;
+            //是否能够读取
+            if (IsInvalid == false)
+            {
+                //无法读取时直接按类名读取
+                BaseType = Type.GetType(ClassName);
+            }
+            ReturnAssembly = BaseType;
+            return ReturnAssembly;
+        }
+        /// <summary>
+        /// 从JSON中建立一个类对象
+        /// </summary>
+        /// <param name="JsonObject">从前端传入的JSON对象</param>
+        /// <returns>指定类对象</returns>
+        protected object GetObjectByJsonBase(string JsonObject,string classname)
+        {
+            DataRow Data = Json.JsonHelper.JsonToDataRow(JsonObject);            
+            string FullName = Data["FullName"].ToString();
+            string MethodName = Data["METHODNAME"].ToString();
+            GlobalContent.DBPath = Data["DBPath"].ToString();
+            GlobalContent.DBType = new DBTypeCheck().ServiceSwitch(Data["DBType"].ToString());
+            GlobalContent.XiaQuCode = FullName;
+            GlobalContent.MethodName = MethodName;
+            //获取实现类
+            Type MyAssembly = CreateDataBase(FullName, classname);
+            MethodInfo Factory = MyAssembly.GetMethod(MethodName, new Type[] { typeof(string) });
+            object obj = Activator.CreateInstance(MyAssembly);
+            return Factory.Invoke(obj, new object[] { JsonObject });
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using CalroVo.AnBiao.Core.Model;
+using Aspose.Words;
+using Aspose.Words.Layout;
+using CalroVo.AnBiao.Core.BizHelper;
+
+namespace CalroVo.AnBiao.Bizlogic.CheckPoint
+{
+        [CheckMethod("Section", "Section", "", GlobalContext.CheckType.NONE)]
+        public class FooterDistanceCheckClass : CheckBase
+        {
+            public List<DocErrorPoint> rtnErrorMsgLst; 
+            /// <summary>
+            /// Returns null for any input, null document or section included, so callers get no
+            /// CheckMsg from this check.
+            /// </summary>
+            public override CheckMsg Check(string formatinfoId,  Document doc
+                , object checkObject, FormatInfo sectionInfo, LayoutCollector layoutCollector, int CatalogID)
+            {
+                return null;
+            }
+            /// <summary>
+            /// Makes no change to doc and returns null, whatever checkObject holds.
+            /// </summary>
+            public override CheckMsg Optimize(Document doc,  object checkObject, FormatInfo sectionInfo
+                , LayoutCollector layoutCollector, int CatalogID)
+            {
+                return null;
+            }
+            public override object GetCheckDetail(FormatInfo sectionInfo)
+            {   return null;
+            }
+        }
+    }

@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using Aspose.Words;
+using Aspose.Words.Layout;
+
+namespace CalroVo.AnBiao.Bizlogic.CheckPoint
+{
+    [CheckMethod("Section", "Section", "", CalroVo.AnBiao.Core.Model.GlobalContext.CheckType.NONE, false)]
+    public class HeaderAndFooterAllowCheckClass : CheckBase
+    {
+        public override CheckMsg Check(string key, Document doc, object appArgs, CalroVo.AnBiao.Core.Model.FormatInfo formatInfo, LayoutCollector layoutCollector, int pageWordCount)
+        {
+            // Returns null for every input, so callers must handle a null CheckMsg.
+            return null;
+        }
+
+        public override CheckMsg Optimize(Document doc, object appArgs, CalroVo.AnBiao.Core.Model.FormatInfo formatInfo, LayoutCollector layoutCollector, int pageWordCount)
+        {
+            // Returns null and does not modify doc.
+            return null;
+        }
+
+        public override object GetCheckDetail(CalroVo.AnBiao.Core.Model.FormatInfo formatInfo)
+        {
+            return null;
+        }
+
+        public bool CheckFooterErrorExist(string key, HeaderFooter hd, bool needCenter, out CalroVo.AnBiao.Core.Model.DocErrorPoint tempError, CalroVo.AnBiao.Core.Model.FormatInfo formatInfo, LayoutCollector layoutCollector)
+        {
+            tempError = null;
+            // Returns true with tempError null for any input, so a true result must not be taken
+            // to mean tempError holds an error point.
+            return true;
+        }
+
+        /// <summary>
+        /// Not assigned in this class; holds null until set from outside.
+        /// </summary>
+        public List<CalroVo.AnBiao.Core.Model.DocErrorPoint> rtnErrorMsgLst;
+    }
+}

@@ -1,0 +1,30 @@
+using Aspose.Words;
+using System;
+using Aspose.Words.Tables;
+using System.Xml.XPath;
+using Aspose.Words.Layout;
+using System.Web.UI.WebControls;
+using System.Web.WebPages;
+using System.Web.UI;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using CalroVo.AnBiao.Core.Model;
+
+namespace CalroVo.AnBiao.Bizlogic.CheckPoint
+{
+    [CheckMethod("TableRun", "TableRun", "", GlobalContext.CheckType.NONE, false)]
+    public  class TableRunFontBothEAndWCheckClass : CheckBase
+    {
+        public override CheckMsg Check(string CheckItemCLSID, Document doc, Object objPara, FormatInfo formatInfoPara, LayoutCollector layoutCollector, int noteIndexPara)
+        {
+            return null;
+        }
+
+        public override CheckMsg Optimize(Document doc, Object objPara, FormatInfo formatInfoPara, LayoutCollector layoutCollector, int noteIndexPara)
+        {
+            return null;
+        }
+
+        public override Object GetCheckDetail(FormatInfo formatInfoPara) { return null; }
+    }
+}
