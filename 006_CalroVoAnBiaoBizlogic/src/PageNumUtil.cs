@@ -3,7 +3,6 @@ using Aspose.Words.Comparing;
 using Aspose.Words.Fields;
 using Aspose.Words.Layout;
 using Aspose.Words.Tables;
-using EpSignature.epsignature.textsimilarity.model;
 using CalroVo.AnBiao.Core.Model;
 using CalroVo.AnBiao.Utils;
 using System;

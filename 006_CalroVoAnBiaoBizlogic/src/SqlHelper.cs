@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
-using Npgsql;
-using MySql.Data.MySqlClient;
 using System.Data;
 using Aspose.Words;
 using Newtonsoft.Json;

@@ -2,6 +2,7 @@ using Microsoft.CSharp.RuntimeBinder;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Net;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
@@ -24,8 +25,8 @@ namespace CalroVo.Update.Bizlogic
         //客户端
         protected WebClient _client;
         /// <summary>
-        /// Base address for requests; it stays empty in both constructors, so GetUserArea logs and
-        /// returns an empty dictionary unless a subclass sets it.
+        /// Base address for requests, read from the "updateurl" appSetting in both constructors; when
+        /// it is missing, GetUserArea logs and returns an empty dictionary.
         /// </summary>
         protected string _restUrl;    //URI
         private string _validateData;    //验证密钥
@@ -46,7 +47,7 @@ namespace CalroVo.Update.Bizlogic
         /// </summary>
         private Service_BaseForUp()
         {
-            _restUrl = "";    //URI
+            _restUrl = ConfigurationManager.AppSettings["updateurl"] ?? "";    //URI
             _validateData = "<SECRET>";    //验证密钥
             _task = null;
             _arguments = null;
@@ -73,7 +74,7 @@ namespace CalroVo.Update.Bizlogic
         /// <param name="arguments">参数</param>
         public Service_BaseForUp(Dictionary<string, object> arguments)
         {
-            _restUrl = ""; //调用地址
+            _restUrl = ConfigurationManager.AppSettings["updateurl"] ?? ""; //调用地址
             _validateData = "<SECRET>";    //验证密钥
             _task = null;
             _arguments = null;

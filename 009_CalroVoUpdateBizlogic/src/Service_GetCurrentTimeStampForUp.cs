@@ -36,8 +36,7 @@ namespace CalroVo.Update.Bizlogic
             //实例化
             try
             {
-                // _restUrl is still empty from the base constructor, so this posts to the relative
-                // path "/GetLastPubTicks".
+                // _restUrl comes from the base constructor's "updateurl" setting.
                 string result = _client.UploadString(_restUrl + "/GetLastPubTicks", "POST");
 
                 // The client is single-use; a second call on this instance would dereference null

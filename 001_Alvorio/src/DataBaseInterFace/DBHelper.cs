@@ -57,7 +57,7 @@ namespace DataBaseInterFace
                 // The factory and connection are rebuilt on every call, so calling Open again (as
                 // ExecuteDataTable does) replaces the previous connection object without closing
                 // it.
-                this.dbFactory = DbHelperFactory.GetDbProviderFactory(providerType);
+                this.dbFactory = DAL.DbProviderFactoryLoader.GetFactory(providerType);
 
                 this.conn = dbFactory.CreateConnection();
                 this.conn.ConnectionString = this.ConnectionString;

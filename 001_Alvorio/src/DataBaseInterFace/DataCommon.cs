@@ -8,7 +8,6 @@ using Alvorio.ImportMem;
 using System.Linq.Expressions;
 using System.Linq.Dynamic;
 using System.Reflection;
-using DataBaseInterFace.Model.GcData;
 namespace DataBaseInterFace
 {
     /// <summary>
@@ -505,7 +504,7 @@ namespace DataBaseInterFace
                 if (!String.IsNullOrEmpty(paraStr))
                     arr = paraStr.Split('|', ':');
                 Func<DataBaseInterFace.Model.Dwgc, bool> filterFun
-                    = DynamicExpression.ParseLambda<DataBaseInterFace.Model.Dwgc, bool>(filterStr, arr).Compile();
+                    = System.Linq.Dynamic.DynamicExpression.ParseLambda<DataBaseInterFace.Model.Dwgc, bool>(filterStr, arr).Compile();
                 filterLambdaDic_Dwgc.Add(key, filterFun);
             }
             return filterLambdaDic_Dwgc[key];
@@ -523,7 +522,7 @@ namespace DataBaseInterFace
                 if (!String.IsNullOrEmpty(paraStr))
                     arr = paraStr.Split('|', ':');
                 Func<DataBaseInterFace.Model.QingBiaoData, bool> filterFun
-                    = DynamicExpression.ParseLambda<DataBaseInterFace.Model.QingBiaoData, bool>(filterStr, arr).Compile();
+                    = System.Linq.Dynamic.DynamicExpression.ParseLambda<DataBaseInterFace.Model.QingBiaoData, bool>(filterStr, arr).Compile();
                 filterLambdaDic.Add(key, filterFun);
             }
             return filterLambdaDic[key];
@@ -552,7 +551,7 @@ namespace DataBaseInterFace
                 if (!String.IsNullOrEmpty(paraStr))
                     arr = paraStr.Split('|', ':');
                 Func<DataBaseInterFace.Model.Dwgc, decimal> propFun
-                    = DynamicExpression.ParseLambda<DataBaseInterFace.Model.Dwgc, decimal>(filterStr, arr).Compile();
+                    = System.Linq.Dynamic.DynamicExpression.ParseLambda<DataBaseInterFace.Model.Dwgc, decimal>(filterStr, arr).Compile();
                 PropDwgcDic.Add(key, propFun);
             }
             return PropDwgcDic[key];
@@ -573,7 +572,7 @@ namespace DataBaseInterFace
                 if (!String.IsNullOrEmpty(paraStr))
                     arr = paraStr.Split('|', ':');
                 Func<DataBaseInterFace.Model.QingBiaoData, decimal> propFun
-                    = DynamicExpression.ParseLambda<DataBaseInterFace.Model.QingBiaoData, decimal>(filterStr, arr).Compile();
+                    = System.Linq.Dynamic.DynamicExpression.ParseLambda<DataBaseInterFace.Model.QingBiaoData, decimal>(filterStr, arr).Compile();
                 PropLamdaDic.Add(key, propFun);
             }
             return PropLamdaDic[key];
@@ -600,7 +599,7 @@ namespace DataBaseInterFace
                     arr = paraStr.Split('|', ':');
                 }
                 var stringFun
-                    = DynamicExpression.ParseLambda<DataBaseInterFace.Model.XmData, string>(keyStr, arr).Compile();
+                    = System.Linq.Dynamic.DynamicExpression.ParseLambda<DataBaseInterFace.Model.XmData, string>(keyStr, arr).Compile();
                 StrDicLambdaXm.Add(key, stringFun);
             }
             return StrDicLambdaXm[key];
@@ -620,7 +619,7 @@ namespace DataBaseInterFace
                     arr = paraStr.Split('|', ':');
                 }
                 var stringFun
-                    = DynamicExpression.ParseLambda<DataBaseInterFace.Model.Dwgc, string>(propStr, arr).Compile();
+                    = System.Linq.Dynamic.DynamicExpression.ParseLambda<DataBaseInterFace.Model.Dwgc, string>(propStr, arr).Compile();
                 StrDicLambda_Dwgc.Add(key, stringFun);
             }
             return StrDicLambda_Dwgc[key];
@@ -641,7 +640,7 @@ namespace DataBaseInterFace
                     arr = paraStr.Split('|', ':');
                 }
                 var stringFun
-                    = DynamicExpression.ParseLambda<DataBaseInterFace.Model.QingBiaoData, string>(propStr, arr).Compile();
+                    = System.Linq.Dynamic.DynamicExpression.ParseLambda<DataBaseInterFace.Model.QingBiaoData, string>(propStr, arr).Compile();
                 StrDicLambda.Add(key, stringFun);
             }
             return StrDicLambda[key];
@@ -662,7 +661,7 @@ namespace DataBaseInterFace
             {
 
                 var stringFun
-                    = DynamicExpression.ParseLambda<DataBaseInterFace.Model.QingBiaoData, List<DataBaseInterFace.Model.QingBiaoData>>(propStr).Compile();
+                    = System.Linq.Dynamic.DynamicExpression.ParseLambda<DataBaseInterFace.Model.QingBiaoData, List<DataBaseInterFace.Model.QingBiaoData>>(propStr).Compile();
                 ChildsDicLambda.Add(key, stringFun);
             }
             return ChildsDicLambda[key];
@@ -685,7 +684,7 @@ namespace DataBaseInterFace
                     arr = paraStr.Split('|', ':');
                 }
                 var stringFun
-                    = DynamicExpression.ParseLambda<DataBaseInterFace.Model.Dwgc, object>(propStr, arr).Compile();
+                    = System.Linq.Dynamic.DynamicExpression.ParseLambda<DataBaseInterFace.Model.Dwgc, object>(propStr, arr).Compile();
                 ListDicLambda.Add(key, stringFun);
             }
             return ListDicLambda[key];

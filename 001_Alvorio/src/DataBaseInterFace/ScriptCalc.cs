@@ -84,11 +84,13 @@ namespace DataBaseInterFace
                 else if (IsRelatOpt(Expression[i]))
                 {
                     string p2 = Expression[i].ToString();
-                    if (ss.Count > 0)
+                    while (ss.Count > 0)
                     {
                         string p1 = ss.Peek();
                         if (p1 != "(" && !IsSuper(p2, p1))
                             outS += ss.Pop() + "|";
+                        else
+                            break;
                     }
                     ss.Push(p2);
                     i++;
@@ -200,19 +202,8 @@ namespace DataBaseInterFace
         }
         private static bool IsSuper(string p2, string p1)
         {
-            if (p2 == "*" && p1 == "/")
-            {
-                return true;
-            }
-            else if (p2 == "*" && p1 == "-")
-            {
-                return true;
-            }
-            else if (p2 == "+" && p1 == "/")
-            {
-                return true;
-            }
-            else if (p2 == "+" && p1 == "-")
+            //p2 优先级高于栈顶 p1 时才不出栈：乘除高于加减，同级从左到右
+            if ((p2 == "*" || p2 == "/") && (p1 == "+" || p1 == "-"))
             {
                 return true;
             }

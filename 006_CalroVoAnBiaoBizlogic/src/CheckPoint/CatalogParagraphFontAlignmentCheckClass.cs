@@ -5,7 +5,6 @@ using Aspose.Words.Markup;
 using Aspose.Words.Notes;
 using Aspose.Words.Tables;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.StringTool;
 using System;
 using System.Collections.Generic;
 using static CalroVo.AnBiao.Core.Model.GlobalContext;

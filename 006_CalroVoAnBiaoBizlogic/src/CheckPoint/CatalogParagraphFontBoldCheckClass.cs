@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Xml;
 using Aspose.Words.Markup;
-using BizLogicLib.InternalLogic.PreCheckControl;
-using CommonLib;
 using Aspose.Words;
 using Aspose.Words.Drawing;
 using Aspose.Words.Fields;

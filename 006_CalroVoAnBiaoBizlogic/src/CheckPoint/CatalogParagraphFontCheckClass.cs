@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using Aspose.Words.Markup;
-using BizLogicLib.InternalLogic.PreCheckControl;
-using CommonLib;
-using Common;
 using Aspose.Words;
 using Aspose.Words.Drawing;
 using Aspose.Words.Fields;

@@ -9,25 +9,16 @@ using static CalroVo.AnBiao.Core.Model.GlobalContext;
 using System.Security.Cryptography.X509Certificates;
 using Aspose.Words.Lists;
 using System.Data.SqlTypes;
-using Npgsql;
 using System.Drawing;
 using System.Security.Policy;
-using EpSignature;
 using CalroVo.AnBiao.Bizlogic.CheckPoint;
 using System.ComponentModel.Design;
 using Microsoft.Win32;
 using static CalroVo.AnBiao.Bizlogic.CheckPoint.BodyShadowCheckClass;
 using CalroVo.AnBiao.Enums;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Bizlogic.Utils;
-using CalroVo.AnBiao.Dao;
-using CalroVo.AnBiao.Core.Helper.DocRuleHelpers;
 using Font = Aspose.Words.Font;
 using CalroVo.AnBiao.Core.Helper;
-using DmProvider;
-using CalroVo.AnBiao.Core.Helper.Validators;
-using CalroVo.AnBiao.Core.Model.Constants;
-using CalroVo.AnBiao.Core.Model.CheckMsg;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

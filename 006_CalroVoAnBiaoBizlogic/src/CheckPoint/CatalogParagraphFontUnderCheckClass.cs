@@ -3,13 +3,10 @@ using Aspose.Words.Layout;
 using Aspose.Words.Markup;
 using Aspose.Words.Tables;
 using Newtonsoft.Json;
-using CalroVo.AnBiao.AOP;
 using CalroVo.AnBiao.Bizlogic.CheckPoint;
 using CalroVo.AnBiao.Core;
-using CalroVo.AnBiao.Core.Logs;
 using CalroVo.AnBiao.Core.Model;
 using CalroVo.AnBiao.Core.Utils;
-using CalroVo.AnBiao.LogsCheck;
 using System.Collections.Generic;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint

@@ -1,5 +1,4 @@
 using Aspose.Words;
-using CalroVo.AnBiao.Bizlogic.Rule;
 using CalroVo.AnBiao.Core.Common;
 using CalroVo.AnBiao.Core.Model;
 using System.Collections.Generic;

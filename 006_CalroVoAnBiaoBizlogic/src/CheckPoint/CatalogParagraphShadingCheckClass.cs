@@ -7,11 +7,8 @@ using Aspose.Words.Layout;
 using Aspose.Words.Lists;
 using Aspose.Words.Markup;
 using Aspose.Words.Tables;
-using CalroVo.AnBiao.Bizlogic.Rule;
-using CalroVo.AnBiao.Bizlogic.SignLogLogic;
 using CalroVo.AnBiao.Core.Common;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.UI.FileDecrypt;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

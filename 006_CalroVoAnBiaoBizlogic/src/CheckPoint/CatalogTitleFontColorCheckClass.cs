@@ -10,7 +10,6 @@ using Aspose.Words.Drawing;
 using Aspose.Words.Fields;
 using Aspose.Words.Lists;
 using static CalroVo.AnBiao.Core.Model.GlobalContext;
-using CalroVo.AnBiao.Bizlogic.CheckPoint.Checker.Line_Spacing;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

@@ -4,12 +4,7 @@ using Aspose.Words;
 using Aspose.Words.Layout;
 using Aspose.Words.Markup;
 using Newtonsoft.Json;
-using CalroVo.AnBiao.Bizlogic.Business;
-using CalroVo.AnBiao.Bizlogic.TOCSearch;
 using CalroVo.AnBiao.Bizlogic.Utility;
-using CalroVo.AnBiao.CheckPointBase;
-using CalroVo.AnBiao.CheckPointBase.Attributions;
-using CalroVo.AnBiao.Core.DALI.Entity;
 using CalroVo.AnBiao.Core.Model;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint

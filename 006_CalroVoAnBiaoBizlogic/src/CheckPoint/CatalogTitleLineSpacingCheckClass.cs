@@ -1,10 +1,5 @@
 using Aspose.Words;
-using CalroVo.AnBiao.Bizlogic.Business;
-using CalroVo.AnBiao.Bizlogic.TOCSearch;
 using CalroVo.AnBiao.Bizlogic.Utility;
-using CalroVo.AnBiao.CheckPointBase;
-using CalroVo.AnBiao.CheckPointBase.Attributions;
-using CalroVo.AnBiao.Core.DALI.Entity;
 using CalroVo.AnBiao.Core.Model;
 using System.Collections.Generic;
 using Aspose.Words.Layout;

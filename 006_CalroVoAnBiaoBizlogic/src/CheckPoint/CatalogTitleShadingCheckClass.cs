@@ -5,7 +5,6 @@ using CalroVo.AnBiao.Core.Model;
 using CalroVo.AnBiao.Utils;
 using System.Collections.Generic;
 using static CalroVo.AnBiao.Core.Model.GlobalContext;
-using CalroVo.AnBiao.ErrorMsg;
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {
 /// <summary>

@@ -4,7 +4,6 @@ using Aspose.Words.Layout;
 using Aspose.Words.Tables;
 using CalroVo.AnBiao.Core;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.ErrorMsg;
 using CalroVo.AnBiao.Utils;
 using static CalroVo.AnBiao.Core.Model.GlobalContext;
 

@@ -1,5 +1,4 @@
 using CalroVo.AnBiao.Bizlogic;
-using CalroVo.AnBiao.Core.Interface;
 using CalroVo.AnBiao.Core.Model;
 using Aspose.Words;
 using Aspose.Words.Layout;

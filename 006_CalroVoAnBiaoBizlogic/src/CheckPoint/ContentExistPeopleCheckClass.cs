@@ -2,7 +2,6 @@ using Aspose.Words;
 using Aspose.Words.Drawing;
 using Aspose.Words.Layout;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Util.Common;
 using CalroVo.AnBiao.Util;
 using System;
 using System.Collections.Generic;

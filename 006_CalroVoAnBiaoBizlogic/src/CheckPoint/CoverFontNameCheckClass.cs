@@ -5,8 +5,6 @@ using Aspose.Words.Layout;
 using Aspose.Words.Notes;
 using Aspose.Words.Math;
 using Aspose.Words.Tables;
-using CalroVo.AnBiao.Bizlogic.CheckPoint.Common;
-using CalroVo.AnBiao.Bizlogic.FormatCheck;
 using CalroVo.AnBiao.Core.Model;
 using CalroVo.AnBiao.Core.Utils;
 

@@ -8,14 +8,8 @@ using Aspose.Words.Math;
 using Aspose.Words.Notes;
 using Aspose.Words.Rendering;
 using Aspose.Words.Tables;
-using CalroVo.AnBiao.Bizlogic.CheckFormatClass;
-using CalroVo.AnBiao.Bizlogic.CheckPoint.Common;
-using CalroVo.AnBiao.Bizlogic.FormatCheck;
-using CalroVo.AnBiao.Core.Extension;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.OptConsole;
 using CalroVo.AnBiao.Core.Utils;
-using CalroVo.AnBiao.Core.Utils.Ocr;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

@@ -4,11 +4,8 @@ using Aspose.Words;
 using Aspose.Words.Drawing;
 using Aspose.Words.Layout;
 using Aspose.Words.Tables;
-using CalroVo.AnBiao.Bizlogic.CheckPoint.Common;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.OptConsole;
 using CalroVo.AnBiao.Core.Utils;
-using CalroVo.AnBiao.Core.Utils.Ocr;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {  

@@ -1,8 +1,6 @@
 using Aspose.Words;
 using Aspose.Words.Layout;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.Util;
-using CalroVo.Util.BaseHelper;
 using System.Collections.Generic;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint

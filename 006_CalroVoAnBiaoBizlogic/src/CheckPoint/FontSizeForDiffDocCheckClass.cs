@@ -2,7 +2,6 @@ using Aspose.Words;
 using Aspose.Words.Layout;
 using Aspose.Words.Saving;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.Utility;
 using System.Collections.Generic;
 using static CalroVo.AnBiao.Core.Model.GlobalContext;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using CalroVo.AnBiao.Core.Model;
 using Aspose.Words;
 using Aspose.Words.Layout;
-using CalroVo.AnBiao.Core.BizHelper;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

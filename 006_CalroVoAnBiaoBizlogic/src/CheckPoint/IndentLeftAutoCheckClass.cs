@@ -1,7 +1,5 @@
 using CalroVo.AnBiao.Core;
-using CalroVo.AnBiao.Core.Bizlogic.CheckBaseData;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.Util;
 using System.Collections.Generic;
 using Aspose.Words;
 using Aspose.Words.Layout;

@@ -1,7 +1,6 @@
     using Aspose.Words;
     using Aspose.Words.Layout;
     using Aspose.Words.Tables;
-    using AutoCheck.Main.Mod.Bizlogic.Word;
     using CalroVo.AnBiao.Bizlogic.CheckPoint;
     using CalroVo.AnBiao.Core.Model;
 

@@ -1,28 +1,11 @@
 using Aspose.Words;
 using Aspose.Words.Layout;
-using Oscar.Attributes;
-using Oscar.Data;
 using CalroVo.AnBiao.Core;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.Util;
 using CalroVo.AnBiao.Bizlogic.CheckPoint;
-using CalroVo.AnBiao.Core.Service;
-using CalroVo.Core.Util;
-using CalroVo.AnBiao.App.Share;
 using System.Windows;
-using CalroVo.AnBiao.Core.Model.WpsParam;
-using EpSignature;
 using Newtonsoft.Json;
-using Oscar.Data.Interface;
-using Oscar.Data.Util;
-using CalroVo.AnBiao.Core.Model.CheckParam.GBT;
-using CalroVo.Core.Util.TimeTrace;
 using Aspose.Words.Fields;
-using CalroVo.AnBiao.Core.FormatMethod.Base;
-using CalroVo.AnBiao.Core.Util.Log;
-using CalroVo.AnBiao.Core.Callback.Interface;
-using CalroVo.AnBiao.Core.Exceptions;
-using CalroVo.TemplateModel;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

@@ -2,16 +2,13 @@ using Aspose.Words;
 using Aspose.Words.Fields;
 using Aspose.Words.Layout;
 using Aspose.Words.Lists;
-using CalroVo.AnBiao.Bizlogic.DocProcess;
-using CalroVo.AnBiao.Bizlogic.ExportRpt;
-using CalroVo.AnBiao.Bizlogic.ModifyToc;
-using CalroVo.AnBiao.Core.Log;
 using CalroVo.AnBiao.Core.Model;
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.RegularExpressions;
+using CalroVo.Bizlogic.QingBiaoEntity;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

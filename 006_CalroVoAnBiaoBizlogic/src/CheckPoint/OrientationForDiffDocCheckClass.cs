@@ -1,7 +1,6 @@
 using Aspose.Words;
 using Aspose.Words.Layout;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Bizlogic.TableRegion;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

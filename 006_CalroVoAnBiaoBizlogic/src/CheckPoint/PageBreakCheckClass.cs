@@ -5,7 +5,6 @@ using Aspose.Words.Tables;
 using Aspose.Words.Layout;
 
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Bizlogic.Utils;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

@@ -1,7 +1,6 @@
 using System.Timers;
 using CalroVo.AnBiao.Core.Model;
 using CalroVo.AnBiao.Util;
-using CalroVo.AnBiao.Core.ServiceAPI;
 using Aspose.Words;
 using Aspose.Words.Tables;
 using Aspose.Words.Reporting;

@@ -2,8 +2,7 @@ using Aspose.Words;
 using Aspose.Words.Layout;
 using CalroVo.AnBiao.Core.Common;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.Model.GlobalContext;
-using CalroVo.Common.com;
+using static CalroVo.AnBiao.Core.Model.GlobalContext;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

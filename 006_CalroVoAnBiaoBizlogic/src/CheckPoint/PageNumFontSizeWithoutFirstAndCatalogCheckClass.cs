@@ -3,8 +3,7 @@ using Aspose.Words.Fields;
 using Aspose.Words.Layout;
 using CalroVo.AnBiao.Core.Common;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.Model.GlobalContext;
-using CalroVo.Common.com;
+using static CalroVo.AnBiao.Core.Model.GlobalContext;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

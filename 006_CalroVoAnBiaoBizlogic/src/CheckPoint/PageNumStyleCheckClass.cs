@@ -4,7 +4,6 @@ using Aspose.Words;
 using System.Text.RegularExpressions;
 using Aspose.Words.Fields;
 using Aspose.Words.Layout;
-using CalroVo.AnBiao.Core.Bizlogic;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

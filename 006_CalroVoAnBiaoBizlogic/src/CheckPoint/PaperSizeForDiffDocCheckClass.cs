@@ -2,8 +2,6 @@ using CalroVo.AnBiao.Core.Method;
 using Aspose.Words;
 using CalroVo.AnBiao.Core.Model;
 using Aspose.Words.Layout;
-using CalroVo.AnBiao.Core.Control;
-using CalroVo.AnBiao.Core.Model.BizResult;
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {
     /// <summary>

@@ -1,11 +1,8 @@
 using Aspose.Words.Layout;
 using Aspose.Words;
 using CalroVo.AnBiao.Core.Method;
-using CalroVo.AnBiao.Core.Config;
 using System.Windows.Forms;
-using CalroVo.AnBiao.Core.Control;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.Model.BizResult;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

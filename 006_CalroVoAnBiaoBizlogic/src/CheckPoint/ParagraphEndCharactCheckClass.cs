@@ -1,9 +1,6 @@
-using CalroVo.AnBiao.Core.Config;
 using CalroVo.AnBiao.Core.Model;
 using Aspose.Words;
 using CalroVo.AnBiao.Core.Method;
-using CalroVo.AnBiao.Core.Control;
-using CalroVo.AnBiao.Core.Model.BizResult;
 using Aspose.Words.Layout;
 using System.Windows.Forms;
 

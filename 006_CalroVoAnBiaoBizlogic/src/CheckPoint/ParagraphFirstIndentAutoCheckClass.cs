@@ -1,10 +1,7 @@
 using System.Collections.Generic;
-using CalroVo.AnBiao.Core.Config;
 using CalroVo.AnBiao.Core.Model;
 using Aspose.Words;
 using CalroVo.AnBiao.Core.Method;
-using CalroVo.AnBiao.Core.Control;
-using CalroVo.AnBiao.Core.Model.BizResult;
 using Aspose.Words.Layout;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint

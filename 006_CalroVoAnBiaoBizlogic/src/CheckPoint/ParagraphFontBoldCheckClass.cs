@@ -4,8 +4,6 @@ using Aspose.Words.Lists;
 using Aspose.Words.Tables;
 using CalroVo.AnBiao.Bizlogic.Util;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.Util;
-using CalroVo.AnBiao.Core.Util.JsonFormatter;
 using System;
 using System.Collections.Generic;
 using System.Linq;

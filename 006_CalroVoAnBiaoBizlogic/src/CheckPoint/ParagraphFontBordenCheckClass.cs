@@ -2,7 +2,6 @@ using Aspose.Words;
 using Aspose.Words.Layout;
 using CalroVo.AnBiao.Bizlogic.Util;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.Util;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -8,14 +8,8 @@ using Paragraph = Aspose.Words.Paragraph;
 using static CalroVo.AnBiao.Core.Config.EpEnum.DocConst;
 using System.Text.RegularExpressions;
 using Aspose.Words.Lists;
-using CalroVo.AnBiao.Bizlogic.Util.Sysconfig;
-using CalroVo.AnBiao.Core.Container;
-using CalroVo.AnBiao.Core.Config;
-using CalroVo.AnBiao.Core.Model.Sysconfig;
 using static CalroVo.AnBiao.Core.Config.EpEnum.InterfaceConst;
-using CalroVo.AnBiao.Interface;
 using Aspose.Words.Tables;
-using CalroVo.AnBiao.Core.Util;
 using static Aspose.Words.Drawing.Charts.ChartDataLabelCollection;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint

@@ -1,7 +1,6 @@
 using Aspose.Words;
 using Aspose.Words.Layout;
 using Newtonsoft.Json;
-using CalroVo.AnBiao.Bizlogic.Common;
 using CalroVo.AnBiao.Core.Common;
 using CalroVo.AnBiao.Core.Model;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using Aspose.Words;
 using Aspose.Words.Layout;
-using CalroVo.AnBiao.Bizlogic.Common;
 using CalroVo.AnBiao.Core.Common;
 using CalroVo.AnBiao.Core.Model;
 using System.Collections.Generic;

@@ -2,10 +2,7 @@ using Aspose.Words;
 using Aspose.Words.Layout;
 using Aspose.Words.Tables;
 using CalroVo.AnBiao.Bizlogic.Utility;
-using CalroVo.AnBiao.Core.DAO;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.Model.CComparer;
-using CalroVo.AnBiao.Core.Utility;
 using System.Collections.Generic;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint

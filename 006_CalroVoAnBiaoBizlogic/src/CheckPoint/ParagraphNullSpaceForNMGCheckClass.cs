@@ -5,7 +5,6 @@ using Aspose.Words;
 using Aspose.Words.Drawing;
 using Aspose.Words.Layout;
 
-using CalroVo.AnBiao.Core.Extensions;
 using CalroVo.AnBiao.Core.Helper;
 using CalroVo.AnBiao.Core.Model;
 

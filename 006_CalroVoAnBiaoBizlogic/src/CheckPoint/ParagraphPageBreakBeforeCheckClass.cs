@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Aspose.Words;
 using Aspose.Words.Layout;
 
-using CalroVo.AnBiao.Core.Extensions;
 using CalroVo.AnBiao.Core.Helper;
 using CalroVo.AnBiao.Core.Model;
 

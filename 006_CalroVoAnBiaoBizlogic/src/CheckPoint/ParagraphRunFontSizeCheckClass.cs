@@ -2,8 +2,6 @@ using Aspose.Words;
 using Aspose.Words.Layout;
 using Aspose.Words.Tables;
 using Newtonsoft.Json;
-using CalroVo.AnBiao.Business;
-using CalroVo.AnBiao.Core.Language;
 using CalroVo.AnBiao.Core.Method;
 using CalroVo.AnBiao.Core.Model;
 using CalroVo.AnBiao.Core.Utils;

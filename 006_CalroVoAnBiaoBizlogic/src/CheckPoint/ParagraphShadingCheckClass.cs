@@ -5,15 +5,9 @@ using Aspose.Words;
 using Aspose.Words.Drawing;
 using Aspose.Words.Layout;
 using Aspose.Words.Tables;
-using CalroVo.AnBiao.Business;
 using static CalroVo.AnBiao.Core.Model.ErrorType;
-using CalroVo.AnBiao.Core.Utils.AnBiao.Wd;
 using Newtonsoft.Json;
-using CalroVo.AnBiao.Core.Language;
-using CalroVo.AnBiao.Business.SpecialChapterCheck;
 using CalroVo.AnBiao.Core.Method;
-using CalroVo.AnBiao.Core.Components;
-using CalroVo.AnBiao.Core.Model.BaseType;
 using CalroVo.AnBiao.Core.Utils;
 using static CalroVo.AnBiao.Core.Model.GlobalContext;
 

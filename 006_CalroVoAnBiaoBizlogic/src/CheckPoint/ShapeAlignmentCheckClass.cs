@@ -4,7 +4,6 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
     using Aspose.Words.Drawing;
     using Aspose.Words.Layout;
     using CalroVo.AnBiao.Core;
-    using CalroVo.AnBiao.Core.Interface;
     using CalroVo.AnBiao.Core.Model;
     using System;
 

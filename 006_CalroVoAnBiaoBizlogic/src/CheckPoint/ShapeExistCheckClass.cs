@@ -5,7 +5,6 @@ using Aspose.Words.Drawing;
 using Aspose.Words.Layout;
 
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.Interface;
 using CalroVo.AnBiao.Core;
 using CalroVo.AnBiao.Bizlogic.Util;
 

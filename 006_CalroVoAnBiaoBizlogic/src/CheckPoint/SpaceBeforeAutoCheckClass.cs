@@ -2,7 +2,7 @@ using Aspose.Words;
 using Aspose.Words.Layout;
 using CalroVo.AnBiao.Bizlogic.Util;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.Model.GlobalContext;
+using static CalroVo.AnBiao.Core.Model.GlobalContext;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

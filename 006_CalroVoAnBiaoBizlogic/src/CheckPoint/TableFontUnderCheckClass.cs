@@ -2,9 +2,6 @@ using Aspose.Words;
 using Aspose.Words.Layout;
 using Aspose.Words.Tables;
 using Newtonsoft.Json;
-using CalroVo.AnBiao.Bizlogic.Helpers;
-using CalroVo.AnBiao.Common.Helper;
-using CalroVo.AnBiao.Common.Logs;
 using CalroVo.AnBiao.Core.Model;
 using static Aspose.Words.Settings.Compatibility;
 

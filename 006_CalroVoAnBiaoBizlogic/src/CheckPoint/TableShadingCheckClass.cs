@@ -6,7 +6,6 @@ using System.Xml.XPath;
 using System.Windows.Documents;
 using Aspose.Words.Layout;
 using System.Web.UI.WebControls;
-using System.Web.WebPages;
 using System.Web.UI;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -4,7 +4,6 @@ using Aspose.Words.Tables;
 using System.Xml.XPath;
 using Aspose.Words.Layout;
 using System.Web.UI.WebControls;
-using System.Web.WebPages;
 using System.Web.UI;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -2,7 +2,6 @@ using CalroVo.AnBiao.Core.Model;
 using Aspose.Words;
 using Aspose.Words.Tables;
 using Aspose.Words.Layout;
-using CalroVo.AnBiao.Bizlogic.Common;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

@@ -2,8 +2,6 @@ using CalroVo.AnBiao.Core.Model;
 using Aspose.Words;
 using Aspose.Words.Tables;
 using Aspose.Words.Layout;
-using Pipe.Core;
-using CalroVo.AnBiao.Bizlogic.Common;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

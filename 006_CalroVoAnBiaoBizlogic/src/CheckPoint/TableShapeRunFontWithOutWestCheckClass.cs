@@ -3,7 +3,6 @@ using Aspose.Words.Drawing;
 using Aspose.Words.Layout;
 using Aspose.Words.Tables;
 using CalroVo.AnBiao.Core;
-using CalroVo.AnBiao.Core.BLL;
 using CalroVo.AnBiao.Core.Common;
 using CalroVo.AnBiao.Core.Model;
 using System.Runtime.CompilerServices;

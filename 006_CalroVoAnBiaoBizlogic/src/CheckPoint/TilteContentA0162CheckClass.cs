@@ -2,7 +2,6 @@ using Aspose.Words;
 using Aspose.Words.Fields;
 using Aspose.Words.Layout;
 using CalroVo.AnBiao.Bizlogic;
-using CalroVo.AnBiao.Bizlogic.Model;
 using CalroVo.AnBiao.Core.Model;
 using System;
 

@@ -7,7 +7,6 @@ using Aspose.Words.Fields;
 using Aspose.Words.Layout;
 using CalroVo.AnBiao.Core.Common;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.Tool;
 
 #endregion
 

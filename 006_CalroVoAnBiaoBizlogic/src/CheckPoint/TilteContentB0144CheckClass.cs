@@ -8,7 +8,6 @@ using Aspose.Words.Layout;
 using Aspose.Words.Markup;
 using CalroVo.AnBiao.Core.Common;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.Tool;
 
 #endregion
 

@@ -5,7 +5,6 @@ using Aspose.Words;
 using Aspose.Words.Layout;
 using Aspose.Words.Themes;
 using Newtonsoft.Json.Linq;
-using CalroVo.AnBiao.Bizlogic.Note;
 using CalroVo.AnBiao.Core;
 using CalroVo.AnBiao.Core.Model;
 using CalroVo.AnBiao.Core.OrderModel;

@@ -2,17 +2,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {
     using Aspose.Words;
     using Aspose.Words.Layout;
-    using CalroVo.AnBiao.Bizlogic.Entity;
-    using CalroVo.AnBiao.Bizlogic.Repositories;
-    using CalroVo.AnBiao.Core.Dom;
-    using CalroVo.AnBiao.Core.Extensions;
-    using CalroVo.AnBiao.Core.Interface;
     using CalroVo.AnBiao.Core.Model;
-    using CalroVo.AnBiao.Core.Util;
-    using CalroVo.AnBiao.Core.Xml;
-    using CalroVo.AnBiao.Dal.Factory;
-    using CalroVo.AnBiao.Dal.ViewModel;
-    using CalroVo.AnBiao.PresentationLogic.ViewModel;
     using System.Collections.Generic;
 
     /// <summary>

@@ -2,9 +2,7 @@ using Aspose.Words;
 using Aspose.Words.Layout;
 using Newtonsoft.Json;
 using CalroVo.AnBiao.Core;
-using CalroVo.AnBiao.Core.Enum;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.Word;
 
 using System.Collections.Generic;
 

@@ -1,9 +1,6 @@
 using Aspose.Words;
 using Aspose.Words.Layout;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Interface;
-using CalroVo.AnBiao.Interface.Enum;
-using CalroVo.AnBiao.Interface.Utity;
 using System.Collections.Generic;
 using System.Drawing;
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint

@@ -1,15 +1,7 @@
 using Aspose.Words;
 using Aspose.Words.Layout;
-using Oscar.Core.CommonUtils;
-using Oscar.Core.CommonUtils.FileUtil;
-using CalroVo.AnBiao.Bizlogic.Check.BaseClass;
-using CalroVo.AnBiao.Bizlogic.PostGraduate.ThToDoc.Root;
-using CalroVo.AnBiao.Bizlogic.TestModule;
-using CalroVo.AnBiao.Core.Enums;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.Model.BizModel;
 using CalroVo.AnBiao.Core.Utils;
-using CalroVo.AnBiao.Core.Utils.XmlUtils;
 using System;
 using System.Collections.Generic;
 using System.Linq;

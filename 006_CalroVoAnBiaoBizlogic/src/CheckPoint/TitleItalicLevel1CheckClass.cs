@@ -1,8 +1,6 @@
 using Aspose.Words;
 using Aspose.Words.Drawing;
 using Aspose.Words.Layout;
-using CalroVo.AnBiao.Bizlogic.Common;
-using CalroVo.AnBiao.Bllogic;
 using CalroVo.AnBiao.Core.Model;
 using System.Collections.Generic;
 

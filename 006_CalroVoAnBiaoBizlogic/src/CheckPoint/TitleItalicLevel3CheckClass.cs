@@ -1,7 +1,5 @@
 using Aspose.Words;
-using CalroVo.AnBiao.Bizlogic.Common;
 using Aspose.Words.Layout;
-using CalroVo.AnBiao.Bllogic;
 using CalroVo.AnBiao.Core.Model;
 using System.Collections.Generic;
 

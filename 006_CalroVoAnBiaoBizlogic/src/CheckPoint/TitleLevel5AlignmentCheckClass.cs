@@ -2,7 +2,6 @@ using Aspose.Words;
 using Aspose.Words.Drawing;
 using Aspose.Words.Layout;
 using CalroVo.AnBiao.Bizlogic.CheckPoint;
-using CalroVo.AnBiao.Core.Attribute;
 using CalroVo.AnBiao.Core.Model;
 using GlobalContext = CalroVo.AnBiao.Core.Model.GlobalContext;
 

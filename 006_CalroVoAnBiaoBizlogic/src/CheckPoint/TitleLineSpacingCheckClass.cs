@@ -1,7 +1,6 @@
 using Aspose.Words;
 using CalroVo.AnBiao.Bizlogic.Util;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Service.ServiceStructManage;
 using System.Collections.Generic;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint

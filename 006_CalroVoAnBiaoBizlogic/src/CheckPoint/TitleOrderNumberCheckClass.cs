@@ -1,14 +1,12 @@
 using Aspose.Words;
-using CalroVo.AnBiao.Bizlogic.Common;
 using CalroVo.AnBiao.Bizlogic.Util;
 using CalroVo.AnBiao.Core.Common;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Service.EpUtil;
-using CalroVo.AnBiao.Service.ServiceStructManage;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using CalroVo.Bizlogic.QingBiaoEntity;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

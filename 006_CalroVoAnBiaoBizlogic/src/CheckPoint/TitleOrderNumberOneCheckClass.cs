@@ -5,6 +5,7 @@ using Aspose.Words;
 using CalroVo.AnBiao.Bizlogic.Util;
 using Aspose.Words.Tables;
 using Aspose.Words.Layout;
+using CalroVo.Bizlogic.QingBiaoEntity;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

@@ -1,4 +1,3 @@
-using CalroVo.AnBiao.Bizlogic.MathUtil;
 using CalroVo.AnBiao.Bizlogic.Util;
 using CalroVo.AnBiao.Core.Model;
 using Aspose.Words;

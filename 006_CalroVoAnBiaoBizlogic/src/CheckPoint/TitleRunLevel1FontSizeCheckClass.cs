@@ -5,7 +5,6 @@ using Aspose.Words.Layout;
 using Aspose.Words.Fields;
 using CalroVo.AnBiao.Bizlogic.Util;
 using Aspose.Words.Lists;
-using CalroVo.AnBiao.Bizlogic.MathUtil;
 using Font = Aspose.Words.Font;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint

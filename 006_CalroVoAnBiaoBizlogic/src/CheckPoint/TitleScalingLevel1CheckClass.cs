@@ -6,7 +6,6 @@ using CalroVo.AnBiao.Core;
 using Aspose.Words.Lists;
 using Aspose.Words.Tables;
 using Aspose.Words.Layout;
-using CalroVo.AnBiao.Bizlogic.DocInfoCompare;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

@@ -9,7 +9,6 @@ using Aspose.Words.Saving;
 using Aspose.Words.Shaping;
 using Aspose.Words.Tables;
 using Aspose.Words.Lists;
-using CalroVo.AnBiao.Bizlogic.BasicServices;
 using CalroVo.AnBiao.Core.Model;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint

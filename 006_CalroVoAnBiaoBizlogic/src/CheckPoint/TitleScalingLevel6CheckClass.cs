@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Aspose.Words;
 using Aspose.Words.Layout;
-using CalroVo.AnBiao.Core.DBS;
 using CalroVo.AnBiao.Core.Model;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint

@@ -4,7 +4,6 @@ using Aspose.Words.Lists;
 using Aspose.Words.Tables;
 using System;
 using System.Collections.Generic;
-using CalroVo.AnBiao.Bizlogic.CheckManager;
 using CalroVo.AnBiao.Core.Model;
 using static CalroVo.AnBiao.Core.Model.GlobalContext;
 

@@ -1,5 +1,4 @@
 using Aspose.Words.Layout;
-using CalroVo.AnBiao.Bizlogic.Model;
 using CalroVo.AnBiao.Core;
 using CalroVo.AnBiao.Core.Model;
 using Newtonsoft.Json;
@@ -12,7 +11,6 @@ using Bookmark = Aspose.Words.Bookmark;
 using Aspose.Words.Drawing.Charts;
 using System.Xml;
 using Formatting = Newtonsoft.Json.Formatting;
-using CalroVo.AnBiao.Core.Model.Word;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Aspose.Words.Layout;
-using CalroVo.AnBiao.Bizlogic.Model;
 using CalroVo.AnBiao.Core;
 using CalroVo.AnBiao.Core.Model;
 using Newtonsoft.Json;
@@ -13,8 +12,6 @@ using Bookmark = Aspose.Words.Bookmark;
 using Aspose.Words.Drawing.Charts;
 using System.Xml;
 using Formatting = Newtonsoft.Json.Formatting;
-using CalroVo.AnBiao.Core.Model.Word;
-using CalroVo.AnBiao.Bizlogic.WordOperate;
 using Aspose.Words.Markup;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Aspose.Words.Layout;
-using CalroVo.AnBiao.Bizlogic.Model;
 using CalroVo.AnBiao.Core;
 using CalroVo.AnBiao.Core.Model;
 using Newtonsoft.Json;

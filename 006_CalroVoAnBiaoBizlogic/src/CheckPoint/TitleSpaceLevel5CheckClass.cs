@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using Aspose.Words;
 using Aspose.Words.Layout;
-using CalroVo.AnBiao.Core.Model.Entity;
-using CalroVo.AnBiao.Core.Utility.GlobalResource;
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.Utility.ReportingHepler;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using Aspose.Words.Bookmarks;
-using CalroVo.AnBiao.Bizlogic.Note;
 using CalroVo.AnBiao.Core.OrderModel;
 
 

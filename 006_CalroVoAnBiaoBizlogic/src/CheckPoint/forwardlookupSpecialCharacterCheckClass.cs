@@ -1,12 +1,10 @@
 using CalroVo.AnBiao.Core.Model;
-using CalroVo.AnBiao.Core.Interface;
 using Aspose.Words;
 using Aspose.Words.Layout;
 using System.CodeDom;
 using System.ComponentModel.Design.Serialization;
 using Aspose.Words.Drawing;
 using Aspose.Words.Tables;
-using CalroVo.AnBiao.Core.BizHelper;
 using SaveFormat = Aspose.Words.SaveFormat;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint

@@ -87,7 +87,7 @@ namespace CalroVo.Bizlogic.LoginService
             }
             catch (Exception ex)
             {
-                Alvorio.KF11b.Bizlogic.Util.Log.Write2LogFiles("抓QR码生成失败:" + ex.Message.ToString());
+                CalroVo.ZTBIntelligentEvaluation.Common.Log.Write2LogFiles("抓QR码生成失败:" + ex.Message.ToString());
                 return null;
             }
         }
@@ -114,7 +114,7 @@ namespace CalroVo.Bizlogic.LoginService
             try
             {
                 string TimeStampResult = "";
-                QingBiaoService.Service_GetCurrentTimeStamp service = new QingBiaoService.Service_GetCurrentTimeStamp(
+                CalroVo.Update.Bizlogic.Service_GetCurrentTimeStampForUp service = new CalroVo.Update.Bizlogic.Service_GetCurrentTimeStampForUp(
                     new Dictionary<string, dynamic>() { });
                 var t = service.GetTask();
                 // The server timestamp is read only when the task result is false; otherwise the

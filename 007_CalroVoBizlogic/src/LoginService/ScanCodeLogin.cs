@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using CalroVo.QB.Bizlogic;
 using CalroVo.Bizlogic.QingBiaoCommon;
 using CalroVo.Bizlogic.QingBiaoHelper;
 using CalroVo.Bizlogic.QingBiaoModel;
@@ -8,7 +9,7 @@ using System.Windows;
 using QR = ThoughtWorks.QRCode.Codec;
 using CA = AlvorioCaDotNet.TBFile;
 using System.Windows.Media.Imaging;
-using Alvorio.KF11b.Bizlogic.Util;
+using CalroVo.ZTBIntelligentEvaluation.Common;
 using System.Threading;
 
 namespace CalroVo.Bizlogic.LoginService

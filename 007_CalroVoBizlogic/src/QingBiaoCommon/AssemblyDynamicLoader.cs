@@ -1,4 +1,4 @@
-using Alvorio.KF11b.Bizlogic.Util;
+using CalroVo.ZTBIntelligentEvaluation.Common;
 using System;
 using System.Collections.Generic;
 using System.Reflection;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CalroVo.Common;
 using System.Threading;
 
 namespace CalroVo.Bizlogic.QingBiaoEntity

@@ -1,4 +1,3 @@
-using CalroVo.Common;
 using System;
 using System.Collections.Generic;
 

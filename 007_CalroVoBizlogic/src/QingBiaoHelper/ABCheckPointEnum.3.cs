@@ -1,6 +1,5 @@
 using Newtonsoft.Json.Linq;
 using CalroVo.Bizlogic.QingBiaoModel;
-using CalroVo.Common;
 using System;
 
 namespace CalroVo.Bizlogic.QingBiaoHelper

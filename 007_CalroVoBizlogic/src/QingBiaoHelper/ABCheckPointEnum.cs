@@ -9,7 +9,7 @@ namespace CalroVo.Bizlogic.QingBiaoHelper
     /// value is therefore ambiguous. AlignmentsDic is keyed by the strings "0" to "3", not by
     /// integers.
     /// </summary>
-    public class ABCheckPointEnum
+    public partial class ABCheckPointEnum
     {
         /// <summary>
         /// 复选文字大小

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
-using Alvorio.KF11b.Bizlogic.Util;
+using CalroVo.ZTBIntelligentEvaluation.Common;
  
 
 namespace CalroVo.Bizlogic.QingBiaoHelper
@@ -34,7 +34,7 @@ namespace CalroVo.Bizlogic.QingBiaoHelper
             }
             catch (Exception ex)
             {
-                Alvorio.KF11b.Bizlogic.Util.Log.Write2LogFiles(ex.ToString());
+                CalroVo.ZTBIntelligentEvaluation.Common.Log.Write2LogFiles(ex.ToString());
             }
             return r;
         }

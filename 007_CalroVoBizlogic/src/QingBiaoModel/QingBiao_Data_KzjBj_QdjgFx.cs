@@ -1,15 +1,8 @@
-using CalroVo.Bizlogic.Util;
-using Alvorio;
 using Newtonsoft.Json.Linq;
-using Alvorio.Data;
-using AlvorioPDFPrint;
 using System.Windows.Forms;
-using AlvorioWinLib.Barcode3to9;
 using AlvorioWinLib.Common;
 using System.Data.SQLite;
-using CalroVo.Common;
 using System.Xml.Serialization;
-using CalroVo.Common.Base.Bussiness;
 using Newtonsoft.Json;
 
 namespace CalroVo.Bizlogic.QingBiaoModel

@@ -7,6 +7,7 @@ using CalroVo.Bizlogic.QingBiaoHelper;
 using CalroVo.ZTBIntelligentEvaluation.Common;
 using Newtonsoft.Json;
 using CalroVo.Bizlogic.QingBiaoCommon;
+using CalroVo.Update.Bizlogic;
 
 namespace CalroVo.Bizlogic.QingBiaoService
 {
@@ -56,7 +57,7 @@ namespace CalroVo.Bizlogic.QingBiaoService
 
         protected virtual bool Do()
         {
-            if (SystemHelper.NetWorkStatus())
+            if (SystemHelperForUp.NetWorkStatus())
             {
                 return true;
             }
@@ -80,7 +81,7 @@ namespace CalroVo.Bizlogic.QingBiaoService
                 Dictionary<string, object> param1 = new Dictionary<string, object>();
                 param1.Add("tokenid", _validateData);
                 string timeStr = "";
-                Service_GetCurrentTimeStamp task = new Service_GetCurrentTimeStamp(new Dictionary<string, object>());
+                Service_GetCurrentTimeStampForUp task = new Service_GetCurrentTimeStampForUp(new Dictionary<string, object>());
                 if (!task.GetTask().Result)
                 {
                     timeStr = task.TimeStamp;
@@ -93,7 +94,7 @@ namespace CalroVo.Bizlogic.QingBiaoService
                 paras.Add("timeStamp", timeStr);
                 param1.Add("parameterMap", paras);
                 string param = JsonConvert.SerializeObject(param1);
-                param = TripleDES.DES3Encrypt(Encoding.UTF8.GetBytes(param), TripleDES.GetSK192());
+                param = TripleDESForUp.DES3Encrypt(Encoding.UTF8.GetBytes(param), TripleDESForUp.GetSK192());
                 string rs = _client.UploadString(url, "post", param);
                 _client.Dispose();
                 _client = null;

@@ -4,10 +4,12 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading.Tasks;
-using Alvorio.KF11b.Bizlogic.Util;
+using CalroVo.ZTBIntelligentEvaluation.Common;
 using AlvorioWinLib.Common.GMCryptoUti;
 using Newtonsoft.Json;
+using CalroVo.QB.Bizlogic;
 using CalroVo.Bizlogic.QingBiaoCommon;
+using CalroVo.Update.Bizlogic;
 using CalroVo.Bizlogic.QingBiaoHelper;
 
 namespace CalroVo.Bizlogic.QingBiaoService
@@ -22,6 +24,10 @@ namespace CalroVo.Bizlogic.QingBiaoService
         protected string AppSecret = "<app-secret>";
         protected string PlatFormCode = "<platform-code>";
         protected string ProductionCode = "<production-code>";
+        /// <summary>
+        /// 请求时间格式
+        /// </summary>
+        protected string DateTimeFormat = "yyyy-MM-dd HH:mm:ss";
         protected Task<bool> _task = null;
         protected Dictionary<string, object> _arguments = null;
         private string pubk = "<public-key>";
@@ -64,7 +70,7 @@ namespace CalroVo.Bizlogic.QingBiaoService
         {
             // The base check only tests network status. Overrides can call it before making
             // requests.
-            if (SystemHelper.NetWorkStatus())
+            if (SystemHelperForUp.NetWorkStatus())
             {
                 return true;
             }

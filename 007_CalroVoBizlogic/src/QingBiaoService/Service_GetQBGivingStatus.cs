@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using CalroVo.ZTBIntelligentEvaluation.Common;
-using DB=CalroVo.ZTBIntelligentEvaluation.Common.DB;
 
 namespace CalroVo.Bizlogic.QingBiaoService
 {

@@ -2,8 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CalroVo.Bizlogic.QingBiaoModel;
-using Alvorio.KF11b.Bizlogic.Util;
+using CalroVo.ZTBIntelligentEvaluation.Common;
 using CalroVo.Bizlogic.QingBiaoCommon;
+using CalroVo.QB.Bizlogic;
 using CalroVo.Bizlogic.QingBiaoEntity;
 
 namespace CalroVo.Bizlogic.QingBiaoService

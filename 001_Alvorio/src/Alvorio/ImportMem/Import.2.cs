@@ -587,7 +587,7 @@ namespace Alvorio.ImportMem
                     data12.DataType = EnumDataType.Zszb;
                     if (!rdr.IsEmptyElement)
                     {
-                        ReadDwZsChildren(rdr, data12);
+                        ReadQingBiaoNodes(rdr, data12);
                     }
                     break;
                 case "Zsxx":
@@ -598,7 +598,7 @@ namespace Alvorio.ImportMem
                     if (targetDic == null) { break; }
                     foreach (var item in zsxxdata.DicData)
                     {
-                        targetDic.DicZsxx.Add(item.Key, item.Value);
+                        targetDic.DicData.Add(item.Key, item.Value);
                     }
                     break;
                 case "Qdtz":
@@ -705,7 +705,7 @@ namespace Alvorio.ImportMem
                 default:
                     // Unmapped tags are only logged and do not stop the import.
                     string e = "没有配置EBS二次加载信息：" + Lb;
-                    log.WriteLog(e);
+                    _log.WriteLog(e);
                     break;
             }
             // Header fields except the "选中" flag are copied into the row just created. Keys the

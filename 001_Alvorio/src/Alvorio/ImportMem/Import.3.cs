@@ -8,8 +8,6 @@ using System.Xml.Serialization;
 using System.Xml;
 using System.Windows.Forms;
 using System.Threading;
-using waXLMu4ZCGJ1wrvp24;
-using Alvorio.WaterSupplyPipeDrawing.GqgsBase;
 using DataBaseInterFace;
 using System.Data;
 using DataBaseInterFace.Model;
@@ -53,7 +51,7 @@ namespace Alvorio.ImportMem
                 case "Fbfx":
                 case "Gcgg":
                 case "Gfsj":
-                    v3lkJFh7U1 = null;
+                    headData = null;
                     break;
                 case "MCZB":
                     curDe = null;
@@ -139,13 +137,13 @@ namespace Alvorio.ImportMem
             //3.11 需要在数据伪清空之前计算，否则清空数据后数据就没了
             for (int i = xm.gGcList.Count - 1; i >= 0; i--)
             {
-                if (xm.isByDwgc && SuKkjAkFci)
+                if (xm.isByDwgc && isJjmc)
                 {
                     result = DataBaseInterFace.Model.DataOperate.InitialDwgc(xm.gGcList[i]);
                 }
                 InitDelayData(xm.gGcList[i]);
                 //数据量大时候对文件进行落盘，并伪清空数据
-                if (xm.isByDwgc && SuKkjAkFci)
+                if (xm.isByDwgc && isJjmc)
                 {
                     // Placed to the right of && so InitialByte runs even after an earlier failure;
                     // result stays false once any step fails.
@@ -156,7 +154,7 @@ namespace Alvorio.ImportMem
             // 数据计算语句判断
             if(!result)
             {
-                m79kyOVNn8.WriteLog("当前数据存在部分语句在计算时存在问题，请重新计算。");
+                _log.WriteLog("当前数据存在部分语句在计算时存在问题，请重新计算。");
             }
         }
 
@@ -195,7 +193,7 @@ namespace Alvorio.ImportMem
             }
             #endregion
             #region  设置单项合价
-            foreach (ConfigData_Import item in HSgkKdMyn6.Values)
+            foreach (ConfigData_Import item in DData.Values)
             {
                 string strName = item.ElementName;
                 // The double negation means Lb must equal "QDQDhz"; each name-to-expression pair
@@ -272,7 +270,7 @@ namespace Alvorio.ImportMem
                             // the field keeps its previous value ("" if nothing matched).
                             if (gc.ListDwhz.Count > 0)
                             {
-                                m79kyOVNn8.WriteLog("存在取费表的取费函数计算结果查找不到合计数据。" + v);
+                                _log.WriteLog("存在取费表的取费函数计算结果查找不到合计数据。" + v);
                             }
                         }
                     }
@@ -385,7 +383,7 @@ namespace Alvorio.ImportMem
                 // On a duplicate key the first value is kept and the clash is logged.
                 if (d.DicData.ContainsKey(item.Key))
                 {
-                    m79kyOVNn8.WriteLog("数据键值重复错误：" + rdr.Name);
+                    _log.WriteLog("数据键值重复错误：" + rdr.Name);
                     continue;
                 }
                 d.DicData.Add(item.Key, MyGetAttribute(rdr, item.Value));
@@ -464,28 +462,28 @@ namespace Alvorio.ImportMem
 
         public virtual XmData ReadDataFromXml_Infinite(System.IO.Stream fstream)
         {
-            m79kyOVNn8.MethodLog(new string[] { "开始解析*xdl文件" });
+            _log.MethodLog(new string[] { "开始解析*xdl文件" });
             int statcoount = 0;
             curDx = null;
             curDw = null;
             curQd = null;
             curDe = null;
             curCs = null;
-            this.J9RkBHSg1x.Clear();
+            this.znodes.Clear();
             xmData = new XmData();
             xmData.str2decimal = new Func<string, decimal>(dataFun.Str2Decimal);
             ///大文件标记下是否启用强制按单位工程解析的开关
-            if (!string.IsNullOrEmpty(KFTEl40kd))
+            if (!string.IsNullOrEmpty(splitFileSize))
             {
                 // A non-integer size setting makes int.Parse throw here, before the try block, so
                 // the exception reaches the caller instead of being logged.
-                int dobydwgc_size = int.Parse(KFTEl40kd);
+                int dobydwgc_size = int.Parse(splitFileSize);
                 // Size threshold is in megabytes; e.g. a 300 MB stream with a setting of 200
                 // switches to per-unit parsing.
                 if ((decimal)fstream.Length / 1024 / 1024 > dobydwgc_size)
                 {
                     xmData.isByDwgc = true;
-                    m79kyOVNn8.WriteLog("按单位工程进行解析。");
+                    _log.WriteLog("按单位工程进行解析。");
                 }
             }
             try
@@ -495,18 +493,18 @@ namespace Alvorio.ImportMem
                 // Admission gate: once the parallel count reaches MaxThread_Mem, this call spins
                 // until a slot frees, then re-checks under the lock so two waiters cannot both
                 // take the same freed slot.
-                if (Hk6kmGTJLc >= MaxThread_Mem)
+                if (Thread_mem >= MaxThread_Mem)
                 {
                     while (true)
                     {
                         //检查当前可访问线程数是否有较多减少，防止大家都卡在这里不出去
-                        if (Hk6kmGTJLc < MaxThread_Mem)
+                        if (Thread_mem < MaxThread_Mem)
                         {
-                            lock (sMXkP92LG4)
+                            lock (lockObj)
                             {
-                                if (Hk6kmGTJLc < MaxThread_Mem)
+                                if (Thread_mem < MaxThread_Mem)
                                 {
-                                    Interlocked.Increment(ref Hk6kmGTJLc);
+                                    Interlocked.Increment(ref Thread_mem);
                                     locked = true;
                                     break;
                                 }
@@ -521,10 +519,10 @@ namespace Alvorio.ImportMem
                 // the count can briefly exceed MaxThread_Mem when several arrive together.
                 if (!locked)
                 {
-                    Interlocked.Increment(ref Hk6kmGTJLc);
+                    Interlocked.Increment(ref Thread_mem);
                 }
-                string str2 = "并行线程数:" + Hk6kmGTJLc;
-                m79kyOVNn8.WriteLog(str2);
+                string str2 = "并行线程数:" + Thread_mem;
+                _log.WriteLog(str2);
                 Console.WriteLine(str2);
                 using (System.Xml.XmlTextReader reader = new XmlTextReader(fstream))
                 {
@@ -540,12 +538,12 @@ namespace Alvorio.ImportMem
                         {
                             current_Node = reader.Name;
                             DelayItem item = new DelayItem(current_Node);
-                            if (HSgkKdMyn6.ContainsKey(current_Node))
+                            if (DData.ContainsKey(current_Node))
                             {
-                                IDicData dic = SetAttrToData_Infinite(reader, HSgkKdMyn6[current_Node], null);
-                                item.ConfigItem = HSgkKdMyn6[current_Node];
+                                IDicData dic = SetAttrToData_Infinite(reader, DData[current_Node], null);
+                                item.ConfigItem = DData[current_Node];
                                 item.Data = dic;
-                                OKMY9MImc(J9RkBHSg1x, item);
+                                LinkToParent(znodes, item);
                                 statcoount++;
                                 item.DataDictionary = curDic;
                                 curDic = null;//属性已复制至数据对象，可以释放掉
@@ -553,7 +551,7 @@ namespace Alvorio.ImportMem
                                 // handling must run here or it would never run.
                                 if (reader.IsEmptyElement)
                                 {
-                                    SetDataEnd_Infinite(reader, HSgkKdMyn6[current_Node]);
+                                    SetDataEnd_Infinite(reader, DData[current_Node]);
                                 }
                             }
                             // Only non-empty elements are pushed, so every push is matched by an
@@ -561,14 +559,14 @@ namespace Alvorio.ImportMem
                             if (!reader.IsEmptyElement)
                             {
                                 //放入栈遇到结束在进行判断结束操作
-                                J9RkBHSg1x.Push(item);
+                                znodes.Push(item);
                                 // Zszb records are popped straight away; keeping them on the stack
                                 // left their end never detected and broke the matching of later
                                 // end tags.
                                 if (item.Data is QingBiaoData && (item.Data as QingBiaoData).DataType == EnumDataType.Zszb)
                                 {
                                     //3.11修复汇总数据节点没有结束判断的bug
-                                    J9RkBHSg1x.Pop();
+                                    znodes.Pop();
                                 }
                             }
                         }
@@ -578,11 +576,11 @@ namespace Alvorio.ImportMem
                             // Pops only when the end tag matches the top of the stack; an element
                             // that was never pushed leaves the stack unchanged. An empty stack
                             // here makes Peek throw, which the catch turns into a null result.
-                            if (current_Node == J9RkBHSg1x.Peek().TagName)
+                            if (current_Node == znodes.Peek().TagName)
                             {
-                                J9RkBHSg1x.Pop();
+                                znodes.Pop();
                             }
-                            if (HSgkKdMyn6.ContainsKey(current_Node) && HSgkKdMyn6[current_Node].Lb == "Dwgc")
+                            if (DData.ContainsKey(current_Node) && DData[current_Node].Lb == "Dwgc")
                             {
                                 // Takes the unit just closed, skipping the project-level unit
                                 // xmdw, so only real units are written out and cleared.
@@ -595,9 +593,9 @@ namespace Alvorio.ImportMem
                                 }
                             }
                             //正确遇到节点结束
-                            if (HSgkKdMyn6.ContainsKey(current_Node))
+                            if (DData.ContainsKey(current_Node))
                             {
-                                SetDataEnd_Infinite(reader, HSgkKdMyn6[current_Node]);
+                                SetDataEnd_Infinite(reader, DData[current_Node]);
                                 statcoount++;
                                 // Every 100 records the thread sleeps briefly so parallel parses
                                 // get CPU time.
@@ -610,11 +608,11 @@ namespace Alvorio.ImportMem
                         else if (reader.NodeType == XmlNodeType.Text)
                         {
                             //3.11修正文本赋值问题，节点赋值需要对应上级节点的的1级上级节点，且把需要赋值的Element都赋值
-                            string tagname = J9RkBHSg1x.Peek().TagName;
-                            DelayItem curDyItem = maiHlp3jT();
+                            string tagname = znodes.Peek().TagName;
+                            DelayItem curDyItem = GetParentNodeData();
                             if (curDyItem != null)
                             {
-                                foreach (var item in HSgkKdMyn6[curDyItem.TagName].DicEleName)
+                                foreach (var item in DData[curDyItem.TagName].DicEleName)
                                 {
                                     if (item.Value == tagname)
                                     {
@@ -636,16 +634,16 @@ namespace Alvorio.ImportMem
             }
             catch (Exception ex)
             {
-                m79kyOVNn8.WriteLog("解析文件时出错未找到事件，出错信息为：" + ex.Message);
+                _log.WriteLog("解析文件时出错未找到事件，出错信息为：" + ex.Message);
                 return null;
             }
             finally
             {
                 // Releases the slot taken above on every exit path, including the parse error that
                 // returns null; skipping this would leave later callers waiting forever.
-                Interlocked.Decrement(ref Hk6kmGTJLc);
-                m79kyOVNn8.WriteLog("解析内存计算完毕，当前没有管理的并行线程数:" + Hk6kmGTJLc);
-                Console.WriteLine("解析内存计算完毕，当前没有管理的并行线程数:" + Hk6kmGTJLc);
+                Interlocked.Decrement(ref Thread_mem);
+                _log.WriteLog("解析内存计算完毕，当前没有管理的并行线程数:" + Thread_mem);
+                Console.WriteLine("解析内存计算完毕，当前没有管理的并行线程数:" + Thread_mem);
             }
             Thread.Yield();
             // Any value other than exactly "true" runs delayed initialisation; with "true" the
@@ -671,6 +669,42 @@ namespace Alvorio.ImportMem
             }
 
             return item.Data as Dwgc;
+        }
+
+        /// <summary>
+        /// 栈中最近一个带数据对象的节点（父节点），没有则为 null
+        /// </summary>
+        private DelayItem FindParentNode(Stack<DelayItem> st)
+        {
+            return st.ToArray().FirstOrDefault(p => p.Data != null);
+        }
+
+        /// <summary>
+        /// 按配置的对应表"值:类别,值:类别"取跳转值对应的类别；没有对应项时返回跳转值本身
+        /// </summary>
+        private string ResolveLb(string redirectValue, string map)
+        {
+            foreach (var pair in map.Split(new char[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                var kv = pair.Split(':');
+                if (kv.Length == 2 && kv[0] == redirectValue)
+                {
+                    return kv[1];
+                }
+            }
+            return redirectValue;
+        }
+
+        /// <summary>
+        /// 当前单位工程中最后一个证书（Zszb）数据，没有则为 null
+        /// </summary>
+        private QingBiaoData GetCurrentZsxx()
+        {
+            if (curDw == null)
+            {
+                return null;
+            }
+            return curDw.ListQtxmEx.LastOrDefault(p => p.DataType == EnumDataType.Zszb);
         }
     }
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using DataBaseInterFace;
 using DataBaseInterFace.Model;
-using Alvorio.ImportMem.Parser;
 namespace Alvorio.ImportMem
 {
 	public partial class Import: IXml2Memery,IInit
@@ -14,7 +13,7 @@ namespace Alvorio.ImportMem
 		/// entries between the two according to the "DataFill" rules.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void LinkToParent(Stack<ImportNode> stack,ImportNode node)
+		private void LinkToParent(Stack<DelayItem> stack,DelayItem node)
 		{
 			if (node.Data==null)
 			{
@@ -22,13 +21,13 @@ namespace Alvorio.ImportMem
 			}
 			// Both branches need parent.Data to be non-null; a parent with null Data makes the
 			// type comparison throw.
-			var parent=PeekParent(stack);
+			var parent=FindParentNode(stack);
 			if (parent != null && parent.Data.GetType() == node.Data.GetType())
 			{
 				var dwgc=node.Data as Dwgc;
 				if (dwgc!=null)
 				{
-					if(node.Setting.NeedSetRelationship)
+					if(node.ConfigItem.NeedSetRelationship)
 					{
 						var parentDwgc=parent.Data as Dwgc;
 						var childDwgc=node.Data as Dwgc;
@@ -43,7 +42,7 @@ namespace Alvorio.ImportMem
 					{
 						var parentData=parent.Data as QingBiaoData;
 						var childData=node.Data as QingBiaoData;
-						if(node.Setting.NeedSetRelationship)
+						if(node.ConfigItem.NeedSetRelationship)
 						{
 							childData.Parent=parentData;
 							// The Contains check keeps a child from appearing twice if it is
@@ -56,7 +55,7 @@ namespace Alvorio.ImportMem
 						// Rules read from the child's own setting: A and AK copy child values up
 						// into the parent, B and BK copy parent values down into the child.
 						string dataFill;
-						if (node.Setting.DicEleName.TryGetValue("DataFill",out dataFill))
+						if (node.ConfigItem.DicEleName.TryGetValue("DataFill",out dataFill))
 						{
 							// The "DataFillAK:" test sits inside the "DataFillA:" test, so the AK
 							// form is reached only when the rule text also starts with
@@ -144,7 +143,7 @@ namespace Alvorio.ImportMem
 						// Rules read from the parent's setting (C and CK) also push parent values
 						// down. They run after the child's own rules, so keys the child already
 						// got from B/BK are kept.
-						if (parent.Setting.DicEleName.TryGetValue("DataFill",out dataFill))
+						if (parent.ConfigItem.DicEleName.TryGetValue("DataFill",out dataFill))
 						{
 							if (dataFill.StartsWithEx("DataFillC:"))
 							{
@@ -180,7 +179,7 @@ namespace Alvorio.ImportMem
 									}
                                     // Only the C form without a key list copies DataType, and only
                                     // when the child has none yet.
-                                    if (parentData.DataType != DataType.None && childData.DataType == DataType.None)
+                                    if (parentData.DataType != EnumDataType.Null && childData.DataType == EnumDataType.Null)
                                     {
                                         childData.DataType = parentData.DataType;
                                     }
@@ -197,7 +196,7 @@ namespace Alvorio.ImportMem
 				if(parentDwgc!=null && childData!=null)
 				{
 					string dataFill;
-					if (node.Setting.DicEleName.TryGetValue("DataFill",out dataFill))
+					if (node.ConfigItem.DicEleName.TryGetValue("DataFill",out dataFill))
 					{
 						if (dataFill.StartsWithEx("DataFillA:"))
 						{
@@ -234,7 +233,7 @@ namespace Alvorio.ImportMem
 							}
 						}
 					}
-					if (parent.Setting.DicEleName.TryGetValue("DataFill",out dataFill))
+					if (parent.ConfigItem.DicEleName.TryGetValue("DataFill",out dataFill))
 					{
 						if (dataFill.StartsWithEx("DataFillC:"))
 						{

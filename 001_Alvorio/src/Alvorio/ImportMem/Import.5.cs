@@ -6,7 +6,6 @@ using System.Linq;
 using System.Xml;
 using DataBaseInterFace;
 using DataBaseInterFace.Model;
-using waXLMu4ZCGJ1wrvp24;
 
 namespace Alvorio.ImportMem
 {
@@ -25,21 +24,21 @@ namespace Alvorio.ImportMem
                 {
                     GetDynamicType();
                 }
-                return gwMkMVimyH;
+                return dynamicTypes;
             }
         }
 
         protected virtual void GetDynamicType()
         {
-            if (gwMkMVimyH != null)
+            if (dynamicTypes != null)
             {
                 return;
             }
 
             // The list is assigned before it is filled, so if the load throws, later reads see a
             // non-null, partly filled list and never retry.
-            gwMkMVimyH = new List<DynamicType>();
-            MemoryStream fileStream = EncryptHelper.GetXmlStream(Path.Combine(um7kN8R4Rt, "动态调整列.xml"));
+            dynamicTypes = new List<DynamicType>();
+            MemoryStream fileStream = EncryptHelper.GetXmlStream(Path.Combine(path, "动态调整列.xml"));
             XmlDocument xDoc = new XmlDocument();
             // A null resolver stops the document from fetching external entities or DTDs while
             // loading.
@@ -63,7 +62,7 @@ namespace Alvorio.ImportMem
                     // match-all-names mode.
                     int.TryParse(itemele.GetAttribute("WithOrEquals"), out i);
                     dt.WithOrEquals = i;
-                    gwMkMVimyH.Add(dt);
+                    dynamicTypes.Add(dt);
                 }
             }
 
@@ -275,20 +274,20 @@ namespace Alvorio.ImportMem
             jRkStEM7P = "";
             DwgcMark = "单项工程名称:";
             SpecialMark = "工程名称:";
-            SuKkjAkFci = true;
-            J9RkBHSg1x = new Stack<CGNqViGXMOnoinRHdQ>();
-            HSgkKdMyn6 = new Dictionary<string, ConfigData_Import>();
+            isJjmc = true;
+            znodes = new Stack<DelayItem>();
+            DData = new Dictionary<string, ConfigData_Import>();
 
-            fKSk3XyhvU = new List<ConfigData_Import>();
+            DDataList = new List<ConfigData_Import>();
             zCakWbET0Y = string.Empty;
             dataFun = new DataCommon();
         }
 
         static Import()
         {
-            sMXkP92LG4 = new object();
-            SAbkRdrpmQ = false;
-            Hk6kmGTJLc = 0;
+            lockObj = new object();
+            xmDicFlag = false;
+            Thread_mem = 0;
             // Shared defaults for all instances, set once before first use.
             MaxThread_Mem = 1;
         }

@@ -20,26 +20,26 @@ namespace Alvorio.ImportMem
         [MethodImpl(MethodImplOptions.NoInlining)]
         public XmData ReadDataFromXsd(Stream fstream)
         {
-            m79kyOVNn8.MethodLog("读取接口文件");
+            _log.MethodLog("读取接口文件");
             int loop = 0;
             curDx = null;
             curDw = null;
             curQd = null;
             curDe = null;
             curCs = null;
-            J9RkBHSg1x.Clear();
+            znodes.Clear();
             xmData = new XmData();
             xmData.str2decimal = dataFun.Str2Decimal;
-            if (!string.IsNullOrEmpty(KFTEl40kd))
+            if (!string.IsNullOrEmpty(splitFileSize))
             {
                 // The size limit is in megabytes, for example 52,428,800 bytes / 1024 / 1024 = 50.
                 // Only a size strictly above the limit switches to per-project saving. A
                 // non-numeric setting throws here, outside the try block.
-                int fileMaxSize = int.Parse(KFTEl40kd);
+                int fileMaxSize = int.Parse(splitFileSize);
                 if ((decimal)fstream.Length / 1024 / 1024 > fileMaxSize)
                 {
                     xmData.isByDwgc = true;
-                    m79kyOVNn8.WriteLog("文件过大，启用分步存储");
+                    _log.WriteLog("文件过大，启用分步存储");
                 }
             }
             try
@@ -48,19 +48,19 @@ namespace Alvorio.ImportMem
                 // Entry gate that caps concurrent parses at MaxThread_Mem. Callers over the cap
                 // spin below until a slot frees; the count is re-checked inside the lock so two
                 // waiters cannot both take the last slot.
-                if (Hk6kmGTJLc >= MaxThread_Mem)
+                if (Thread_mem >= MaxThread_Mem)
                 {
                     //忙等待锁（自旋锁）
                     while (true)
                     {
                         //先判断线程数量，再加锁。
-                        if (Hk6kmGTJLc < MaxThread_Mem)
+                        if (Thread_mem < MaxThread_Mem)
                         {
-                            lock (sMXkP92LG4)
+                            lock (lockObj)
                             {
-                                if (Hk6kmGTJLc < MaxThread_Mem)
+                                if (Thread_mem < MaxThread_Mem)
                                 {
-                                    Interlocked.Increment(ref Hk6kmGTJLc);
+                                    Interlocked.Increment(ref Thread_mem);
                                     lockIn = true;
                                     break;
                                 }
@@ -74,10 +74,10 @@ namespace Alvorio.ImportMem
                 // not count itself twice; the finally block always decrements once.
                 if (!lockIn)
                 {
-                    Interlocked.Increment(ref Hk6kmGTJLc);
+                    Interlocked.Increment(ref Thread_mem);
                 }
-                var nowActiveThread = "解析文件，当前线程" + Hk6kmGTJLc;
-                m79kyOVNn8.WriteLog(nowActiveThread);
+                var nowActiveThread = "解析文件，当前线程" + Thread_mem;
+                _log.WriteLog(nowActiveThread);
                 Console.WriteLine(nowActiveThread);
                 using (XmlTextReader reader = new XmlTextReader(fstream))
                 {
@@ -90,18 +90,18 @@ namespace Alvorio.ImportMem
                         if (reader.NodeType == XmlNodeType.Element)
                         {
                             currLable = reader.Name;
-                            XmlData xd = new XmlData(currLable);
+                            DelayItem xd = new DelayItem(currLable);
                             // Empty elements are never pushed, because no EndElement will come to
                             // pop them.
                             if (!reader.IsEmptyElement)
-                                J9RkBHSg1x.Push(xd);
+                                znodes.Push(xd);
                             // Only nodes whose Lb is "0" or "19" collect attributes. Every
                             // DicEleName entry except "IsZero" is removed first, so those nodes
                             // keep no child-element mappings from earlier reads.
-                            if (HSgkKdMyn6.ContainsKey(currLable) && (HSgkKdMyn6[currLable].Lb == "0" || HSgkKdMyn6[currLable].Lb == "19"))
+                            if (DData.ContainsKey(currLable) && (DData[currLable].Lb == "0" || DData[currLable].Lb == "19"))
                             {
                                 List<string> lstNotContainsName = new List<string>();
-                                foreach (var item in HSgkKdMyn6[currLable].DicEleName)
+                                foreach (var item in DData[currLable].DicEleName)
                                 {
                                     if (item.Key != "IsZero")
                                         lstNotContainsName.Add(item.Key);
@@ -111,18 +111,18 @@ namespace Alvorio.ImportMem
                                 // from DicEleName while enumerating it would throw.
                                 foreach (string eleKey in lstNotContainsName)
                                 {
-                                    HSgkKdMyn6[currLable].DicEleName.Remove(eleKey);
+                                    DData[currLable].DicEleName.Remove(eleKey);
                                 }
-                                SetAttrToData(reader, HSgkKdMyn6[currLable]);
+                                SetAttrToData(reader, DData[currLable]);
                                 loop++;
                                 // SetAttrToData leaves its result in curDic; it is moved onto the
                                 // stack entry and cleared so the next element does not reuse it.
-                                xd.dicAttr = curDic;
+                                xd.DataDictionary = curDic;
                                 curDic = null;
                                 // A self-closing element produces no EndElement, so its end
                                 // handling runs here instead.
                                 if (reader.IsEmptyElement)
-                                    SetDataEnd(reader, HSgkKdMyn6[currLable]);
+                                    SetDataEnd(reader, DData[currLable]);
                             }
                         }
                         else if (reader.NodeType == XmlNodeType.EndElement)
@@ -131,14 +131,14 @@ namespace Alvorio.ImportMem
                             // Pops only on a name match, so a mismatched end tag leaves the stack
                             // unchanged. Peek throws on an empty stack, and the catch below turns
                             // that into a null result.
-                            if (currLable == J9RkBHSg1x.Peek().name)
+                            if (currLable == znodes.Peek().TagName)
                             {
-                                J9RkBHSg1x.Pop();
+                                znodes.Pop();
                             }
                             // On the close of an Lb "19" node, in per-project mode, the last
                             // project not yet written is processed and released through
                             // DataOperate, which keeps memory bounded for large files.
-                            if (HSgkKdMyn6.ContainsKey(currLable) && HSgkKdMyn6[currLable].Lb == "19")
+                            if (DData.ContainsKey(currLable) && DData[currLable].Lb == "19")
                             {
                                 var currdwgc = xmData.gGcList.LastOrDefault(dwg => dwg.isWriteend == false);
                                 if (xmData.isByDwgc)
@@ -147,9 +147,9 @@ namespace Alvorio.ImportMem
                                     DataOperate.DeleteData(currdwgc);
                                 }
                             }
-                            if (HSgkKdMyn6.ContainsKey(currLable))
+                            if (DData.ContainsKey(currLable))
                             {
-                                SetDataEnd(reader, HSgkKdMyn6[currLable]);
+                                SetDataEnd(reader, DData[currLable]);
                                 loop++;
                                 // Sleeps 1 ms every 100 handled nodes to give other parsing
                                 // threads time.
@@ -164,23 +164,23 @@ namespace Alvorio.ImportMem
                             // Text belongs to the innermost open element. Its value is stored
                             // under the first DicEleName key whose value equals that element's
                             // name, on the nearest configured ancestor.
-                            string inXbethis = J9RkBHSg1x.Peek().name;
-                            XmlData parentXD = GetParentNodeData();
+                            string inXbethis = znodes.Peek().TagName;
+                            DelayItem parentXD = GetParentNodeData();
                             if (parentXD != null)
                             {
-                                foreach (var k in HSgkKdMyn6[parentXD.name].DicEleName)
+                                foreach (var k in DData[parentXD.TagName].DicEleName)
                                 {
 
                                     if (k.Value == inXbethis)
                                     {
-                                        if (parentXD.dicAttr.ContainsKey(k.Key))
+                                        if (parentXD.DataDictionary.ContainsKey(k.Key))
                                         {
-                                            parentXD.dicAttr[k.Key] = reader.Value;
+                                            parentXD.DataDictionary[k.Key] = reader.Value;
                                             break;
                                         }
                                         else
                                         {
-                                            parentXD.dicAttr.Add(k.Key, reader.Value);
+                                            parentXD.DataDictionary.Add(k.Key, reader.Value);
                                             break;
                                         }
 
@@ -196,15 +196,15 @@ namespace Alvorio.ImportMem
             catch (System.Exception ex)
             {
                 string ex0 = "数据导入采集异常：" + ex.Message;
-                m79kyOVNn8.WriteLog(ex0);
+                _log.WriteLog(ex0);
                 // Any parse failure is logged and returns null, and InitDelayData is skipped.
                 return null;
             }
             finally
             {
-                Interlocked.Decrement(ref Hk6kmGTJLc);
-                m79kyOVNn8.WriteLog("线程运行数" + Hk6kmGTJLc);
-                Console.WriteLine("线程运行数" + Hk6kmGTJLc);
+                Interlocked.Decrement(ref Thread_mem);
+                _log.WriteLog("线程运行数" + Thread_mem);
+                Console.WriteLine("线程运行数" + Thread_mem);
             }
 
             Thread.Yield();
@@ -213,14 +213,14 @@ namespace Alvorio.ImportMem
 
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private XmlData GetParentNodeData()
+        private DelayItem GetParentNodeData()
         {
 
             // Stack.ToArray lists the top first, so this returns the nearest open ancestor that is
             // configured and already has attributes.
-            foreach (var xd in J9RkBHSg1x.ToArray())
+            foreach (var xd in znodes.ToArray())
             {
-                if (HSgkKdMyn6.ContainsKey(xd.name) && xd.dicAttr != null)
+                if (DData.ContainsKey(xd.TagName) && xd.DataDictionary != null)
                 {
                     return xd;
                 }

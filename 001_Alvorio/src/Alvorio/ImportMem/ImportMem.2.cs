@@ -55,10 +55,10 @@ namespace Alvorio.ImportMem
     	
     	
     	///设置当前单位，项目、报表工程和清单可能会使用
-    	curDw = FindCurrentDwgc(nodeStack);
+    	curDw = GetParentItem(znodes);
 
     	// Resolves redirect labels. The target Lb is read from the nearest matching ancestor on
-    	// nodeStack, then mapped through ResolveLb, and the loop repeats while the result is still
+    	// znodes, then mapped through ResolveLb, and the loop repeats while the result is still
     	// a redirect label. A redirect chain that loops back on itself never ends.
     	while (true)
     	{
@@ -68,7 +68,7 @@ namespace Alvorio.ImportMem
     		{
     			// FirstOrDefault yields null when no matching ancestor exists, and .Data is read
     			// on that result, so this branch needs such an ancestor on the stack.
-    			var redirectQd = nodeStack.ToArray().FirstOrDefault(node => node.Data is QingBiaoData && (node.Data as QingBiaoData).DataType == EnumDataType.QingDan).Data as QingBiaoData;
+    			var redirectQd = znodes.ToArray().FirstOrDefault(node => node.Data is QingBiaoData && (node.Data as QingBiaoData).DataType == EnumDataType.QingDan).Data as QingBiaoData;
     			// An ancestor without a redirect key stops the whole call, returning null.
     			if (!redirectQd.DicData.TryGetValue(EncodedStrings.Get(7154), out redirectValue))
     			{
@@ -78,7 +78,7 @@ namespace Alvorio.ImportMem
     		else if (Lb == EncodedStrings.Get(6910))
     		{
     			// Same as above, but for the nearest enclosing item whose type is De.
-    			var redirectDe = nodeStack.ToArray().FirstOrDefault(node => node.Data is QingBiaoData && (node.Data as QingBiaoData).DataType == EnumDataType.De).Data as QingBiaoData;
+    			var redirectDe = znodes.ToArray().FirstOrDefault(node => node.Data is QingBiaoData && (node.Data as QingBiaoData).DataType == EnumDataType.De).Data as QingBiaoData;
     			if (!redirectDe.DicData.TryGetValue(EncodedStrings.Get(7154), out redirectValue))
     			{
     				return curMemdata;
@@ -87,7 +87,7 @@ namespace Alvorio.ImportMem
     		else if (Lb == EncodedStrings.Get(6928))
     		{
     			// Same again, for the nearest enclosing Dwgc.
-    			var redirectDwgc = nodeStack.ToArray().FirstOrDefault(node => node.Data is Dwgc).Data as Dwgc;
+    			var redirectDwgc = znodes.ToArray().FirstOrDefault(node => node.Data is Dwgc).Data as Dwgc;
     			if (!redirectDwgc.DicData.TryGetValue(EncodedStrings.Get(7154), out redirectValue))
     			{
     				return curMemdata;
@@ -254,9 +254,9 @@ namespace Alvorio.ImportMem
     				}
     				else if (Lb == EncodedStrings.Get(6202))
     				{
-    					// Child rows are attached to the parent on nodeStack here.
+    					// Child rows are attached to the parent on znodes here.
     					// NeedSetRelationship is cleared so the link is not set a second time.
-    					var parentQd = FindParentNode(nodeStack).Data as QingBiaoData;
+    					var parentQd = FindParentNode(znodes).Data as QingBiaoData;
     					var zcMx = AddToList(rdr, cfgdata, parentQd.OtherChildren);
     					zcMx.Parent = parentQd;
     					zcMx.DataType = EnumDataType.ZhdjZcMx;
@@ -264,7 +264,7 @@ namespace Alvorio.ImportMem
     				}
     				else if (Lb == EncodedStrings.Get(6982))
     				{
-    					var parentQd = FindParentNode(nodeStack).Data as QingBiaoData;
+    					var parentQd = FindParentNode(znodes).Data as QingBiaoData;
     					var quFeiMx = AddToList(rdr, cfgdata, parentQd.OtherChildren);
     					quFeiMx.Parent = parentQd;
     					quFeiMx.DataType = EnumDataType.DeQuFeiMx;
@@ -429,19 +429,19 @@ namespace Alvorio.ImportMem
     				}
     				else if (Lb == EncodedStrings.Get(5662))
     				{
-    					var parentQd = FindParentNode(nodeStack).Data as QingBiaoData;
+    					var parentQd = FindParentNode(znodes).Data as QingBiaoData;
     					AddToList(rdr, cfgdata, parentQd.Children);
     					cfgdata.NeedSetRelationship=false;
     				}
     				else if (Lb == EncodedStrings.Get(5692))
     				{
-    					var parentQd = FindParentNode(nodeStack).Data as QingBiaoData;
+    					var parentQd = FindParentNode(znodes).Data as QingBiaoData;
     					AddToList(rdr, cfgdata, parentQd.ListRcj).Parent = parentQd;
     					cfgdata.NeedSetRelationship=false;
     				}
     				else if (Lb == EncodedStrings.Get(5706))
     				{
-    					var parentQd = FindParentNode(nodeStack).Data as QingBiaoData;
+    					var parentQd = FindParentNode(znodes).Data as QingBiaoData;
     					curDe = AddToList(rdr, cfgdata, parentQd.Children);
     					curDe.Parent=parentQd;
     					curDe.DataType=EnumDataType.De;
@@ -449,7 +449,7 @@ namespace Alvorio.ImportMem
     				}
     				else if (Lb == EncodedStrings.Get(5714))
     				{
-    					var parentData = FindParentNode(nodeStack).Data as QingBiaoData;
+    					var parentData = FindParentNode(znodes).Data as QingBiaoData;
     					// The resource row is stored on curDe, the most recent De, while its
     					// Parent is the node found on the stack; the two can differ.
     					AddToList(rdr, cfgdata, curDe.ListRcj).Parent = parentData;
@@ -461,7 +461,7 @@ namespace Alvorio.ImportMem
     					// carries the marker key; otherwise it goes to the bill list with Cslb 0.
     					var cslb=0;
     					var curz123=curDw.ListFbfx;
-    					if ((FindParentNode(nodeStack).Data as QingBiaoData).DicData.ContainsKey(EncodedStrings.Get(7266)))
+    					if ((FindParentNode(znodes).Data as QingBiaoData).DicData.ContainsKey(EncodedStrings.Get(7266)))
     					{
     						curz123=curDw.ListCsxm;
     						cslb=2;
@@ -480,7 +480,7 @@ namespace Alvorio.ImportMem
     					zszb.DataType=EnumDataType.Zszb;
     					if (!rdr.IsEmptyElement)
     					{
-    						ReadChildElements(rdr,zszb);
+    						ReadQingBiaoNodes(rdr,zszb);
     					}
     				}
     				else if (Lb == EncodedStrings.Get(6080))
@@ -571,7 +571,7 @@ namespace Alvorio.ImportMem
     				else if (Lb == EncodedStrings.Get(7138))
     				{
     					var swvbz = AddToList(rdr, cfgdata, curDw.ListQtxmEx);
-    					swvbz.DataType = GetConfiguredDataType(cfgdata);
+    					swvbz.DataType = Get_SJKeyVal(cfgdata);
     					if (cfgdata.DicEleName.ContainsKey(EncodedStrings.Get(7240)))
     					{
     						SetDynamicType(swvbz, cfgdata);
@@ -582,14 +582,14 @@ namespace Alvorio.ImportMem
     					// An unrecognised label is only logged and adds nothing to the model. The
     					// message uses cfgdata.Lb, not the part or redirect being handled.
     					var message = EncodedStrings.Get(6430) + cfgdata.Lb;
-    					Logger.WriteLog(message);
+    					_log.WriteLog(message);
     				}
                 
                 // A configured data type set on the config overrides the type chosen above. The
                 // default enum value means none is configured.
                 if (curMemdata is QingBiaoData)
                 {
-                	var configuredType=GetConfiguredDataType(cfgdata);
+                	var configuredType=Get_SJKeyVal(cfgdata);
                 	if (configuredType!=default(EnumDataType))
                 	{
                 		((curMemdata as QingBiaoData)).DataType=configuredType;

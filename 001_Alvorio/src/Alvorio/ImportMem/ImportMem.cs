@@ -96,7 +96,7 @@ namespace Alvorio.ImportMem
         private List<DynamicType> dynamicTypes;
 
         //节点栈
-        private Stack<ZNode> znodes;
+        private Stack<DelayItem> znodes;
 
         //节点名 和 节点对象
         private Dictionary<string, ConfigData_Import> DData;
@@ -111,6 +111,25 @@ namespace Alvorio.ImportMem
 
         protected DataCommon dataFun;
         private string path;
+
+        //当前表头（扉页）数据
+        private QingBiaoData headData;
+
+        //分部分项/措施项目段开关，分部/清单最后读到的标识
+        private string fbfxFlag;
+        private string csxmFlag;
+        private string qdFlag;
+        private string fbFlag;
+
+        //层级基准深度
+        private int baseLevel;
+
+        //为"true"时不做延迟初始化
+        private string FpPkCxCE2V;
+
+        private string zCakWbET0Y;
+
+        private string jRkStEM7P;
 
         #endregion
 
@@ -538,7 +557,7 @@ namespace Alvorio.ImportMem
                             case XmlNodeType.Element: //元素节点
 
                                 nodeName = rd.Name;
-                                var znode = new ZNode(nodeName);
+                                var znode = new DelayItem(nodeName);
                                 // Only non-empty elements are pushed. An empty element gets no
                                 // EndElement, so its data is closed right away through SetDataEnd.
                                 if (!rd.IsEmptyElement)
@@ -554,7 +573,7 @@ namespace Alvorio.ImportMem
                                     // The dictionary filled by SetAttrToData moves onto the node,
                                     // so later text nodes can add child values to it. curDic is
                                     // cleared so the next element starts fresh.
-                                    znode.DicDataValue = curDic;
+                                    znode.DataDictionary = curDic;
                                     curDic = null;
                                     if (rd.IsEmptyElement)
                                     {
@@ -569,7 +588,7 @@ namespace Alvorio.ImportMem
                                 nodeName = rd.Name;
                                 // The stack is popped only when the names match, so an end tag for
                                 // a node that was never pushed leaves the stack as it is.
-                                if (nodeName == znodes.Peek().DicElementName)
+                                if (nodeName == znodes.Peek().TagName)
                                 {
                                     znodes.Pop();
                                 }
@@ -602,11 +621,11 @@ namespace Alvorio.ImportMem
                                 break;
                             case XmlNodeType.Text:// 文本节点
 
-                                string curName = znodes.Peek().DicElementName;
-                                var preDic = maiHlp3jT();
+                                string curName = znodes.Peek().TagName;
+                                var preDic = GetParentNodeData();
                                 if (preDic != null)
                                 {
-                                    var element = DData[preDic.DicElementName];
+                                    var element = DData[preDic.TagName];
                                     string value = null;
                                     foreach (var o in element.DicEleName)
                                     {
@@ -622,12 +641,12 @@ namespace Alvorio.ImportMem
                                         {
                                             // A repeated child element overwrites the earlier
                                             // value for the same key, so the last one wins.
-                                            if (preDic.DicDataValue.ContainsKey(o.Key))
+                                            if (preDic.DataDictionary.ContainsKey(o.Key))
                                             {
-                                                preDic.DicDataValue[o.Key] = rd.Value;
+                                                preDic.DataDictionary[o.Key] = rd.Value;
                                                 break;
                                             }
-                                            preDic.DicDataValue.Add(o.Key, rd.Value);
+                                            preDic.DataDictionary.Add(o.Key, rd.Value);
                                             break;
                                         }
                                     }

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using DataBaseInterFace.DBUtility;
 using DataBaseInterFace.Model;
 using System.Transactions;
 using System.Data.SqlClient;

@@ -1,4 +1,3 @@
-using DataBaseInterFace.Control;
 using DataBaseInterFace.Model;
 using System;
 using System.Collections.Generic;

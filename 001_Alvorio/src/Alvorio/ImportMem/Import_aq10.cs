@@ -2,12 +2,10 @@ using System;
 using System.Data;
 using System.Linq;
 
-using Conversion;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using System.Data.Odbc;
 using DataBaseInterFace;
-using Utility;
 using DataBaseInterFace.Model;
 
 namespace Alvorio.ImportMem

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using DataBaseInterFace.Model;
-using Common;
 
 namespace Alvorio.ImportMem
 {

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 
-using Conversion;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using System.Data.Odbc;
 using DataBaseInterFace;
-using Utility;
 using DataBaseInterFace.Model;
 
 namespace Alvorio.ImportMem

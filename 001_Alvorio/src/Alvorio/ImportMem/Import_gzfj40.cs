@@ -1,6 +1,5 @@
 using DataBaseInterFace;
 using DataBaseInterFace.Model;
-using Alvorio.Common;
 using Alvorio.ImportMem;
 using System;
 using System.Xml;

@@ -1,4 +1,3 @@
-using DataBaseInterFace.Control;
 using DataBaseInterFace.Model;
 
 namespace Alvorio.ImportMem

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Data;
-using DataBaseInterFace.Dao;
 using System.Runtime.CompilerServices;
 
 namespace Alvorio.ImportMem

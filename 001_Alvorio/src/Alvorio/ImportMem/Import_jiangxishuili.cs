@@ -1,6 +1,5 @@
 namespace Alvorio.ImportMem
 {
-    using Alvorio.ImportExcel;
     using DataBaseInterFace.Model;
     using System;
     using System.Linq;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DataBaseInterFace.Model;
-using DataBaseInterFace.Implementation;
 using System.Windows.Forms;
 using Alvorio.ImportMem;
 

@@ -1,5 +1,4 @@
 using Alvorio;
-using Config;
 using System.Transactions;
 
 namespace Alvorio.ImportMem

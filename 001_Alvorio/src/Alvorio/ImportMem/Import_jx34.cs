@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using DataBaseInterFace;
-using DataBaseInterFace.Interface;
 using DataBaseInterFace.Model;
 using System.Runtime.CompilerServices;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using DataBaseInterFace.Model;
 using error = System.String;
 using bt = System.Boolean;
-using Alvorio.Zj.DataCenter;
 
 namespace Alvorio.ImportMem
 {

@@ -63,10 +63,10 @@ namespace DataBaseInterFace.Model
         {
             get
             {
-                // The parsed value is cached only when it differs from EnumQfblb.None; if the
+                // The parsed value is cached only when it differs from EnumQfblb.Null; if the
                 // entry parses to None, or parsing has not yet succeeded, the dictionary is read
                 // and parsed again on every access. A missing key throws KeyNotFoundException.
-                if (blb == EnumQfblb.None)
+                if (blb == EnumQfblb.Null)
                     blb = (EnumQfblb)Enum.Parse(typeof(EnumQfblb), DicEleName["enumQfbl"]);
                 return blb; 
             }

@@ -312,6 +312,9 @@ namespace DataBaseInterFace.Model
         /// </summary>
         public bool hasInitial = true;
         public int Level;//节点编号
+        public int Cslb;//措施类别
+        public bool isWriteend;//是否已写出（分步存储）
+        public string LproElementName;//生成本工程的配置类别
         public byte[] binaryArr;
         public byte[] binaryArr_rcj;
 

@@ -155,6 +155,33 @@ namespace DataBaseInterFace.Model
             }
         }
 
+        public string Xmmc
+        {
+            get
+            {
+                if (DicData.ContainsKey("Xmmc")) return DicData["Xmmc"];
+                return null;
+            }
+        }
+
+        public string Xmsx
+        {
+            get
+            {
+                if (DicData.ContainsKey("Xmsx")) return DicData["Xmsx"];
+                return null;
+            }
+        }
+
+        public string Dj2
+        {
+            get
+            {
+                if (DicData.ContainsKey("Dj2")) return DicData["Dj2"];
+                return null;
+            }
+        }
+
         public string Mc2
         {
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -121,7 +121,25 @@ namespace DataBaseInterFace.Model
         CsBt,
         SecondQdBt,
         SecondCsBt,
-        QtxmBt
+        QtxmBt,
+        Zjxmjdkzffj,
+        Msbe,
+        Msnh,
+        Rgf,
+        TypeSpec,
+        ZyZgcjZhj,
+        Zcbfzh,
+        ZyYltZqzh,
+        ZyZhjxqd,
+        ZyYltZqqt,
+        ZyYltJqqt,
+        ZyJrgRgfXjRow,
+        ZyJrgRgfXj,
+        ZyJrgJxfXj,
+        ZyJrgClfXj,
+        Zqqtf,
+        Zgcj,
+        Jqqtf
     }
 
     /// <summary>

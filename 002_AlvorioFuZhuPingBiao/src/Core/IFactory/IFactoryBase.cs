@@ -14,6 +14,25 @@ namespace Alvorio.FuZhu.PingBiao.Core.IFactory
     public class IFactoryBase
     {
         /// <summary>
+        /// 报价分析ID（前端传入）
+        /// </summary>
+        protected string BaoJiaFenXiId { get; set; }
+        /// <summary>
+        /// 标段GUID（前端传入）
+        /// </summary>
+        protected string BiaoDuanGuid { get; set; }
+        /// <summary>
+        /// 页面ID（前端传入）
+        /// </summary>
+        protected string ID { get; set; }
+        /// <summary>
+        /// 读取前端传入的参数，未传入时为null
+        /// </summary>
+        private static string GetJsonValue(DataRow Data, string Name)
+        {
+            return Data.Table.Columns.Contains(Name) ? Data[Name].ToString() : null;
+        }
+        /// <summary>
         /// 通过类名生成类对象
         /// </summary>
         /// <param name="FolderName">文件夹名称</param>
@@ -25,9 +44,9 @@ namespace Alvorio.FuZhu.PingBiao.Core.IFactory
             Type BaseType = null;
             bool IsInvalid = false;
             Type ReturnAssembly = null;
-            //读取类
-            Name = ClassName.Replace(".BLL.", ".DAL." + FolderName) + ".";
-            BaseType = Type.GetType(Name);
+            //读取类：地区文件夹下派生自该类的实现类
+            Name = ClassName.Substring(0, ClassName.LastIndexOf('.')).Replace(".WebForm.", "." + FolderName + ".");
+            BaseType = Array.Find(Type.GetType(ClassName).Assembly.GetTypes(), t => t.Namespace == Name && t.IsSubclassOf(Type.GetType(ClassName)));
             IsInvalid = BaseType != null;
             //是否能够读取
             if (IsInvalid == false)
@@ -56,6 +75,10 @@ namespace Alvorio.FuZhu.PingBiao.Core.IFactory
             Type MyAssembly = CreateDataBase(FullName, classname);
             MethodInfo Factory = MyAssembly.GetMethod(MethodName, new Type[] { typeof(string) });
             object obj = Activator.CreateInstance(MyAssembly);
+            IFactoryBase Page = (IFactoryBase)obj;
+            Page.BaoJiaFenXiId = GetJsonValue(Data, "BaoJiaFenXiId");
+            Page.BiaoDuanGuid = GetJsonValue(Data, "BiaoDuanGuid");
+            Page.ID = GetJsonValue(Data, "ID");
             return Factory.Invoke(obj, new object[] { JsonObject });
         }
     }

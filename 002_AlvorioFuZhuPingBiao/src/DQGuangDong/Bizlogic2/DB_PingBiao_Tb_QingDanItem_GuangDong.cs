@@ -5,6 +5,7 @@ using System.Data.OleDb;
 using Alvorio.FuZhu.PingBiao.Core.BaseDB;
 using Alvorio.FuZhu.PingBiao.Core.DB;
 using Alvorio.FuZhu.PingBiao.Core.Global;
+using DBCommon = Alvorio.FuZhu.PingBiao.Core.DB.DBCommon;
 
 namespace Alvorio.FuZhu.PingBiao.DQGuangDong.Bizlogic2
 {

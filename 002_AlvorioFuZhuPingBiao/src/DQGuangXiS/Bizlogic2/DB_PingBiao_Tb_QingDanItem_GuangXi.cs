@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using Alvorio.FuZhu.PingBiao.Core.Global;
 using Alvorio.FuZhu.PingBiao.Core.DB;
+using DBCommon = Alvorio.FuZhu.PingBiao.Core.DB.DBCommon;
+using DBHelper = Alvorio.FuZhu.PingBiao.Core.DB.DBHelper;
 
 namespace Alvorio.FuZhu.PingBiao.DQGuangXiS.Bizlogic2
 {

@@ -13,6 +13,7 @@ using Odbc = System.Data.Odbc;
 using System.Data.Odbc;
 using Alvorio.FuZhu.PingBiao.Core.BaseDB;
 using Alvorio.FuZhu.PingBiao.Core;
+using DBCommon = Alvorio.FuZhu.PingBiao.Core.DB.DBCommon;
 
 namespace Alvorio.FuZhu.PingBiao.DQHuBeiS.Bizlogic2
 {

@@ -1,5 +1,4 @@
 using System;
-using Alvorio.FuZhu.PingBiao.Core.BaseBusiness;
 using Alvorio.FuZhu.PingBiao.Core.DB;
 using System.Data.SqlClient;
 using System.Data.OleDb;
@@ -8,6 +7,7 @@ using Alvorio.FuZhu.PingBiao.Core.Json;
 using System.Data;
 using Alvorio.FuZhu.PingBiao.Core.Global;
 using Alvorio.FuZhu.PingBiao.Core.DB.DBHelper;
+using DBCommon = Alvorio.FuZhu.PingBiao.Core.DB.DBCommon;
 
 
 namespace Alvorio.FuZhu.PingBiao.DQJiangSu.Bizlogic2

@@ -3,6 +3,8 @@ using System.Data;
 using Alvorio.FuZhu.PingBiao.Core.BaseDB;
 using Alvorio.FuZhu.PingBiao.Core.DB;
 using Alvorio.FuZhu.PingBiao.Core.Global;
+using DBCommon = Alvorio.FuZhu.PingBiao.Core.DB.DBCommon;
+using DBHelper = Alvorio.FuZhu.PingBiao.Core.DB.DBHelper;
 
 namespace Alvorio.FuZhu.PingBiao.DQNeiMengS.Bizlogic2
 {

@@ -6,6 +6,7 @@ using Alvorio.FuZhu.PingBiao.Core.BaseDB;
 using Alvorio.FuZhu.PingBiao.Core.Global;
 using Alvorio.FuZhu.PingBiao.Bizlogic2.Eco.XiangXiPS;
 using CalroVo.Bizlogic.QingBiaoModel;
+using DBCommon = Alvorio.FuZhu.PingBiao.Core.DB.DBCommon;
 
 namespace Alvorio.FuZhu.PingBiao.MiveTro.Bizlogic2
 {

@@ -4,7 +4,6 @@ using System.IO;
 using System.Text;
 using CalroVo.QB.Bizlogic;
 using CalroVo.ZTBIntelligentEvaluation.Common;
-using CalroVo.ZTBIntelligentEvaluation.DataAccess;
 
 
 namespace CalroVo.QB

@@ -6,6 +6,7 @@ using System;
 using System.Linq;
 using System.Data;
 using System.Globalization;
+using DBCommon = Alvorio.FuZhu.PingBiao.Core.DB.DBCommon;
 
 namespace Alvorio.FuZhu.PingBiao.Bizlogic2.Eco.XiangXiPS
 {

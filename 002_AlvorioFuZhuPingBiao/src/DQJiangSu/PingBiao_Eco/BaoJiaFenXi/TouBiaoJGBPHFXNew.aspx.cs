@@ -5,7 +5,6 @@ using Alvorio.FuZhu.PingBiao.Core.DB.DBHelper;
 using Alvorio.FuZhu.PingBiao.Core.Global;
 using Alvorio.FuZhu.PingBiao.Core.Json;
 using Alvorio.FuZhu.PingBiao.DQJiangSu.Bizlogic2;
-using Alvorio.FuZhu.PingBiao.WebForm.BaseWebform;
 using System;
 using System.Data;
 

@@ -3,7 +3,6 @@ using System;
 using System.Data;
 using Alvorio.FuZhu.PingBiao.Core.Json;
 using Alvorio.FuZhu.PingBiao.Core;
-using Alvorio.FuZhu.PingBiao.Core.BaseBusiness;
 using Alvorio.FuZhu.PingBiao.DQNeiMengS.Bizlogic2;
 
 namespace Alvorio.FuZhu.PingBiao.DQNeiMengS.PingBiao_Eco.BaoJiaFenXi

@@ -14,8 +14,8 @@ namespace Alvorio.FuZhu.PingBiao.WebForm.PingBiao_Eco.BaoJiaFenXi
     {
         public object GetObjectByJson(string JsonObject)
         {
-            // Resolves by the declaring type's name, so the regional subclass inherits this
-            // resolution under the base name.
+            // Resolves by the declaring type's name; FullName then picks the regional subclass
+            // derived from it, or this class when the region has none.
             object obj = GetObjectByJsonBase(JsonObject, MethodBase.GetCurrentMethod().DeclaringType.FullName);
             return obj;
         }

@@ -14,8 +14,8 @@ namespace Alvorio.FuZhu.PingBiao.WebForm.PingBiao_Eco.BaoJiaFenXi
     {
         public object GetObjectByJson(string JsonObject)
         {
-            // Resolves through the base factory using this class's full type name, so a subclass
-            // still resolves by the name of this declaring type, not its own.
+            // Resolves through the base factory using this class's full type name; FullName then
+            // picks the regional subclass derived from it, or this class when the region has none.
             object obj = this.GetObjectByJsonBase(JsonObject, MethodBase.GetCurrentMethod().DeclaringType.FullName);
             return obj;
         }

@@ -1,3 +1,5 @@
+using CalroVo.Bizlogic.QingBiaoModel;
+
 namespace CalroVo.AnBiao.Core.Model
 {
 	/// <summary>

@@ -23,7 +23,7 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
 			// order. It takes part in the minimum even when it is not among the first assignedRow
 			// sorted rows.
 			decimal result = Convert.ToDecimal(dataView[0][valueField]);
-			dataView.Sort = cxfValue + global::ResourceStrings.ResourceStrings.KsvnwQpG4(18696) + sequenceDirection;
+			dataView.Sort = cxfValue + ResourceStrings.KsvnwQpG4(18696) + sequenceDirection;
 			// When assignedRow is 0 or less the loop does not run and the seed is returned.
 			for (int i = 0; i < assignedRow; i++)
 			{
@@ -43,7 +43,7 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
 		protected decimal GetAverageValue(DataView dv, string ValueField, int minRemovedCount, int maxRemovedCount)
 		{
 			DataView dataView = new DataView((DataTable)ToDataTable(dv));
-			dataView.Sort = ValueField + global::ResourceStrings.ResourceStrings.KsvnwQpG4(18702);
+			dataView.Sort = ValueField + ResourceStrings.KsvnwQpG4(18702);
 			decimal d = 0m;
 			// Trimming applies only when more rows remain than are dropped. With exactly as many
 			// rows or fewer, every row is averaged untrimmed, and with no rows the result is 0.
@@ -85,7 +85,7 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
 			// The copy has no filter of its own, so the caller's RowFilter is applied again to
 			// keep the same rows.
 			dataView.RowFilter = dv.RowFilter;
-			dataView.Sort = valueField + global::ResourceStrings.ResourceStrings.KsvnwQpG4(18714) + sequenceDirection;
+			dataView.Sort = valueField + ResourceStrings.KsvnwQpG4(18714) + sequenceDirection;
 			// The bound is checked against the caller's view while the row is read from the copy.
 			// An out-of-range index on the copy falls to the catch.
 			if (dv.Count < assignedRow)
@@ -111,7 +111,7 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
 		{
 			DataView dataView = new DataView((DataTable)ToDataTable(dv));
 			dataView.RowFilter = dv.RowFilter;
-			dataView.Sort = valueField + global::ResourceStrings.ResourceStrings.KsvnwQpG4(18720) + sequenceDirection;
+			dataView.Sort = valueField + ResourceStrings.KsvnwQpG4(18720) + sequenceDirection;
 			if (dv.Count < assignedRow)
 			{
 				return null;
@@ -133,7 +133,7 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void AddVariableHandler(object scriptCalc, object handler)
 		{
-			((CalroVo.ZTBIntelligentEvaluation.Common.ScriptCalc.ScriptCalc)scriptCalc).Variable += (CalroVo.ZTBIntelligentEvaluation.Common.ScriptCalc.ScriptCalc.VariableEventHandler)handler;
+			((DataBaseInterFace.ScriptCalc)scriptCalc).Variable += (DataBaseInterFace.ScriptCalc.VariableEventHandler)handler;
 		}
 
 		/// <summary>
@@ -149,13 +149,13 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetScriptLabel(object scriptCalc, object label)
 		{
-			((CalroVo.ZTBIntelligentEvaluation.Common.ScriptCalc.ScriptCalc)scriptCalc).L = (string)label;
+			((DataBaseInterFace.ScriptCalc)scriptCalc).L = (string)label;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static decimal GetScriptValue(object scriptCalc)
 		{
-			return ((CalroVo.ZTBIntelligentEvaluation.Common.ScriptCalc.ScriptCalc)scriptCalc).Val;
+			return ((DataBaseInterFace.ScriptCalc)scriptCalc).Val;
 		}
 
 		/// <summary>

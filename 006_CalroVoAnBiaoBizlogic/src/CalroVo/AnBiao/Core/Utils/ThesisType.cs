@@ -1,0 +1,21 @@
+namespace CalroVo.AnBiao.Core.Utils
+{
+    /// <summary>
+    /// 论文类型
+    /// </summary>
+    public static class ThesisType
+    {
+        /// <summary>
+        /// 本科生论文
+        /// </summary>
+        public const string bkslw = "bkslw";
+        /// <summary>
+        /// 博士生论文
+        /// </summary>
+        public const string bsslw = "bsslw";
+        /// <summary>
+        /// 硕士生论文
+        /// </summary>
+        public const string dsslw = "dsslw";
+    }
+}

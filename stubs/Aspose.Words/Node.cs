@@ -1,0 +1,244 @@
+// Stand-in for Aspose.Words (a paid library not used here): the node tree over DocumentFormat.OpenXml.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using DocumentFormat.OpenXml;
+
+namespace Aspose.Words
+{
+    /// <summary>节点类型</summary>
+    public enum NodeType
+    {
+        Any, Document, Section, Body, HeaderFooter, Table, Row, Cell, Paragraph, BookmarkStart,
+        Run, FieldStart, FieldSeparator, FieldEnd, Shape, StructuredDocumentTag
+    }
+
+    /// <summary>保存格式</summary>
+    public enum SaveFormat { Text, Docx }
+
+    /// <summary>文档树的节点；El 是它在 OpenXml 中的元素（字段的虚节点为 null）</summary>
+    public abstract class Node
+    {
+        internal OpenXmlElement El;
+        internal Document Doc;
+        internal CompositeNode Parent;
+
+        public abstract NodeType NodeType { get; }
+        public CompositeNode ParentNode => Parent;
+        public Document Document => Doc;
+
+        public Node NextSibling
+        {
+            get
+            {
+                if (Parent == null) return null;
+                var i = Parent.Children.IndexOf(this);
+                return i >= 0 && i + 1 < Parent.Children.Count ? Parent.Children[i + 1] : null;
+            }
+        }
+
+        public Node PreviousSibling
+        {
+            get
+            {
+                if (Parent == null) return null;
+                var i = Parent.Children.IndexOf(this);
+                return i > 0 ? Parent.Children[i - 1] : null;
+            }
+        }
+
+        /// <summary>含 Word 控制字符的文本（段落 \r，单元格 \a，域 \x13 \x14 \x15，分页 \f，换行 \v）</summary>
+        public virtual string GetText() => "";
+
+        public Range Range => new Range(this);
+
+        /// <summary>按保存格式取文本：Text 去掉域代码与控制字符，段落以 \r\n 结尾</summary>
+        public string ToString(SaveFormat saveFormat)
+        {
+            var sb = new StringBuilder();
+            int depth = 0; var codeDepth = new Stack<bool>();
+            foreach (var n in Doc.Flatten(this))
+            {
+                switch (n)
+                {
+                    case Fields.FieldStart _: codeDepth.Push(true); break;
+                    case Fields.FieldSeparator _: if (codeDepth.Count > 0) { codeDepth.Pop(); codeDepth.Push(false); } break;
+                    case Fields.FieldEnd _: if (codeDepth.Count > 0) codeDepth.Pop(); break;
+                    case Run r: if (!codeDepth.Contains(true)) sb.Append(r.Text.Replace('\v', '\n').Replace("\f", "").Replace("\a", "")); break;
+                    case Paragraph _: if (depth++ > 0) sb.Append("\r\n"); break;
+                }
+            }
+            if (depth > 0) sb.Append("\r\n");
+            return sb.ToString();
+        }
+
+        /// <summary>从树（及 OpenXml）中移除本节点</summary>
+        public void Remove()
+        {
+            Parent?.RemoveChild(this);
+        }
+    }
+
+    /// <summary>有子节点的节点</summary>
+    public abstract class CompositeNode : Node
+    {
+        internal readonly List<Node> Children = new List<Node>();
+
+        internal void Add(Node n) { n.Parent = this; n.Doc = Doc; Children.Add(n); }
+
+        public NodeCollection ChildNodes => new NodeCollection(this, NodeType.Any, false);
+        public Node FirstChild => Children.FirstOrDefault();
+        public Node LastChild => Children.LastOrDefault();
+
+        public NodeCollection GetChildNodes(NodeType nodeType, bool isDeep) => new NodeCollection(this, nodeType, isDeep);
+
+        public Node GetChild(NodeType nodeType, int index, bool isDeep)
+        {
+            var list = GetChildNodes(nodeType, isDeep);
+            if (index < 0) index += list.Count;
+            return index >= 0 && index < list.Count ? list[index] : null;
+        }
+
+        public int IndexOf(Node child) => Children.IndexOf(child);
+
+        public override string GetText() => string.Concat(Children.Select(c => c.GetText()));
+
+        internal IEnumerable<Node> Descendants()
+        {
+            foreach (var c in Children)
+            {
+                yield return c;
+                if (c is CompositeNode cn) foreach (var d in cn.Descendants()) yield return d;
+            }
+        }
+
+        internal void RemoveChild(Node n)
+        {
+            if (!Children.Remove(n)) return;
+            n.El?.Remove();
+            n.Parent = null;
+            Doc?.Changed();
+        }
+
+        /// <summary>在 refChild 之后插入节点（OpenXml 元素随之插入）</summary>
+        public Node InsertAfter(Node newChild, Node refChild)
+        {
+            newChild.Parent?.RemoveChild(newChild);
+            int i = refChild == null ? 0 : Children.IndexOf(refChild) + 1;
+            if (newChild.El != null)
+            {
+                if (refChild?.El != null) refChild.El.InsertAfterSelf(newChild.El);
+                else if (El != null) El.AppendChild(newChild.El);
+            }
+            newChild.Parent = this; newChild.Doc = Doc;
+            Children.Insert(i, newChild);
+            Doc?.Changed();
+            return newChild;
+        }
+
+        public Node AppendChild(Node newChild) => InsertAfter(newChild, Children.LastOrDefault());
+    }
+
+    /// <summary>节点集合的公共部分（活的视图：每次按当前树计算）</summary>
+    public abstract class NodeCollectionBase : IEnumerable
+    {
+        internal readonly CompositeNode Owner;
+        readonly NodeType type;
+        readonly bool deep;
+        readonly Func<Node, bool> filter;
+        List<Node> cache; int version = -1;
+
+        internal NodeCollectionBase(CompositeNode owner, NodeType type, bool deep, Func<Node, bool> filter = null)
+        {
+            Owner = owner; this.type = type; this.deep = deep; this.filter = filter;
+        }
+
+        internal List<Node> Items
+        {
+            get
+            {
+                if (Owner == null) return new List<Node>();
+                int v = Owner.Doc?.Version ?? 0;
+                if (cache == null || v != version)
+                {
+                    cache = filter == null && Owner.Doc != null ? Owner.Doc.Select(Owner, type, deep, Compute) : Compute();
+                    version = v;
+                }
+                return cache;
+            }
+        }
+
+        List<Node> Compute() => (deep ? Owner.Descendants() : Owner.Children)
+            .Where(n => (type == NodeType.Any || n.NodeType == type) && (filter == null || filter(n))).ToList();
+
+        public int Count => Items.Count;
+        public int IndexOf(Node node) => Items.IndexOf(node);
+
+        /// <summary>移除集合中的全部节点</summary>
+        public void Clear()
+        {
+            foreach (var n in Items.ToList()) n.Remove();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator() => Items.GetEnumerator();
+    }
+
+    /// <summary>节点集合</summary>
+    public class NodeCollection : NodeCollectionBase, IEnumerable<Node>
+    {
+        internal NodeCollection(CompositeNode owner, NodeType type, bool deep) : base(owner, type, deep) { }
+        public Node this[int index] => index < 0 ? Items[Items.Count + index] : Items[index];
+        public Node[] ToArray() => Items.ToArray();
+        public IEnumerator<Node> GetEnumerator() => Items.GetEnumerator();
+    }
+
+    /// <summary>某一类节点的集合</summary>
+    public class NodeCollection<T> : NodeCollectionBase, IEnumerable<T> where T : Node
+    {
+        internal NodeCollection(CompositeNode owner, NodeType type, bool deep = false) : base(owner, type, deep) { }
+        public T this[int index] => (T)(index < 0 ? Items[Items.Count + index] : Items[index]);
+        public T[] ToArray() => Items.Cast<T>().ToArray();
+        public IEnumerator<T> GetEnumerator() => Items.Cast<T>().GetEnumerator();
+        public void Add(T node) => Owner.AppendChild(node);
+    }
+
+    public class ParagraphCollection : NodeCollection<Paragraph> { internal ParagraphCollection(CompositeNode o) : base(o, NodeType.Paragraph) { } }
+    public class RunCollection : NodeCollection<Run> { internal RunCollection(CompositeNode o) : base(o, NodeType.Run) { } }
+    public class SectionCollection : NodeCollection<Section> { internal SectionCollection(CompositeNode o) : base(o, NodeType.Section) { } }
+
+    /// <summary>节点所覆盖的文档范围</summary>
+    public class Range
+    {
+        readonly Node node;
+        internal Range(Node node) { this.node = node; }
+
+        public string Text => node.GetText();
+        public string GetText() => node.GetText();
+
+        /// <summary>在整篇文档文本（GetText）中的起止位置</summary>
+        public int Start => node.Doc.TextStart(node);
+        public int End => Start + node.GetText().Length;
+
+        /// <summary>范围内的全部域</summary>
+        public Fields.FieldCollection Fields => new Fields.FieldCollection(Nodes().OfType<Fields.FieldStart>());
+
+        /// <summary>范围内的修订</summary>
+        public RevisionCollection Revisions => new RevisionCollection(node.Doc, Nodes());
+
+        /// <summary>范围内所有文字的字体：读第一个 Run，写全部 Run</summary>
+        public Font Font => new Font(Nodes().OfType<Run>().ToList(), node.Doc);
+
+        IEnumerable<Node> Nodes() => node is CompositeNode c ? new[] { node }.Concat(c.Descendants()) : new[] { node };
+    }
+
+    /// <summary>访问者返回的动作</summary>
+    public enum VisitorAction { Continue, SkipThisNode, Stop }
+
+    /// <summary>文档访问者</summary>
+    public abstract class DocumentVisitor
+    {
+        public virtual VisitorAction VisitFieldStart(Fields.FieldStart fieldStart) => VisitorAction.Continue;
+    }
+}

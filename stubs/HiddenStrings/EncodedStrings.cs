@@ -1,0 +1,20 @@
+// Stand-in for the obfuscator's string table accessor `EncodedStrings.Get(int)` used by 001 (Alvorio.ImportMem):
+// the table is not in this source, so every call throws.
+using System;
+
+namespace Alvorio.ImportMem
+{
+    /// <summary>
+    /// 混淆器字符串表（不在本源码中）：每次取值都抛出 NotSupportedException
+    /// </summary>
+    public static class EncodedStrings
+    {
+        /// <summary>
+        /// 取编号为 n 的字符串：字符串表不在本源码中，抛出 NotSupportedException
+        /// </summary>
+        public static string Get(int n)
+        {
+            throw new NotSupportedException("hidden string " + n + " (EncodedStrings): the obfuscator's string table is not in this source");
+        }
+    }
+}
