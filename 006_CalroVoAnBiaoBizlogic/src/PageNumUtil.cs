@@ -1,5 +1,4 @@
 using Aspose.Words;
-using Aspose.Words.Comparing;
 using Aspose.Words.Fields;
 using Aspose.Words.Layout;
 using Aspose.Words.Tables;

@@ -1,7 +1,6 @@
 using Aspose.Words;
 using Aspose.Words.Layout;
 using Aspose.Words.Markup;
-using Aspose.Words.Notes;
 using Aspose.Words.Tables;
 using CalroVo.AnBiao.Bizlogic.CheckPoint;
 using CalroVo.AnBiao.Core.Model;

@@ -73,10 +73,8 @@ namespace Aspose.Words
 
         public SectionCollection Sections => new SectionCollection(this);
         public Section FirstSection => Sections.Count > 0 ? Sections[0] : null;
-        public Section LastSection => Sections.Count > 0 ? Sections[Sections.Count - 1] : null;
 
         public FontSettings FontSettings { get; set; } = new FontSettings();
-        public IWarningCallback WarningCallback { get; set; }
 
         /// <summary>页数（按分页符、段前分页、分节符与 w:lastRenderedPageBreak 估算，见 Layout.cs）</summary>
         public int PageCount => GetPages().Count;
@@ -160,10 +158,7 @@ namespace Aspose.Words
     public interface IWarningCallback { void Warning(WarningInfo info); }
 
     /// <summary>警告信息</summary>
-    public class WarningInfo
-    {
-        public string Description { get; set; }
-    }
+    public class WarningInfo { }
 
     /// <summary>页码样式</summary>
     public enum NumberStyle { Arabic, UppercaseRoman, LowercaseRoman, UppercaseLetter, LowercaseLetter, None }
@@ -174,9 +169,6 @@ namespace Aspose.Words
         readonly Document doc;
         Node current;
         public DocumentBuilder(Document doc) { this.doc = doc; }
-
-        public Document Document => doc;
-        public Node CurrentNode => current;
 
         public void MoveTo(Node node) { current = node; }
 

@@ -48,9 +48,7 @@ namespace Aspose.Words.Drawing
     /// <summary>OLE 对象</summary>
     public class OleFormat
     {
-        readonly OpenXmlElement el;
-        internal OleFormat(OpenXmlElement el) { this.el = el; }
-        public string ProgId => Shape.Attr(el, "ProgID");
+        internal OleFormat(OpenXmlElement el) { }
     }
 
     /// <summary>图形填充</summary>

@@ -42,9 +42,9 @@ namespace Aspose.Words.Fields
     /// <summary>域</summary>
     public class Field
     {
-        public FieldStart Start { get; internal set; }
-        public FieldSeparator Separator { get; internal set; }
-        public FieldEnd End { get; internal set; }
+        internal FieldStart Start;
+        internal FieldSeparator Separator;
+        internal FieldEnd End;
         public FieldType Type { get; internal set; }
 
         /// <summary>域代码（开始与分隔之间的文字）</summary>
@@ -59,7 +59,7 @@ namespace Aspose.Words.Fields
             int a = all.IndexOf(from), b = to == null ? all.Count : all.IndexOf(to);
             var sb = new StringBuilder();
             int code = 0;
-            Paragraph para = (from as Inline)?.ParentParagraph;
+            Paragraph para = from.GetParentParagraph();
             for (int i = a + 1; i < b && i >= 1; i++)
             {
                 var n = all[i];
@@ -130,8 +130,6 @@ namespace Aspose.Words.Fields
     {
         readonly List<Field> list;
         internal FieldCollection(IEnumerable<FieldStart> starts) { list = starts.Select(s => s.Field).Where(f => f != null).ToList(); }
-        public int Count => list.Count;
-        public Field this[int index] => list[index];
         public IEnumerator<Field> GetEnumerator() => list.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => list.GetEnumerator();
     }

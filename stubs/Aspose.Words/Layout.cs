@@ -96,9 +96,7 @@ namespace Aspose.Words.Layout
     /// <summary>版面实体：Tag 为它对应的文档节点</summary>
     public class LayoutEntity
     {
-        public LayoutEntityType Type { get; internal set; }
         public Node Tag { get; internal set; }
-        public int PageIndex { get; internal set; }
     }
 
     /// <summary>一页的内容（近似：起始页为该页的段落）</summary>
@@ -117,17 +115,10 @@ namespace Aspose.Words.Layout
     public class LayoutCollector
     {
         public LayoutCollector(Document doc) { Document = doc; }
-        public Document Document { get; set; }
+        internal Document Document;
 
         /// <summary>节点起始页（从 1 起）</summary>
         public int GetStartPageIndex(Node node) => Document.GetPages().PageOf(node);
-
-        public int GetEndPageIndex(Node node)
-        {
-            if (!(node is CompositeNode c)) return GetStartPageIndex(node);
-            var last = c.Descendants().LastOrDefault();
-            return Math.Max(GetStartPageIndex(node), last == null ? 0 : GetStartPageIndex(last));
-        }
 
         public void Clear() { Document.UpdatePageLayout(); }
 
@@ -136,7 +127,7 @@ namespace Aspose.Words.Layout
         {
             var pages = doc.GetPages();
             return new LayoutPage(doc.AllNodes().OfType<Paragraph>().Where(p => pages.InBody(p) && pages.PageOf(p) == pageNumber)
-                .Select(p => new LayoutEntity { Type = LayoutEntityType.Paragraph, Tag = p, PageIndex = pageNumber }).ToList());
+                .Select(p => new LayoutEntity { Tag = p }).ToList());
         }
 
         // 以下为行与坐标：这里没有排版，不给出行，也不编造坐标。

@@ -39,20 +39,18 @@ namespace Aspose.Words
             }
         }
 
-        public Node PreviousSibling
-        {
-            get
-            {
-                if (Parent == null) return null;
-                var i = Parent.Children.IndexOf(this);
-                return i > 0 ? Parent.Children[i - 1] : null;
-            }
-        }
-
         /// <summary>含 Word 控制字符的文本（段落 \r，单元格 \a，域 \x13 \x14 \x15，分页 \f，换行 \v）</summary>
         public virtual string GetText() => "";
 
         public Range Range => new Range(this);
+
+        /// <summary>包含本节点的段落（本节点是段落时为其自身）</summary>
+        public Paragraph GetParentParagraph()
+        {
+            Node n = this;
+            while (n != null && !(n is Paragraph)) n = n.Parent;
+            return (Paragraph)n;
+        }
 
         /// <summary>按保存格式取文本：Text 去掉域代码与控制字符，段落以 \r\n 结尾</summary>
         public string ToString(SaveFormat saveFormat)
@@ -74,11 +72,6 @@ namespace Aspose.Words
             return sb.ToString();
         }
 
-        /// <summary>从树（及 OpenXml）中移除本节点</summary>
-        public void Remove()
-        {
-            Parent?.RemoveChild(this);
-        }
     }
 
     /// <summary>有子节点的节点</summary>
@@ -89,8 +82,6 @@ namespace Aspose.Words
         internal void Add(Node n) { n.Parent = this; n.Doc = Doc; Children.Add(n); }
 
         public NodeCollection ChildNodes => new NodeCollection(this, NodeType.Any, false);
-        public Node FirstChild => Children.FirstOrDefault();
-        public Node LastChild => Children.LastOrDefault();
 
         public NodeCollection GetChildNodes(NodeType nodeType, bool isDeep) => new NodeCollection(this, nodeType, isDeep);
 
@@ -121,24 +112,6 @@ namespace Aspose.Words
             n.Parent = null;
             Doc?.Changed();
         }
-
-        /// <summary>在 refChild 之后插入节点（OpenXml 元素随之插入）</summary>
-        public Node InsertAfter(Node newChild, Node refChild)
-        {
-            newChild.Parent?.RemoveChild(newChild);
-            int i = refChild == null ? 0 : Children.IndexOf(refChild) + 1;
-            if (newChild.El != null)
-            {
-                if (refChild?.El != null) refChild.El.InsertAfterSelf(newChild.El);
-                else if (El != null) El.AppendChild(newChild.El);
-            }
-            newChild.Parent = this; newChild.Doc = Doc;
-            Children.Insert(i, newChild);
-            Doc?.Changed();
-            return newChild;
-        }
-
-        public Node AppendChild(Node newChild) => InsertAfter(newChild, Children.LastOrDefault());
     }
 
     /// <summary>节点集合的公共部分（活的视图：每次按当前树计算）</summary>
@@ -179,7 +152,7 @@ namespace Aspose.Words
         /// <summary>移除集合中的全部节点</summary>
         public void Clear()
         {
-            foreach (var n in Items.ToList()) n.Remove();
+            foreach (var n in Items.ToList()) n.Parent?.RemoveChild(n);
         }
 
         IEnumerator IEnumerable.GetEnumerator() => Items.GetEnumerator();
@@ -201,7 +174,6 @@ namespace Aspose.Words
         public T this[int index] => (T)(index < 0 ? Items[Items.Count + index] : Items[index]);
         public T[] ToArray() => Items.Cast<T>().ToArray();
         public IEnumerator<T> GetEnumerator() => Items.Cast<T>().GetEnumerator();
-        public void Add(T node) => Owner.AppendChild(node);
     }
 
     public class ParagraphCollection : NodeCollection<Paragraph> { internal ParagraphCollection(CompositeNode o) : base(o, NodeType.Paragraph) { } }
@@ -231,6 +203,12 @@ namespace Aspose.Words
         public Font Font => new Font(Nodes().OfType<Run>().ToList(), node.Doc);
 
         IEnumerable<Node> Nodes() => node is CompositeNode c ? new[] { node }.Concat(c.Descendants()) : new[] { node };
+    }
+
+    /// <summary>GetText 中的控制字符</summary>
+    public static class ControlChar
+    {
+        public const string LineBreak = "\v";
     }
 
     /// <summary>访问者返回的动作</summary>

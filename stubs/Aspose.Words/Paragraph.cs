@@ -223,11 +223,7 @@ namespace Aspose.Words
             set => Own<W.PageBreakBefore>().Val = value;
         }
 
-        public bool KeepTogether
-        {
-            get => Chain.Select(e => e.GetFirstChild<W.KeepLines>()).Where(x => x != null).Select(On).FirstOrDefault();
-            set => Own<W.KeepLines>().Val = value;
-        }
+        public bool KeepTogether => Chain.Select(e => e.GetFirstChild<W.KeepLines>()).Where(x => x != null).Select(On).FirstOrDefault();
 
         W.Style OwnStyle()
         {
@@ -237,14 +233,8 @@ namespace Aspose.Words
         }
 
         /// <summary>段落样式的显示名</summary>
-        public string StyleName
-        {
-            get { var s = OwnStyle(); return s == null ? "Normal" : StyleCollection.DisplayName(s.StyleName?.Val?.Value ?? s.StyleId?.Value); }
-            set { var s = doc.StyleSet[value]; if (s != null) Own<W.ParagraphStyleId>().Val = s.StyleId; }
-        }
+        public string StyleName { get { var s = OwnStyle(); return s == null ? "Normal" : StyleCollection.DisplayName(s.StyleName?.Val?.Value ?? s.StyleId?.Value); } }
 
         public StyleIdentifier StyleIdentifier => StyleCollection.Identifier(OwnStyle()?.StyleName?.Val?.Value ?? "Normal");
-
-        public Style Style => OwnStyle() == null ? null : doc.StyleSet.ById(OwnStyle().StyleId?.Value);
     }
 }

@@ -28,14 +28,9 @@ namespace Aspose.Words
             var styles = Doc.StyleSet;
             yield return direct;
             foreach (var s in styles.Chain(direct?.GetFirstChild<W.RunStyle>()?.Val?.Value)) yield return s.StyleRunProperties;
-            var para = ParentParagraph;
+            var para = GetParentParagraph();
             if (para != null) foreach (var s in styles.Chain(para.StyleId)) yield return s.StyleRunProperties;
             yield return styles.DefaultRunProperties;
-        }
-
-        public Paragraph ParentParagraph
-        {
-            get { var p = Parent; while (p != null && !(p is Paragraph)) p = p.Parent; return (Paragraph)p; }
         }
 
         /// <summary>所在的修订（w:ins / w:del 之内）</summary>
@@ -212,11 +207,7 @@ namespace Aspose.Words
             get => NameAscii;
             set => SetFontName(f => { f.Ascii = f.HighAnsi = f.ComplexScript = value; f.AsciiTheme = null; f.HighAnsiTheme = null; f.ComplexScriptTheme = null; });
         }
-        public string NameAscii
-        {
-            get => FontName(f => f.Ascii?.Value, f => f.AsciiTheme?.HasValue == true ? f.AsciiTheme.InnerText : null);
-            set => SetFontName(f => { f.Ascii = value; f.AsciiTheme = null; });
-        }
+        public string NameAscii => FontName(f => f.Ascii?.Value, f => f.AsciiTheme?.HasValue == true ? f.AsciiTheme.InnerText : null);
         public string NameFarEast
         {
             get => FontName(f => f.EastAsia?.Value, f => f.EastAsiaTheme?.HasValue == true ? f.EastAsiaTheme.InnerText : null);
@@ -227,9 +218,9 @@ namespace Aspose.Words
             get => FontName(f => f.HighAnsi?.Value, f => f.HighAnsiTheme?.HasValue == true ? f.HighAnsiTheme.InnerText : null);
             set => SetFontName(f => { f.HighAnsi = value; f.HighAnsiTheme = null; });
         }
-        public string FarEastName { get => NameFarEast; set => NameFarEast = value; }
-        public string FarEastFontName { get => NameFarEast; set => NameFarEast = value; }
-        public string AsciiFontName { get => NameAscii; set => NameAscii = value; }
+        public string FarEastName => NameFarEast;
+        public string FarEastFontName => NameFarEast;
+        public string AsciiFontName => NameAscii;
 
         /// <summary>字号（磅）</summary>
         public double Size
@@ -240,8 +231,10 @@ namespace Aspose.Words
 
         public bool Bold { get => On(Find<W.Bold>()); set => Set(() => new W.Bold { Val = value }); }
         public bool Italic { get => On(Find<W.Italic>()); set => Set(() => new W.Italic { Val = value }); }
-        public bool StrikeThrough { get => On(Find<W.Strike>()); set => Set(() => new W.Strike { Val = value }); }
+        public bool StrikeThrough => On(Find<W.Strike>());
         public bool Shadow { get => On(Find<W.Shadow>()); set => Set(() => new W.Shadow { Val = value }); }
+        /// <summary>不检查拼写语法（w:noProof）</summary>
+        public bool NoProofing { get => On(Find<W.NoProof>()); set => Set(() => new W.NoProof { Val = value }); }
 
         public Underline Underline
         {
@@ -253,7 +246,6 @@ namespace Aspose.Words
                 if (s == "dottedHeavy") return Underline.DotsHeavy;
                 return Enum.TryParse<Underline>(s, true, out var r) ? r : Underline.Single;
             }
-            set => Set(() => new W.Underline { Val = new EnumValue<W.UnderlineValues>(new W.UnderlineValues(value == Underline.DotsHeavy ? "dottedHeavy" : char.ToLower(value.ToString()[0]) + value.ToString().Substring(1))) });
         }
 
         /// <summary>字体颜色；auto 为 Color.Empty</summary>

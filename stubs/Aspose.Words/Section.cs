@@ -22,8 +22,6 @@ namespace Aspose.Words
     public abstract class Story : CompositeNode
     {
         public ParagraphCollection Paragraphs => new ParagraphCollection(this);
-        public Paragraph FirstParagraph => Paragraphs.Count > 0 ? Paragraphs[0] : null;
-        public Paragraph LastParagraph => Paragraphs.Count > 0 ? Paragraphs[Paragraphs.Count - 1] : null;
     }
 
     /// <summary>节的正文（El 为 w:body，子节点为其中属于本节的块）</summary>
@@ -31,7 +29,6 @@ namespace Aspose.Words
     {
         internal Body(Document doc) { Doc = doc; }
         public override NodeType NodeType => NodeType.Body;
-        public Section ParentSection => (Section)Parent;
     }
 
     /// <summary>页眉或页脚</summary>
@@ -39,8 +36,7 @@ namespace Aspose.Words
     {
         internal HeaderFooter(OpenXmlPartRootElement el, HeaderFooterType type, Document doc) { El = el; Doc = doc; HeaderFooterType = type; }
         public override NodeType NodeType => NodeType.HeaderFooter;
-        public HeaderFooterType HeaderFooterType { get; }
-        public bool IsHeader => HeaderFooterType == HeaderFooterType.HeaderPrimary || HeaderFooterType == HeaderFooterType.HeaderFirst || HeaderFooterType == HeaderFooterType.HeaderEven;
+        internal HeaderFooterType HeaderFooterType { get; }
     }
 
     /// <summary>节的页眉页脚集合</summary>
@@ -53,11 +49,9 @@ namespace Aspose.Words
     /// <summary>修订</summary>
     public class Revision
     {
-        internal Revision(Node node, string kind, OpenXmlElement el) { ParentNode = node; RevisionKind = kind; this.el = el; }
-        readonly OpenXmlElement el;
-        public Node ParentNode { get; }
+        internal Revision(Node node, string kind) { ParentNode = node; RevisionKind = kind; }
+        internal Node ParentNode { get; }
         internal string RevisionKind { get; }
-        public string Author => el.GetAttributes().FirstOrDefault(a => a.LocalName == "author").Value;
     }
 
     /// <summary>修订集合：w:ins、w:del 中的文字，以及 rPrChange、pPrChange 格式修订</summary>
@@ -69,13 +63,12 @@ namespace Aspose.Words
             foreach (var n in nodes)
             {
                 if (n is Inline i && i.RevisionKind != null && i.El != null)
-                    list.Add(new Revision(n, i.RevisionKind, i.El.Ancestors().First(a => a is W.InsertedRun || a is W.DeletedRun)));
+                    list.Add(new Revision(n, i.RevisionKind));
                 var change = n is Run r ? (OpenXmlElement)r.El?.GetFirstChild<W.RunProperties>()?.GetFirstChild<W.RunPropertiesChange>()
                     : n is Paragraph p ? (OpenXmlElement)p.PPr?.GetFirstChild<W.ParagraphPropertiesChange>() ?? p.PPr?.ParagraphMarkRunProperties?.GetFirstChild<W.Inserted>() ?? (OpenXmlElement)p.PPr?.ParagraphMarkRunProperties?.GetFirstChild<W.Deleted>() : null;
-                if (change != null) list.Add(new Revision(n, "format", change));
+                if (change != null) list.Add(new Revision(n, "format"));
             }
         }
-        public int Count => list.Count;
         public IEnumerator<Revision> GetEnumerator() => list.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => list.GetEnumerator();
     }
@@ -89,7 +82,6 @@ namespace Aspose.Words.Tables
         internal Table(W.Table el, Document doc) { El = el; Doc = doc; }
         public override NodeType NodeType => NodeType.Table;
         public RowCollection Rows => new RowCollection(this);
-        public Row FirstRow => Rows.Count > 0 ? Rows[0] : null;
     }
 
     /// <summary>表格行</summary>
@@ -98,7 +90,6 @@ namespace Aspose.Words.Tables
         internal Row(W.TableRow el, Document doc) { El = el; Doc = doc; }
         public override NodeType NodeType => NodeType.Row;
         public CellCollection Cells => new CellCollection(this);
-        public Table ParentTable => (Table)Parent;
         public override string GetText() => base.GetText() + "\a";
     }
 
@@ -108,7 +99,6 @@ namespace Aspose.Words.Tables
         internal Cell(W.TableCell el, Document doc) { El = el; Doc = doc; }
         public override NodeType NodeType => NodeType.Cell;
         public ParagraphCollection Paragraphs => new ParagraphCollection(this);
-        public Row ParentRow => (Row)Parent;
 
         /// <summary>单元格文字：末段的段落标记为单元格结束符 \a</summary>
         public override string GetText()
@@ -156,8 +146,5 @@ namespace Aspose.Words.Markup
         /// <summary>文档部件库名，如 "Table of Contents"</summary>
         public string BuildingBlockGallery => Pr?.GetFirstChild<W.SdtContentDocPartObject>()?.DocPartGallery?.Val?.Value
             ?? Pr?.GetFirstChild<W.SdtContentDocPartList>()?.DocPartGallery?.Val?.Value ?? "";
-
-        public string Tag => Pr?.GetFirstChild<W.Tag>()?.Val?.Value;
-        public string Title => Pr?.GetFirstChild<W.SdtAlias>()?.Val?.Value;
     }
 }

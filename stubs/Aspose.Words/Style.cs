@@ -25,16 +25,14 @@ namespace Aspose.Words
 
         /// <summary>显示名（内置样式如 "heading 1" 显示为 "Heading 1"）</summary>
         public string Name => StyleCollection.DisplayName(El.StyleName?.Val?.Value ?? El.StyleId?.Value);
-        public string StyleId => El.StyleId?.Value;
-
-        public StyleIdentifier StyleIdentifier => StyleCollection.Identifier(El.StyleName?.Val?.Value);
+        internal string StyleId => El.StyleId?.Value;
 
         /// <summary>样式的字体（样式链，然后文档默认值）</summary>
         public Font Font => new Font(create => create ? (El.StyleRunProperties ?? El.AppendChild(new W.StyleRunProperties())) : El.StyleRunProperties,
             () => doc.StyleSet.Chain(StyleId).Select(s => (OpenXmlElement)s.StyleRunProperties).Append(doc.StyleSet.DefaultRunProperties), doc);
 
         /// <summary>样式的段落格式</summary>
-        public ParagraphFormat ParagraphFormat => new ParagraphFormat(create => create ? (El.StyleParagraphProperties ?? El.AppendChild(new W.StyleParagraphProperties())) : El.StyleParagraphProperties,
+        internal ParagraphFormat ParagraphFormat => new ParagraphFormat(create => create ? (El.StyleParagraphProperties ?? El.AppendChild(new W.StyleParagraphProperties())) : El.StyleParagraphProperties,
             () => doc.StyleSet.Chain(StyleId).Select(s => (OpenXmlElement)s.StyleParagraphProperties).Append(doc.StyleSet.DefaultParagraphProperties), doc);
 
         public OutlineLevel OutlineLevel => ParagraphFormat.OutlineLevel;
@@ -75,9 +73,6 @@ namespace Aspose.Words
             }
             fontScheme = main.ThemePart?.Theme?.ThemeElements?.FontScheme;
         }
-
-        public int Count => all.Count;
-        public Style this[int index] => all[index];
 
         /// <summary>按名字取样式（也认 styleId、别名和中文界面名）</summary>
         public Style this[string name]

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using Alvorio.ImportMem;
 using DataBaseInterFace;
-using DataBaseInterFace.Encryption;
 using DataBaseInterFace.Model;
 using Xunit;
 
@@ -42,6 +41,16 @@ namespace Tests.Part001
             "<Quota code=\"4-1\" name=\"配电箱安装\" qty=\"2\" price=\"50\" amount=\"100\"/></Item></Section></Unit>" +
             "</Single></Project>";
 
+        /// <summary>
+        /// 用程序自己的 AesCipher（internal，密钥在其构造函数中）加密配置文本
+        /// </summary>
+        private static string Encrypt(string text)
+        {
+            Type t = typeof(Handle).Assembly.GetType("DataBaseInterFace.Encryption.AesCipher");
+            object cipher = Activator.CreateInstance(t, true);
+            return (string)t.GetMethod("Encrypt").Invoke(cipher, new object[] { text });
+        }
+
         public ImportTests()
         {
             Directory.CreateDirectory(dir);
@@ -57,7 +66,7 @@ namespace Tests.Part001
             string area = Path.Combine(dir, "area");
             Directory.CreateDirectory(area);
             string attr = className == null ? "" : " className=\"" + className + "\"";
-            File.WriteAllText(Path.Combine(area, "config.xml"), new AesCipher().Encrypt(string.Format(Config, attr)));
+            File.WriteAllText(Path.Combine(area, "config.xml"), Encrypt(string.Format(Config, attr)));
             string bill = Path.Combine(dir, "bill.xml");
             File.WriteAllText(bill, Bill);
 
@@ -115,7 +124,7 @@ namespace Tests.Part001
         {
             string area = Path.Combine(dir, "bad");
             Directory.CreateDirectory(area);
-            File.WriteAllText(Path.Combine(area, "config.xml"), new AesCipher().Encrypt("<NodeList><Item bh=\"code\"/></NodeList>"));
+            File.WriteAllText(Path.Combine(area, "config.xml"), Encrypt("<NodeList><Item bh=\"code\"/></NodeList>"));
             Assert.False(new Import().Initial(area, new ClassLog(dir)));
         }
 

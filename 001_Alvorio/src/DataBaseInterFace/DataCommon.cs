@@ -819,7 +819,7 @@ namespace DataBaseInterFace
         /// Selects items of a unit by data type, then applies the optional filter expression with
         /// paraStr as its parameters. Unlisted types and Null give an empty list.
         /// </summary>
-        public List<QingBiaoData> GetDataList_Lambda(Dwgc gc, EnumDataType dt, string filterStr, string paraStr = null)
+        public List<QingBiaoData> GetDataList_Lambda(Dwgc gc, EnumDataType dt, string filterStr = null, string paraStr = null)
         {
             List<QingBiaoData> result = new List<QingBiaoData>();
 

@@ -3,7 +3,6 @@ using Aspose.Words.Drawing;
 using Aspose.Words.Fields;
 using Aspose.Words.Layout;
 using Aspose.Words.Markup;
-using Aspose.Words.Notes;
 using Aspose.Words.Tables;
 using Newtonsoft.Json;
 using CalroVo.AnBiao.Core.Model;

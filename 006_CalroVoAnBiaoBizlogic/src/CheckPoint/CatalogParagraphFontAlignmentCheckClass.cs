@@ -2,7 +2,6 @@ using Aspose.Words;
 using Aspose.Words.Fields;
 using Aspose.Words.Layout;
 using Aspose.Words.Markup;
-using Aspose.Words.Notes;
 using Aspose.Words.Tables;
 using CalroVo.AnBiao.Core.Model;
 using System;

@@ -6,12 +6,6 @@ using Aspose.Words.Drawing;
 using Aspose.Words.Fields;
 using Aspose.Words.Layout;
 using Aspose.Words.Lists;
-using Aspose.Words.Math;
-using Aspose.Words.Notes;
-using Aspose.Words.Replacing;
-using Aspose.Words.Reporting;
-using Aspose.Words.Rendering;
-using Aspose.Words.Settings;
 using Aspose.Words.Tables;
 using Font = Aspose.Words.Font;
 

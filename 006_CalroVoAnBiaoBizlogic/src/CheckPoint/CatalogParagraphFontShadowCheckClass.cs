@@ -3,7 +3,6 @@ using Aspose.Words.Layout;
 using Aspose.Words.Tables;
 using System.Collections.Generic;
 using System.Linq;
-using Aspose.Words.Saving;
 
 using static CalroVo.AnBiao.Core.Model.GlobalContext;
 using System.Security.Cryptography.X509Certificates;
@@ -14,7 +13,6 @@ using System.Security.Policy;
 using CalroVo.AnBiao.Bizlogic.CheckPoint;
 using System.ComponentModel.Design;
 using Microsoft.Win32;
-using static CalroVo.AnBiao.Bizlogic.CheckPoint.BodyShadowCheckClass;
 using CalroVo.AnBiao.Enums;
 using CalroVo.AnBiao.Core.Model;
 using Font = Aspose.Words.Font;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Aspose.Words;
 using Aspose.Words.Drawing;
-using Aspose.Words.Drawing.Ole;
 using Aspose.Words.Layout;
 using Aspose.Words.Lists;
 using Aspose.Words.Markup;

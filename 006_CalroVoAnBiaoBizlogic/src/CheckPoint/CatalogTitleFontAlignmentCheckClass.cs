@@ -5,7 +5,6 @@ using Aspose.Words;
 using Aspose.Words.Layout;
 using CalroVo.AnBiao.Core.Model;
 using Aspose.Words.Fields;
-using Aspose.Words.Themes;
 using Aspose.Words.Tables;
 using Aspose.Words.Markup;
 

@@ -2,8 +2,6 @@ using System;
 using Aspose.Words;
 using Aspose.Words.Drawing;
 using Aspose.Words.Layout;
-using Aspose.Words.Notes;
-using Aspose.Words.Math;
 using Aspose.Words.Tables;
 using CalroVo.AnBiao.Core.Model;
 using CalroVo.AnBiao.Core.Utils;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Aspose.Words;
 using Aspose.Words.Drawing;
 using Aspose.Words.Layout;
-using Aspose.Words.Notes;
-using Aspose.Words.Math;
 using Aspose.Words.Tables;
 using CalroVo.AnBiao.Core.Model;
 

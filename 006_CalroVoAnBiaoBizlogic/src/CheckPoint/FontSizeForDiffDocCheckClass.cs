@@ -1,6 +1,5 @@
 using Aspose.Words;
 using Aspose.Words.Layout;
-using Aspose.Words.Saving;
 using CalroVo.AnBiao.Core.Model;
 using System.Collections.Generic;
 using static CalroVo.AnBiao.Core.Model.GlobalContext;

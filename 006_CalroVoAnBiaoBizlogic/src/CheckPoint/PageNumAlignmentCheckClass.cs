@@ -1,7 +1,6 @@
 using CalroVo.AnBiao.Core.Model;
 using Aspose.Words;
 using Aspose.Words.Layout;
-using Aspose.Words.Reporting;
 using Aspose.Words.Drawing;
 using CalroVo.AnBiao.Util;
 

@@ -3,7 +3,6 @@ using CalroVo.AnBiao.Core.Model;
 using CalroVo.AnBiao.Util;
 using Aspose.Words;
 using Aspose.Words.Tables;
-using Aspose.Words.Reporting;
 using Aspose.Words.Layout;
 using Aspose.Words.Drawing;
 

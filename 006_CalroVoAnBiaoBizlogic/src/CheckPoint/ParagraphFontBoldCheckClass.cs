@@ -8,8 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using static Aspose.Words.Drawing.Charts.ChartDataLabelCollection;
-using static CalroVo.AnBiao.Core.Config.EpEnum.DocConst;
 using Paragraph = Aspose.Words.Paragraph;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint

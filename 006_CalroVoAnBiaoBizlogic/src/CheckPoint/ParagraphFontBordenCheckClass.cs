@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Text.RegularExpressions;
-using static CalroVo.AnBiao.Core.Config.EpEnum.DocConst;
 using Paragraph = Aspose.Words.Paragraph;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint

@@ -5,12 +5,9 @@ using System.Collections.Generic;
 using Aspose.Words.Layout;
 using CalroVo.AnBiao.Core.Model;
 using Paragraph = Aspose.Words.Paragraph;
-using static CalroVo.AnBiao.Core.Config.EpEnum.DocConst;
 using System.Text.RegularExpressions;
 using Aspose.Words.Lists;
-using static CalroVo.AnBiao.Core.Config.EpEnum.InterfaceConst;
 using Aspose.Words.Tables;
-using static Aspose.Words.Drawing.Charts.ChartDataLabelCollection;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

@@ -4,7 +4,6 @@ using Aspose.Words.Layout;
 using Aspose.Words.Tables;
 using static CalroVo.AnBiao.Core.Model.ErrorType;
 using Newtonsoft.Json;
-using Aspose.Words.Properties;
 using CalroVo.AnBiao.Core.Method;
 using CalroVo.AnBiao.Core.Utils;
 using System.Drawing.Text;

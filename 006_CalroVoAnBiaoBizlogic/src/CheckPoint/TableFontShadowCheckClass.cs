@@ -3,7 +3,6 @@ using Aspose.Words.Layout;
 using Aspose.Words.Tables;
 using Newtonsoft.Json;
 using CalroVo.AnBiao.Core.Model;
-using static Aspose.Words.Settings.Compatibility;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

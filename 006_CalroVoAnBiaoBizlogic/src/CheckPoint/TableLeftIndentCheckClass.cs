@@ -5,8 +5,6 @@ using Aspose.Words.Layout;
 using Aspose.Words.Tables;
 using Newtonsoft.Json;
 using CalroVo.AnBiao.Core.Model;
-using static Aspose.Words.Settings.Compatibility;
-using static CalroVo.AnBiao.Bizlogic.MethodBas.ReviseCurrency;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Aspose.Words.Tables;
 using System.Xml.XPath;
-using System.Windows.Documents;
 using Aspose.Words.Layout;
 using System.Web.UI.WebControls;
 using System.Web.UI;

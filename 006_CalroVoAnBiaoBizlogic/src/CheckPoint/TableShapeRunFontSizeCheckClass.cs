@@ -20,12 +20,12 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
         /// <summary>
         /// 字体大小检查
         /// </summary>
-        public override CalroVo.AnBiao.Core.Model.CheckMsg Check(string CheckDataFile, Document doc, object remark, CalroVo.AnBiao.Core.Model.FormatInfo formatInfo, LayoutCollector context, int commentEnabled)
+        public override CheckMsg Check(string CheckDataFile, Document doc, object remark, CalroVo.AnBiao.Core.Model.FormatInfo formatInfo, LayoutCollector context, int commentEnabled)
         {
             return null;
         }
 
-        public override CalroVo.AnBiao.Core.Model.CheckMsg Optimize(Document doc, object remark, CalroVo.AnBiao.Core.Model.FormatInfo formatInfo, LayoutCollector context, int commentEnabled)
+        public override CheckMsg Optimize(Document doc, object remark, CalroVo.AnBiao.Core.Model.FormatInfo formatInfo, LayoutCollector context, int commentEnabled)
         {
             return null;
         }

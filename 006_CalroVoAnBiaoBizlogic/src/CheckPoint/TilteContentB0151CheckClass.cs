@@ -3,15 +3,10 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Aspose.Words;
 using Aspose.Words.Layout;
-using Aspose.Words.Themes;
 using Newtonsoft.Json.Linq;
 using CalroVo.AnBiao.Core;
 using CalroVo.AnBiao.Core.Model;
 using CalroVo.AnBiao.Core.OrderModel;
-using CalroVo.AnBiao.Core.OrderModel.OOXML128;
-using static CalroVo.AnBiao.Core.OrderModel.OOXML128.CTBookmark;
-using static CalroVo.AnBiao.Core.OrderModel.OOXML128.CTMarkup;
-using static CalroVo.AnBiao.Core.OrderModel.OOXML128.CTRel;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

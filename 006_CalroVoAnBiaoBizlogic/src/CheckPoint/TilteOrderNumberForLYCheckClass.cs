@@ -7,8 +7,6 @@ using CalroVo.AnBiao.Core.Model;
 using System.Text;
 using Aspose.Words;
 using Aspose.Words.Layout;
-using Aspose.Words.Themes;
-using CalroVo.AnBiao.Core.OrderModel.OOXML128;
 
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Aspose.Words;
-using Aspose.Words.Bookmarks;
 using Aspose.Words.Drawing;
 using Aspose.Words.Layout;
 using CalroVo.AnBiao.Core;

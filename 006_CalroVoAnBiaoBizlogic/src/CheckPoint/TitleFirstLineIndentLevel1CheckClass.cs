@@ -1,6 +1,5 @@
 using Aspose.Words;
 using Aspose.Words.Layout;
-using Aspose.Words.Replacing;
 using CalroVo.AnBiao.Bizlogic.CheckPoint;
 using CalroVo.AnBiao.Core.Model;
 using CalroVo.AnBiao.Utils;

@@ -1,7 +1,6 @@
 using Aspose.Words;
 using Aspose.Words.Drawing;
 using Aspose.Words.Layout;
-using Aspose.Words.Replacing;
 using CalroVo.AnBiao.Core.Model;
 using CalroVo.AnBiao.Utils;
 using System;

@@ -4,7 +4,6 @@ using System.Linq;
 using Aspose.Words;
 using Aspose.Words.Layout;
 using Aspose.Words.Tables;
-using Aspose.Words.Numbering;
 using CalroVo.AnBiao.Core.Model;
 using Newtonsoft.Json;
 using CalroVo.AnBiao.Core;

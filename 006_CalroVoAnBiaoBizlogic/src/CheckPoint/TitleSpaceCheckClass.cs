@@ -3,12 +3,10 @@ using CalroVo.AnBiao.Core;
 using CalroVo.AnBiao.Core.Model;
 using Newtonsoft.Json;
 using Aspose.Words;
-using Aspose.Words.MailMerging;
 using Aspose.Words.Tables;
 using Aspose.Words.Drawing;
 using Table = Aspose.Words.Tables.Table;
 using Bookmark = Aspose.Words.Bookmark;
-using Aspose.Words.Drawing.Charts;
 using System.Xml;
 using Formatting = Newtonsoft.Json.Formatting;
 

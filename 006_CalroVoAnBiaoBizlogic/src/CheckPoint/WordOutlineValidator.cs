@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using Aspose.Words.Bookmarks;
 using CalroVo.AnBiao.Core.OrderModel;
 
 
@@ -11,14 +10,8 @@ using Aspose.Words.Lists;
 using Newtonsoft.Json;
 using Paragraph = Aspose.Words.Paragraph;
 using ParagraphFormat = Aspose.Words.ParagraphFormat;
-using CalroVo.AnBiao.Core.OrderModel.OOXML128;
 using System.IO.Compression;
 using CalroVo.AnBiao.Core;
-using static CalroVo.AnBiao.Core.OrderModel.OOXML128.CT_TextboxContent;
-using static CalroVo.AnBiao.Core.OrderModel.OOXML128.CTBookmark;
-using static CalroVo.AnBiao.Core.OrderModel.OOXML128.CTMarkup;
-using static CalroVo.AnBiao.Core.OrderModel.OOXML128.CTRel;
-using static CalroVo.AnBiao.Core.OrderModel.OOXML128.CoreProperties;
 using CalroVo.AnBiao.Core.Model;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
@@ -28,7 +21,6 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
     using System.Linq;
     using CalroVo.AnBiao.Core;
     using CalroVo.AnBiao.Core.OrderModel;
-    using CalroVo.AnBiao.Core.OrderModel.OOXML128;
 
     /// <summary>
     /// Checks a hand-built outline tree for invalid parent/child types and for skipped levels.

@@ -35,7 +35,7 @@ namespace CalroVo.Bizlogic.QingBiaoHelper
         /// </summary>
         public static string GetCostType()
         {
-            return GlobalQingBiao.gPro.IsAdvanced ? "Advanced" : "Normal";
+            return GlobalQingBiao.gPro.IsAdvanced ? "高级清标" : "清标";
         }
 
         /// <summary>

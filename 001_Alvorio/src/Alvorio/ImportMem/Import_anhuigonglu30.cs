@@ -20,7 +20,7 @@ namespace Alvorio.ImportMem
                     Dictionary<string, QingBiaoData> tempClf = new Dictionary<string, QingBiaoData>();
                     // Derived amounts are produced only for installation-fee bill items whose name
                     // column holds "是".
-                    if (item.Lb == (int)EnumQingDanType.安装工程费 && item.DicData[RowConfig.ColName.名称] == "是")
+                    if (item.Lb == ((int)EnumQingDanType.安装工程费).ToString() && item.DicData[RowConfig.ColName.名称] == "是")
                     {
                         decimal sgf = 0;
                         decimal zcf = 0;

@@ -53,7 +53,7 @@ namespace Alvorio.ImportMem
         private void InitDelayDataRemote_aq10(XmData xm)
         {
             // 其他项目 二级项目
-            foreach (Model.QingBiaoData row in xm.xmdw.ListQtxmEx.Where(o => o.DataType == EnumDataType.TypeA))
+            foreach (QingBiaoData row in xm.xmdw.ListQtxmEx.Where(o => o.DataType == EnumDataType.TypeA))
             {
                 // 项目名称
                 if (!xm.Ztbxx.DicData.ContainsKey("xmmc")) { xm.Ztbxx.DicData.Add("xmmc", row.DicData["ejxmmc"].ToString()); }
@@ -78,7 +78,7 @@ namespace Alvorio.ImportMem
         {
             // 单位工程
             int i;
-            foreach (Model.QingBiaoData row in Gc.ListDwhz)
+            foreach (QingBiaoData row in Gc.ListDwhz)
             {
                 // The counter restarts for every summary row, so ids take the form "<Xh>_1",
                 // "<Xh>_2", and so on within each row.
@@ -88,7 +88,7 @@ namespace Alvorio.ImportMem
                 if (row.DicData["Type"] == "1")
                 {
                     //一级项目费用
-                    foreach (Model.QingBiaoData row2 in Gc.ListFbfx.Where(o => o.DataType == EnumDataType.FenBu))
+                    foreach (QingBiaoData row2 in Gc.ListFbfx.Where(o => o.DataType == EnumDataType.FenBu))
                     {
                         // Add throws if a section row already has "DwgcId", so this only works
                         // when at most one summary row has type "1".
@@ -97,7 +97,7 @@ namespace Alvorio.ImportMem
                 }
                 else if (row.DicData["Type"] == TypeZjcs)
                 {
-                    foreach (Model.QingBiaoData row2 in m_objdc.GetDataList_Lambda(Gc, EnumDataType.ZjCs, null, null))
+                    foreach (QingBiaoData row2 in m_objdc.GetDataList_Lambda(Gc, EnumDataType.ZjCs, null, null))
                     {
                         // The indexer overwrites, so a later summary row of the same type replaces
                         // earlier ids.
@@ -113,9 +113,9 @@ namespace Alvorio.ImportMem
                     string strJeB = "";
                     bool bHasA = false;
                     bool bHasB = false;
-                    Model.QingBiaoData rowNew;
+                    QingBiaoData rowNew;
 
-                    foreach (Model.QingBiaoData row2 in m_objdc.GetDataList_Lambda(Gc, EnumDataType.Gfsj, null, null))
+                    foreach (QingBiaoData row2 in m_objdc.GetDataList_Lambda(Gc, EnumDataType.Gfsj, null, null))
                     {
                         string strType = row2.DicData["Type"];
                         // Only these five types add to the total; types A and B are kept aside as
@@ -145,7 +145,7 @@ namespace Alvorio.ImportMem
                     // The total row is always appended, even when nothing matched (amount "0"). It
                     // takes the next counter value, so with Xh "3" the rows become 3_1 for the
                     // total, 3_2 for A and 3_3 for B.
-                    rowNew = new Model.QingBiaoData();
+                    rowNew = new QingBiaoData();
                     rowNew.DicData.Add(KeyNewXh, row.Xh + "_" + i++);
                     rowNew.DicData.Add(KeyNewMc, NewMcTotal);
                     rowNew.DicData.Add(KeyNewJe, dJe.ToString());
@@ -156,7 +156,7 @@ namespace Alvorio.ImportMem
 
                     if (bHasA)
                     {
-                        rowNew = new Model.QingBiaoData();
+                        rowNew = new QingBiaoData();
                         rowNew.DicData.Add(KeyNewXh, row.Xh + "_" + i++);
                         rowNew.DicData.Add(KeyNewMc, strMcA);
                         rowNew.DicData.Add(KeyNewJe, strJeA);
@@ -166,7 +166,7 @@ namespace Alvorio.ImportMem
 
                     if (bHasB)
                     {
-                        rowNew = new Model.QingBiaoData();
+                        rowNew = new QingBiaoData();
                         rowNew.DicData.Add(KeyNewXh, row.Xh + "_" + i++);
                         rowNew.DicData.Add(KeyNewMc, strMcB);
                         rowNew.DicData.Add(KeyNewJe, strJeB);
@@ -176,7 +176,7 @@ namespace Alvorio.ImportMem
                 }
                 else if (row.DicData["Type"] == TypeQtxm)
                 {
-                    foreach (Model.QingBiaoData row2 in m_objdc.GetDataList_Lambda(Gc, EnumDataType.Qtxm, null, null))
+                    foreach (QingBiaoData row2 in m_objdc.GetDataList_Lambda(Gc, EnumDataType.Qtxm, null, null))
                     {
                         // As with the other types, each row gets the next number in this summary
                         // row's sequence.

@@ -32,9 +32,9 @@ namespace Alvorio.ImportMem
                 i = 1;
 				foreach (var h in  g.Children)
 				{
-					if (!h.DicData.ContainsKey(设置编号))
+					if (!h.DicData.ContainsKey("设置编号"))
 					{
-						h.DicData.Add(设置编号, "sl" + i++ + "_");
+						h.DicData.Add("设置编号", "sl" + i++ + "_");
 					}
 				}
 			}

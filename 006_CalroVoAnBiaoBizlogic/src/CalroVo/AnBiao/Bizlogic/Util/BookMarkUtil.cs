@@ -8,7 +8,8 @@ namespace CalroVo.AnBiao.Bizlogic.Util
     public static class BookMarkUtil
     {
         /// <summary>
-        /// Run 是否在给定名称的书签范围内；书签名为空时视为整篇文档
+        /// Run 是否在给定名称的书签之后（书签开始处起）；书签名为空时视为整篇文档。
+        /// 只按书签开始判断：书签结束位置不在节点树中。
         /// </summary>
         public static bool IsInBookmark(Run run, string bookmarkName)
         {
@@ -20,15 +21,15 @@ namespace CalroVo.AnBiao.Bizlogic.Util
             {
                 return false;
             }
-            Bookmark bookmark = run.Document.Range.Bookmarks[bookmarkName];
-            if (bookmark == null)
+            foreach (Node node in run.Document.GetChildNodes(NodeType.BookmarkStart, true))
             {
-                return false;
+                BookmarkStart bookmarkStart = node as BookmarkStart;
+                if (bookmarkStart != null && bookmarkStart.Name == bookmarkName)
+                {
+                    return run.Range.Start >= bookmarkStart.Range.Start;
+                }
             }
-            int start = bookmark.BookmarkStart.Range.Start;
-            int end = bookmark.BookmarkEnd.Range.Start;
-            int position = run.Range.Start;
-            return position >= start && position < end;
+            return false;
         }
     }
 }

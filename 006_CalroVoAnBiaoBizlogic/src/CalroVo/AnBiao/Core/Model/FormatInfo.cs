@@ -97,12 +97,12 @@ namespace CalroVo.AnBiao.Core.Model
         public NumberCheckPoint NumberCheckPointLst { get; set; } = new NumberCheckPoint();
         public CallNode node { get; set; } = new CallNode();
         /// <summary>
-        /// 各级标题使用的样式（按大纲级别）
+        /// 二~五级标题的格式要求
         /// </summary>
-        public static Style level2 { get; set; }
-        public static Style level3 { get; set; }
-        public static Style level4 { get; set; }
-        public static Style level5 { get; set; }
+        public TitleLevelFormat level2 { get; set; } = new TitleLevelFormat();
+        public TitleLevelFormat level3 { get; set; } = new TitleLevelFormat();
+        public TitleLevelFormat level4 { get; set; } = new TitleLevelFormat();
+        public TitleLevelFormat level5 { get; set; } = new TitleLevelFormat();
         #endregion
 
         #region 取值
@@ -130,6 +130,21 @@ namespace CalroVo.AnBiao.Core.Model
         /// 检查中记下的格式详情
         /// </summary>
         public List<FormatDetailInfo> FormatDetailInfos { get; set; } = new List<FormatDetailInfo>();
+
+        /// <summary>
+        /// 检查点的参数：检查点类名 -> 参数名 -> 值
+        /// </summary>
+        public Dictionary<string, Dictionary<string, string>> CheckParameters { get; set; } = new Dictionary<string, Dictionary<string, string>>();
+
+        /// <summary>
+        /// 检查区域：每项为 [名称, 检查范围, 起始页, 结束页, 是否镜像]
+        /// </summary>
+        public List<List<string>> Regions { get; set; } = new List<List<string>>();
+
+        /// <summary>
+        /// 知识库中按样式名给出的格式
+        /// </summary>
+        public static Dictionary<string, FormatInfo> KnowledgeFormats { get; } = new Dictionary<string, FormatInfo>();
 
         /// <summary>
         /// 文档类型路径（如“论文/硕士”）
@@ -408,9 +423,24 @@ namespace CalroVo.AnBiao.Core.Model
     /// </summary>
     public class TitleLayerList
     {
-        public Style Level3 { get; set; }
-        public Style Level4 { get; set; }
-        public Style Level5 { get; set; }
+        public TitleLevelFormat Level3 { get; set; }
+        public TitleLevelFormat Level4 { get; set; }
+        public TitleLevelFormat Level5 { get; set; }
+    }
+
+    /// <summary>
+    /// 一级标题的格式要求
+    /// </summary>
+    public class TitleLevelFormat
+    {
+        /// <summary>
+        /// 标题前缀（编号开头），为空时不检查该级
+        /// </summary>
+        public string Heading { get; set; }
+        /// <summary>
+        /// 是否停用该级的检查
+        /// </summary>
+        public bool IsDisabled { get; set; }
     }
 
     /// <summary>

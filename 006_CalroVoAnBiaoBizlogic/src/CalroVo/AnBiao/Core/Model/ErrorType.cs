@@ -1,0 +1,17 @@
+namespace CalroVo.AnBiao.Core.Model
+{
+    /// <summary>
+    /// 错误点的类型
+    /// </summary>
+    public static class ErrorType
+    {
+        /// <summary>
+        /// 错误
+        /// </summary>
+        public const string ERRO = "错误";
+        /// <summary>
+        /// 警告
+        /// </summary>
+        public const string WARN = "警告";
+    }
+}
