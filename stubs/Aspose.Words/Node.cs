@@ -16,7 +16,7 @@ namespace Aspose.Words
     }
 
     /// <summary>保存格式</summary>
-    public enum SaveFormat { Text, Docx }
+    public enum SaveFormat { Text }
 
     /// <summary>文档树的节点；El 是它在 OpenXml 中的元素（字段的虚节点为 null）</summary>
     public abstract class Node
@@ -36,6 +36,16 @@ namespace Aspose.Words
                 if (Parent == null) return null;
                 var i = Parent.Children.IndexOf(this);
                 return i >= 0 && i + 1 < Parent.Children.Count ? Parent.Children[i + 1] : null;
+            }
+        }
+
+        public Node PreviousSibling
+        {
+            get
+            {
+                if (Parent == null) return null;
+                var i = Parent.Children.IndexOf(this);
+                return i > 0 ? Parent.Children[i - 1] : null;
             }
         }
 
@@ -71,7 +81,6 @@ namespace Aspose.Words
             if (depth > 0) sb.Append("\r\n");
             return sb.ToString();
         }
-
     }
 
     /// <summary>有子节点的节点</summary>
@@ -120,12 +129,11 @@ namespace Aspose.Words
         internal readonly CompositeNode Owner;
         readonly NodeType type;
         readonly bool deep;
-        readonly Func<Node, bool> filter;
         List<Node> cache; int version = -1;
 
-        internal NodeCollectionBase(CompositeNode owner, NodeType type, bool deep, Func<Node, bool> filter = null)
+        internal NodeCollectionBase(CompositeNode owner, NodeType type, bool deep)
         {
-            Owner = owner; this.type = type; this.deep = deep; this.filter = filter;
+            Owner = owner; this.type = type; this.deep = deep;
         }
 
         internal List<Node> Items
@@ -136,7 +144,7 @@ namespace Aspose.Words
                 int v = Owner.Doc?.Version ?? 0;
                 if (cache == null || v != version)
                 {
-                    cache = filter == null && Owner.Doc != null ? Owner.Doc.Select(Owner, type, deep, Compute) : Compute();
+                    cache = Owner.Doc != null ? Owner.Doc.Select(Owner, type, deep, Compute) : Compute();
                     version = v;
                 }
                 return cache;
@@ -144,7 +152,7 @@ namespace Aspose.Words
         }
 
         List<Node> Compute() => (deep ? Owner.Descendants() : Owner.Children)
-            .Where(n => (type == NodeType.Any || n.NodeType == type) && (filter == null || filter(n))).ToList();
+            .Where(n => type == NodeType.Any || n.NodeType == type).ToList();
 
         public int Count => Items.Count;
         public int IndexOf(Node node) => Items.IndexOf(node);
@@ -163,7 +171,6 @@ namespace Aspose.Words
     {
         internal NodeCollection(CompositeNode owner, NodeType type, bool deep) : base(owner, type, deep) { }
         public Node this[int index] => index < 0 ? Items[Items.Count + index] : Items[index];
-        public Node[] ToArray() => Items.ToArray();
         public IEnumerator<Node> GetEnumerator() => Items.GetEnumerator();
     }
 
@@ -197,7 +204,7 @@ namespace Aspose.Words
         public Fields.FieldCollection Fields => new Fields.FieldCollection(Nodes().OfType<Fields.FieldStart>());
 
         /// <summary>范围内的修订</summary>
-        public RevisionCollection Revisions => new RevisionCollection(node.Doc, Nodes());
+        public RevisionCollection Revisions => new RevisionCollection(Nodes());
 
         /// <summary>范围内所有文字的字体：读第一个 Run，写全部 Run</summary>
         public Font Font => new Font(Nodes().OfType<Run>().ToList(), node.Doc);
@@ -212,7 +219,7 @@ namespace Aspose.Words
     }
 
     /// <summary>访问者返回的动作</summary>
-    public enum VisitorAction { Continue, SkipThisNode, Stop }
+    public enum VisitorAction { Continue }
 
     /// <summary>文档访问者</summary>
     public abstract class DocumentVisitor

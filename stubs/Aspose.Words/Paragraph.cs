@@ -74,6 +74,17 @@ namespace Aspose.Words
         /// <summary>是否处于列表级别之中</summary>
         public bool IsWhithinListLevel() => ListFormat.IsListItem;
 
+        /// <summary>段落文字是否含中文；没有文字时为 null</summary>
+        public bool? HasChy()
+        {
+            var t = ToString(SaveFormat.Text);
+            if (string.IsNullOrWhiteSpace(t)) return null;
+            return t.Any(c => c >= 0x4E00 && c <= 0x9FFF || c >= 0x3400 && c <= 0x4DBF || c >= 0xF900 && c <= 0xFAFF);
+        }
+
+        /// <summary>段落中是否有带下划线的文字</summary>
+        public bool HasUnderLineFont() => Runs.Any(r => r.Text.Trim().Length > 0 && r.Font.Underline != Underline.None);
+
         /// <summary>段落是否含 OLE 对象</summary>
         public bool HasOleObject(Document doc) => Descendants().OfType<Drawing.Shape>().Any(s => s.OleFormat != null);
     }
@@ -158,7 +169,7 @@ namespace Aspose.Words
         public double CharacterUnitLeftIndent
         {
             get => Ch(IndChars(i => i.LeftChars?.Value ?? i.StartCharacters?.Value));
-            set { var i = Own<W.Indentation>(); i.LeftChars = (int)Math.Round(value * 100); i.StartCharacters = null; }
+            set => SetLeftChars(value);
         }
         public double CharacterUnitRightIndent
         {
@@ -174,6 +185,21 @@ namespace Aspose.Words
                 if (value >= 0) { i.FirstLineChars = (int)Math.Round(value * 100); i.HangingChars = null; }
                 else { i.HangingChars = (int)Math.Round(-value * 100); i.FirstLineChars = null; }
             }
+        }
+
+        /// <summary>
+        /// 以字符为单位的左缩进（w:ind 的 leftChars / 100）。OpenXml 只有这一种字符单位，
+        /// FarEastCharsPerLine、CharsPerLine、LeftCharsWithUnit 都读写它；设为负数即取消字符单位。
+        /// </summary>
+        public double FarEastCharsPerLine { get => CharacterUnitLeftIndent; set => SetLeftChars(value); }
+        public double CharsPerLine { get => CharacterUnitLeftIndent; set => SetLeftChars(value); }
+        public double LeftCharsWithUnit { get => CharacterUnitLeftIndent; set => SetLeftChars(value); }
+
+        void SetLeftChars(double value)
+        {
+            var i = Own<W.Indentation>();
+            i.LeftChars = value < 0 ? null : (Int32Value)(int)Math.Round(value * 100);
+            i.StartCharacters = null;
         }
 
         string Sp(Func<W.SpacingBetweenLines, string> pick) => Get<W.SpacingBetweenLines, string>(pick, null);

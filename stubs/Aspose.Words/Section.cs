@@ -58,7 +58,7 @@ namespace Aspose.Words
     public class RevisionCollection : IEnumerable<Revision>
     {
         readonly List<Revision> list = new List<Revision>();
-        internal RevisionCollection(Document doc, IEnumerable<Node> nodes)
+        internal RevisionCollection(IEnumerable<Node> nodes)
         {
             foreach (var n in nodes)
             {

@@ -27,12 +27,14 @@ namespace Aspose.Words
         public string Name => StyleCollection.DisplayName(El.StyleName?.Val?.Value ?? El.StyleId?.Value);
         internal string StyleId => El.StyleId?.Value;
 
+        public StyleIdentifier StyleIdentifier => StyleCollection.Identifier(El.StyleName?.Val?.Value);
+
         /// <summary>样式的字体（样式链，然后文档默认值）</summary>
         public Font Font => new Font(create => create ? (El.StyleRunProperties ?? El.AppendChild(new W.StyleRunProperties())) : El.StyleRunProperties,
             () => doc.StyleSet.Chain(StyleId).Select(s => (OpenXmlElement)s.StyleRunProperties).Append(doc.StyleSet.DefaultRunProperties), doc);
 
         /// <summary>样式的段落格式</summary>
-        internal ParagraphFormat ParagraphFormat => new ParagraphFormat(create => create ? (El.StyleParagraphProperties ?? El.AppendChild(new W.StyleParagraphProperties())) : El.StyleParagraphProperties,
+        public ParagraphFormat ParagraphFormat => new ParagraphFormat(create => create ? (El.StyleParagraphProperties ?? El.AppendChild(new W.StyleParagraphProperties())) : El.StyleParagraphProperties,
             () => doc.StyleSet.Chain(StyleId).Select(s => (OpenXmlElement)s.StyleParagraphProperties).Append(doc.StyleSet.DefaultParagraphProperties), doc);
 
         public OutlineLevel OutlineLevel => ParagraphFormat.OutlineLevel;

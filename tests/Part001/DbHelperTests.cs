@@ -9,7 +9,7 @@ namespace Tests.Part001
 {
     /// <summary>
     /// DBHelper 经 SqlClientDLL/ 里的驱动读写表：SQLite 在进程内；MariaDB 在本机回环，
-    /// 连接串取自环境变量 ALVORIO_MYSQL（默认 127.0.0.1 上的 alvorio_test 库、alvorio 用户，.ci/run 建好）
+    /// 连接串取自环境变量 CALROVO_MYSQL（默认 127.0.0.1 上的 alvorio_test 库、alvorio 用户，.ci/run 建好）
     /// </summary>
     public class DbHelperTests : IDisposable
     {
@@ -106,7 +106,7 @@ namespace Tests.Part001
         [Fact]
         public void MariaDb_WritesAndReadsTable_AndRefusesOldDatabase()
         {
-            string connection = Environment.GetEnvironmentVariable("ALVORIO_MYSQL");
+            string connection = Environment.GetEnvironmentVariable("CALROVO_MYSQL");
             if (string.IsNullOrEmpty(connection))
             {
                 connection = "Server=127.0.0.1;Port=3306;Database=alvorio_test;Uid=alvorio;Pwd=alvorio;SslMode=None;CharSet=utf8mb4";

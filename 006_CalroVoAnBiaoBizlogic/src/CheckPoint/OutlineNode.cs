@@ -41,6 +41,12 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
         int _indexInParent = 0;
         public int IndexInParent { get => _indexInParent; set => _indexInParent = value; }
 
+        string _procedureName = "";
+        public string ProcedureName { get => _procedureName; set => _procedureName = value; }
+
+        string _tender = "";
+        public string Tender { get => _tender; set => _tender = value; }
+
         string _fullTitle = "";
         public string FullTitle { get => _fullTitle; set => _fullTitle = value; }
 

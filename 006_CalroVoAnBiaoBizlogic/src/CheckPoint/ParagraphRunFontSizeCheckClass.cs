@@ -6,7 +6,6 @@ using CalroVo.AnBiao.Core.Method;
 using CalroVo.AnBiao.Core.Model;
 using CalroVo.AnBiao.Core.Utils;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Drawing.Text;
 using static CalroVo.AnBiao.Core.Model.GlobalContext;
 

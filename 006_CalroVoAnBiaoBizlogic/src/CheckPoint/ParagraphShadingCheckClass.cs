@@ -1,6 +1,5 @@
 using CalroVo.AnBiao.Core.Model;
 using System.Collections.Generic;
-using System.Drawing;
 using Aspose.Words;
 using Aspose.Words.Drawing;
 using Aspose.Words.Layout;

@@ -13,7 +13,6 @@ using Newtonsoft.Json.Linq;
 using CalroVo.AnBiao.Core;
 using CalroVo.AnBiao.Core.Model;
 using Paragraph = Aspose.Words.Paragraph;
-using SummaryInfo = Aspose.Words.SummaryInfo;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

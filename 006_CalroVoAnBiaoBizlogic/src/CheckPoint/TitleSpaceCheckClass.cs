@@ -6,7 +6,6 @@ using Aspose.Words;
 using Aspose.Words.Tables;
 using Aspose.Words.Drawing;
 using Table = Aspose.Words.Tables.Table;
-using Bookmark = Aspose.Words.Bookmark;
 using System.Xml;
 using Formatting = Newtonsoft.Json.Formatting;
 

@@ -7,7 +7,6 @@ using Aspose.Words;
 using Aspose.Words.Tables;
 using Aspose.Words.Drawing;
 using Table = Aspose.Words.Tables.Table;
-using Bookmark = Aspose.Words.Bookmark;
 
 namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {

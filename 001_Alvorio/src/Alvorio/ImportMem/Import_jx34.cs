@@ -148,5 +148,41 @@ namespace Alvorio.ImportMem
                 }
             }
         }
+
+        /// <summary>
+        /// 对安文清单进行合并：本单位工程的分部分项清单合价和安文清单合价（分部分项中的计入 sum1，
+        /// 措施项目中的计入 sum2）累加到整个项目的合计上，由 initXmExFields 写入项目
+        /// </summary>
+        /// <param name="gc"></param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void mergeDataSgszqd(Dwgc gc)
+        {
+            if (gc.Lb != 3){
+                return;
+            }
+            foreach (var item in gc.ListFbfx.Where(p => p.DataType == EnumDataType.QingDan)){
+                tzbfxhj += item.Hj;
+            }
+            foreach (var item in gc.ListFbfx.Where(p => p.DataType == EnumDataType.QingDan && p.Mc.Contains("安全文明施工费"))){
+                sum1 += item.Hj;
+            }
+            foreach (var item in gc.ListCsxm.Where(p => p.DataType == EnumDataType.QingDan && p.Mc.Contains("安全文明施工费"))){
+                sum2 += item.Hj;
+            }
+            sum_hj = sum1 + sum2;
+        }
+
+        /// <summary>
+        /// 初始化项目扩展字段：把各单位工程累加的合计写入项目单位（xmdw），字段名即合计名
+        /// </summary>
+        /// <param name="xm"></param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void initXmExFields(XmData xm)
+        {
+            xm.xmdw.DicData[nameof(tzbfxhj)] = tzbfxhj.ToString();
+            xm.xmdw.DicData[nameof(sum1)] = sum1.ToString();
+            xm.xmdw.DicData[nameof(sum2)] = sum2.ToString();
+            xm.xmdw.DicData[nameof(sum_hj)] = sum_hj.ToString();
+        }
     }
 }

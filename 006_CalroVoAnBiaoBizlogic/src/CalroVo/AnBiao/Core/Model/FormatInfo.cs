@@ -36,9 +36,29 @@ namespace CalroVo.AnBiao.Core.Model
         public string value_Unit { get; set; }
         public string caption { get; set; }
         public string TagContent { get; set; }
+        /// <summary>
+        /// 编号文字要求
+        /// </summary>
+        public string OrderNumberText { get; set; }
+        /// <summary>
+        /// 检查范围内的 Run
+        /// </summary>
+        public List<Run> Node { get; set; } = new List<Run>();
+        /// <summary>
+        /// 行距规则要求
+        /// </summary>
+        public LineSpacingRule LineSpacingRule { get; set; }
+        /// <summary>
+        /// 行距要求的说明
+        /// </summary>
+        public string LineSpacingDescription { get; set; }
+        /// <summary>
+        /// 修订模式下各段落的修改记录
+        /// </summary>
+        public List<ParagraphEdit> ChangeParagraphEdits { get; set; } = new List<ParagraphEdit>();
         public string StyleFormat { get; set; }
         public double nWeight { get; set; }
-        public int m_nRegNum1 { get; set; }
+        public int m_nRegNum1 { get { return Regions.Count; } }
         public List<int> m_OptPages { get; set; }
         public string Index_Flag_Tag { get; set; }
         public CheckConfigCollection CheckConfigs { get; set; }
@@ -88,7 +108,7 @@ namespace CalroVo.AnBiao.Core.Model
         public TocRequirement TocSetting { get; set; } = new TocRequirement();
         public TitleSetting setItem { get; set; } = new TitleSetting();
         public TitleLayerList textColumnTitleLayerList { get; set; }
-        public List<FormatInfo> OutlineLvFormatInfoList { get; set; } = new List<FormatInfo>();
+        public List<OutlineLevelParagraph> OutlineLvFormatInfoList { get; set; } = new List<OutlineLevelParagraph>();
         public List<string> fontInfo { get; set; } = new List<string>();
         /// <summary>
         /// 正文各语言区域的字体要求
@@ -399,7 +419,56 @@ namespace CalroVo.AnBiao.Core.Model
     public class TitleSetting
     {
         public TitleParagraphSetting psTitle1 { get; set; } = new TitleParagraphSetting();
-        public Dictionary<string, string> titleLevels { get; set; } = new Dictionary<string, string>();
+        public List<TitleLevelSetting> titleLevels { get; set; } = new List<TitleLevelSetting>();
+    }
+
+    /// <summary>
+    /// 一级标题的字体设置
+    /// </summary>
+    public class TitleLevelSetting
+    {
+        /// <summary>
+        /// 标题级别
+        /// </summary>
+        public int levelId { get; set; }
+        /// <summary>
+        /// 是否检查
+        /// </summary>
+        public bool isBold { get; set; }
+        /// <summary>
+        /// 西文字体
+        /// </summary>
+        public string fontOtherWestern { get; set; }
+        /// <summary>
+        /// 字号名（可列多个）
+        /// </summary>
+        public string fontSize { get; set; }
+    }
+
+    /// <summary>
+    /// 有大纲级别的段落及其起始页
+    /// </summary>
+    public class OutlineLevelParagraph
+    {
+        public int StartPage { get; set; }
+        public Paragraph ParentParagraph { get; set; }
+    }
+
+    /// <summary>
+    /// 一个段落的修改记录
+    /// </summary>
+    public class ParagraphEdit
+    {
+        public string CurrentParagraphId { get; set; }
+        public List<WordEdit> Edits { get; set; } = new List<WordEdit>();
+    }
+
+    /// <summary>
+    /// 一次文字修改
+    /// </summary>
+    public class WordEdit
+    {
+        public string WordContent { get; set; }
     }
 
     /// <summary>

@@ -16,21 +16,6 @@ namespace CalroVo.AnBiao.Core.OrderModel
     }
 
     /// <summary>
-    /// 大纲错误类型
-    /// </summary>
-    public enum OutlineErrorType
-    {
-        /// <summary>
-        /// 层级跳跃（如一级后直接三级）
-        /// </summary>
-        InvalidHierarchy,
-        /// <summary>
-        /// 孤立的级别（没有上级）
-        /// </summary>
-        OrphanedLevel
-    }
-
-    /// <summary>
     /// 枚举工具
     /// </summary>
     public static class EcObject
