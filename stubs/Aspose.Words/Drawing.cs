@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using DocumentFormat.OpenXml;
+using A = DocumentFormat.OpenXml.Drawing;
 
 namespace Aspose.Words.Drawing
 {
@@ -71,6 +72,22 @@ namespace Aspose.Words.Drawing
                     v = Shape.Attr(solid?.Elements().FirstOrDefault(e => e.LocalName == "srgbClr"), "val");
                 }
                 return Shape.ParseColor(v);
+            }
+            set
+            {
+                var hex = $"{value.R:X2}{value.G:X2}{value.B:X2}";
+                var vml = shape.Descendants().FirstOrDefault(e => e.LocalName == "shape" || e.LocalName == "rect" || e.LocalName == "roundrect" || e.LocalName == "oval");
+                if (vml != null)
+                {
+                    vml.SetAttribute(new OpenXmlAttribute("fillcolor", "", "#" + hex));
+                    vml.Elements().FirstOrDefault(e => e.LocalName == "fill")?.SetAttribute(new OpenXmlAttribute("color", "", "#" + hex));
+                }
+                foreach (var sp in shape.Descendants().Where(e => e.LocalName == "spPr").OfType<OpenXmlCompositeElement>().ToList())
+                {
+                    foreach (var f in sp.Elements().Where(e => e.LocalName.EndsWith("Fill")).ToList()) f.Remove();
+                    var solid = new A.SolidFill(new A.RgbColorModelHex { Val = hex });
+                    if (!sp.AddChild(solid, false)) sp.AppendChild(solid);
+                }
             }
         }
     }

@@ -52,7 +52,7 @@ namespace Aspose.Words
         public bool IsListItem => ListFormat.IsListItem;
         public ListLabel ListLabel => new ListLabel(this);
 
-        public ParagraphAlignment Alignment => ParagraphFormat.Alignment;
+        public ParagraphAlignment Alignment { get => ParagraphFormat.Alignment; set => ParagraphFormat.Alignment = value; }
         public double LineSpacing => ParagraphFormat.LineSpacing;
 
         /// <summary>w14:paraId</summary>
@@ -162,6 +162,12 @@ namespace Aspose.Words
                 if (value >= 0) { i.FirstLine = ToTw(value); i.Hanging = null; } else { i.Hanging = ToTw(-value); i.FirstLine = null; }
             }
         }
+
+        /// <summary>右缩进（厘米），对称缩进时即外侧缩进；右缩进检查以厘米比较与优化它</summary>
+        public double MirrorIndents { get => RightIndent / 72 * 2.54; set => RightIndent = value / 2.54 * 72; }
+
+        /// <summary>右缩进（字符），即 CharacterUnitRightIndent；右缩进检查以字符比较与优化它</summary>
+        public double MinCharsWithGrid { get => CharacterUnitRightIndent; set => CharacterUnitRightIndent = value; }
 
         static double Ch(int? v) => (v ?? 0) / 100.0;
         int? IndChars(Func<W.Indentation, int?> pick) => Chain.Select(e => e.GetFirstChild<W.Indentation>()).Where(t => t != null).Select(pick).FirstOrDefault(v => v != null);

@@ -113,17 +113,18 @@ namespace Aspose.Words
         public string Name => ((W.BookmarkStart)El).Name?.Value;
     }
 
-    /// <summary>字符边框</summary>
+    /// <summary>字符边框（w:bdr）；写入直接格式</summary>
     public class Border
     {
-        readonly W.Border el;
-        internal Border(W.Border el) { this.el = el; }
+        readonly Font font;
+        internal Border(Font font) { this.font = font; }
+        W.Border El => font.Find<W.Border>();
 
         public LineStyle LineStyle
         {
             get
             {
-                var v = el?.Val?.Value;
+                var v = El?.Val?.Value;
                 if (v == null || v == W.BorderValues.None || v == W.BorderValues.Nil) return LineStyle.None;
                 if (v == W.BorderValues.Single) return LineStyle.Single;
                 if (v == W.BorderValues.Double) return LineStyle.Double;
@@ -131,10 +132,25 @@ namespace Aspose.Words
                 if (v == W.BorderValues.Dashed) return LineStyle.Dash;
                 return LineStyle.Other;
             }
+            set
+            {
+                var v = value == LineStyle.None ? W.BorderValues.None : value == LineStyle.Double ? W.BorderValues.Double
+                    : value == LineStyle.Dot ? W.BorderValues.Dotted : value == LineStyle.Dash ? W.BorderValues.Dashed : W.BorderValues.Single;
+                var old = El;
+                font.Set(() => new W.Border { Val = v, Size = old?.Size?.Value, Color = old?.Color?.Value, Space = old?.Space?.Value });
+            }
         }
 
         /// <summary>线宽（磅）</summary>
-        public double Width => (el?.Size?.Value ?? 0) / 8.0;
+        public double Width
+        {
+            get => (El?.Size?.Value ?? 0) / 8.0;
+            set
+            {
+                var old = El;
+                font.Set(() => new W.Border { Val = old?.Val?.Value ?? W.BorderValues.None, Size = (uint)Math.Round(value * 8), Color = old?.Color?.Value, Space = old?.Space?.Value });
+            }
+        }
     }
 
     /// <summary>
@@ -163,9 +179,9 @@ namespace Aspose.Words
 
         IEnumerable<OpenXmlElement> Chain => chain().Where(e => e != null);
 
-        T Find<T>() where T : OpenXmlElement => Chain.Select(e => e.GetFirstChild<T>()).FirstOrDefault(x => x != null);
+        internal T Find<T>() where T : OpenXmlElement => Chain.Select(e => e.GetFirstChild<T>()).FirstOrDefault(x => x != null);
 
-        void Set<T>(Func<T> make) where T : OpenXmlElement
+        internal void Set<T>(Func<T> make) where T : OpenXmlElement
         {
             if (all != null) { foreach (var f in all) f.Set(make); return; }
             var rPr = direct(true) as OpenXmlCompositeElement;
@@ -259,7 +275,7 @@ namespace Aspose.Words
             set => Set(() => new W.Color { Val = value.IsEmpty ? "auto" : $"{value.R:X2}{value.G:X2}{value.B:X2}" });
         }
 
-        public Border Border => new Border(Find<W.Border>());
+        public Border Border => new Border(this);
     }
 
     /// <summary>OpenXml 小工具</summary>

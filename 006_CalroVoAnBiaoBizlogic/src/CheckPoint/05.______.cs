@@ -49,7 +49,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 
             // The count covers every body paragraph, including skipped ones.
             msg = string.Format(i18n("单栏正文段落，需检查{0}个小节，共找到{1}个错误"), doc.FirstSection.Body.Paragraphs.Count, rtnErrorMsgLst.Count);
-            CheckMsg checkMsg = CheckMsg.rtnMsg();
+            CheckMsg checkMsg = new CheckMsg();
             checkMsg.checkCount = doc.FirstSection.Body.Paragraphs.Count;
             checkMsg.msgDic = msgDic;
             checkMsg.errormsgLogList = rtnErrorMsgLst;

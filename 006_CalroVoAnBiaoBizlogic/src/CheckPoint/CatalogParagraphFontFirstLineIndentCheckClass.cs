@@ -45,7 +45,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
             // The style list is rebuilt on every call. For i = 1 it adds "Level 1", "Index 1",
             // "Toc 1", "TOC1", "目录1" and "目录 1". List.Contains is case-sensitive, so "TOC 1"
             // matches none of them.
-            var autolist = CalroVo.AnBiao.Core.GlobalContext.GetAutoCatalogLvStyleNameList();
+            var autolist = CalroVo.AnBiao.Core.Model.GlobalContext.GetAutoCatalogLvStyleNameList();
             var styleunits = new List<string>();
             for (int i = 0; i <= 9; i++)
             {

@@ -39,7 +39,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                 // When start is not below end, no paragraph is checked and the check passes.
                 var start = GetStart(doc, formatInfo);
                 var end = GetEnd(doc, formatInfo);
-                LoggerWriter.Debug($"{GetType().Name} doc body {Paragraphs.Count}");
+                LoggerWriter.Debug($"{GetType().Name} doc body {doc.FirstSection.Body.Paragraphs.Count}");
                 var headingParas = GetBodyParagraphs(doc, formatInfo);
                 List<DocErrorPoint> errorPoints = new List<DocErrorPoint>();
                 LoggerWriter.Debug($"{GetType().Name} Paragraphs {headingParas.Count}");

@@ -45,7 +45,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 
                 var start = GetStart(doc, formatInfo);
                 var end = GetEnd(doc, formatInfo);
-                LoggerWriter.Debug($"{GetType().Name} doc body {Paragraphs.Count}");
+                LoggerWriter.Debug($"{GetType().Name} doc body {doc.FirstSection.Body.Paragraphs.Count}");
                 var headingParas = GetBodyParagraphs(doc, formatInfo);
                 List<DocErrorPoint> lstMsg = new List<DocErrorPoint>();
                 LoggerWriter.Debug($"{GetType().Name} Paragraphs {headingParas.Count}");

@@ -318,6 +318,28 @@ namespace CalroVo.AnBiao.Bizlogic
             WordHelper.IgnoreSpellingErrorsOfRuns(paragraph, formatInfo);
         }
 
+        /// <summary>
+        /// 全文各段落标记不做校对
+        /// </summary>
+        public void IgnoreSpellingErrors(Document doc, FormatInfo formatInfo)
+        {
+            foreach (Paragraph paragraph in doc.GetChildNodes(NodeType.Paragraph, true).OfType<Paragraph>())
+            {
+                WordHelper.IgnoreSpellingErrors(paragraph, formatInfo);
+            }
+        }
+
+        /// <summary>
+        /// 全文各 Run 不做校对
+        /// </summary>
+        public void IgnoreSpellingErrorsOfRuns(Document doc, FormatInfo formatInfo)
+        {
+            foreach (Paragraph paragraph in doc.GetChildNodes(NodeType.Paragraph, true).OfType<Paragraph>())
+            {
+                WordHelper.IgnoreSpellingErrorsOfRuns(paragraph, formatInfo);
+            }
+        }
+
         public void SetParagraphIndent(Paragraph paragraph, double firstLineIndent)
         {
             WordHelper.SetParagraphIndent(paragraph, firstLineIndent);
@@ -724,16 +746,15 @@ namespace CalroVo.AnBiao.Bizlogic
         }
 
         /// <summary>
-        /// Run 所在页
+        /// Run 所在页（没有 Run 时为 0）
         /// </summary>
-        public List<int> GetPage(LayoutCollector layoutCollector, Run run)
+        public int GetPage(LayoutCollector layoutCollector, Run run)
         {
-            List<int> pages = new List<int>();
-            if (run != null)
+            if (run == null)
             {
-                pages.Add(layoutCollector != null ? layoutCollector.GetStartPageIndex(run) : run.Document.GetPageByParagraph(run));
+                return 0;
             }
-            return pages;
+            return layoutCollector != null ? layoutCollector.GetStartPageIndex(run) : run.Document.GetPageByParagraph(run);
         }
 
         private static int ParsePage(string value, int dflt)

@@ -136,7 +136,7 @@ namespace CalroVo.AnBiao.Bizlogic
         /// 以内层检查结果与标签构造；内层为空表示不做处理（通过）
         /// </summary>
         public CheckMsg(CheckMsg inner, string tag)
-            : this(inner == null || ToBool(inner.Result))
+            : this(inner == null || ToBool((object)inner.Result))
         {
             Tag = tag;
             if (inner != null)
@@ -181,6 +181,45 @@ namespace CalroVo.AnBiao.Bizlogic
             Message = title;
             ErrorMessage = errorMessage;
             msg = errorMessage;
+        }
+
+        /// <summary>
+        /// 内层结果（为空表示不做判断，通过）、错误点与标签
+        /// </summary>
+        public CheckMsg(CheckMsg inner, List<DocErrorPoint> errorPoints, string tag)
+            : this(inner, tag)
+        {
+            checkDetail = errorPoints;
+            rtnErrorMsgLst = errorPoints;
+        }
+
+        /// <summary>
+        /// 检查名称、任务、错误数、信息与错误点：有错误即不通过
+        /// </summary>
+        public CheckMsg(string checkName, string taskName, int errorCount, string message, List<DocErrorPoint> errorPoints)
+            : this(errorCount == 0)
+        {
+            CheckName = checkName;
+            CheckClass = taskName;
+            checkCount = errorCount;
+            msg = message;
+            Message = message;
+            checkDetail = errorPoints;
+            rtnErrorMsgLst = errorPoints;
+        }
+
+        /// <summary>
+        /// 检查名称、任务、结果类型、信息与明细：通过
+        /// </summary>
+        public CheckMsg(string checkName, string taskName, string resultType, string message, string detail)
+            : this(true)
+        {
+            CheckName = checkName;
+            CheckClass = taskName;
+            Code = resultType;
+            msg = message;
+            Message = message;
+            this.detail = detail;
         }
 
         /// <summary>

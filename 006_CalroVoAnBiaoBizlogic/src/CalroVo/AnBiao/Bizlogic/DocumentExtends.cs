@@ -35,30 +35,6 @@ namespace CalroVo.AnBiao.Bizlogic
         }
 
         /// <summary>
-        /// 节点本身（是段落时）或其所在段落
-        /// </summary>
-        public static Paragraph GetParentParagraph(this Node node)
-        {
-            for (Node current = node; current != null; current = current.ParentNode)
-            {
-                Paragraph paragraph = current as Paragraph;
-                if (paragraph != null)
-                {
-                    return paragraph;
-                }
-            }
-            return null;
-        }
-
-        /// <summary>
-        /// 段落中是否有带下划线的文字
-        /// </summary>
-        public static bool HasUnderLineFont(this Paragraph paragraph)
-        {
-            return paragraph != null && paragraph.Runs.Any(r => r.Font.Underline != Underline.None);
-        }
-
-        /// <summary>
         /// 段落是否在目录区域：目录样式（TOC 1~9）段落，或在目录域结果中
         /// </summary>
         public static bool IsInCatalogArea(this Paragraph paragraph, string checkName)

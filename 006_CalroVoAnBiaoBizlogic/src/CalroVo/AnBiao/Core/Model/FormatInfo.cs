@@ -60,7 +60,7 @@ namespace CalroVo.AnBiao.Core.Model
         public double nWeight { get; set; }
         public int m_nRegNum1 { get { return Regions.Count; } }
         public List<int> m_OptPages { get; set; }
-        public string Index_Flag_Tag { get; set; }
+        public int Index_Flag_Tag { get; set; }
         public CheckConfigCollection CheckConfigs { get; set; }
         public List<FormatInfo> Children { get; set; } = new List<FormatInfo>();
         public string SonClass { get; set; }
@@ -109,7 +109,7 @@ namespace CalroVo.AnBiao.Core.Model
         public TitleSetting setItem { get; set; } = new TitleSetting();
         public TitleLayerList textColumnTitleLayerList { get; set; }
         public List<OutlineLevelParagraph> OutlineLvFormatInfoList { get; set; } = new List<OutlineLevelParagraph>();
-        public List<string> fontInfo { get; set; } = new List<string>();
+        public List<LevelFontInfo> fontInfo { get; set; } = new List<LevelFontInfo>();
         /// <summary>
         /// 正文各语言区域的字体要求
         /// </summary>
@@ -360,7 +360,7 @@ namespace CalroVo.AnBiao.Core.Model
     /// </summary>
     public class IndentRequirement
     {
-        public string Index_Flag_Tag { get; set; }
+        public int Index_Flag_Tag { get; set; }
         public string LineSpacing { get; set; }
         public string MirrorIndents { get; set; }
         public string RightIndent { get; set; }
@@ -399,7 +399,7 @@ namespace CalroVo.AnBiao.Core.Model
         public bool Catalog_body_b { get; set; }
         public bool Catalog_body_paragraph_shadow { get; set; }
         public bool Catalog_body_paragraph_shadow_b { get; set; }
-        public string Catalog_body_paragraph_title { get; set; }
+        public double Catalog_body_paragraph_title { get; set; }
         public bool Catalog_body_paragraph_title_b { get; set; }
         public bool Catalog_title_paragraph_font_size_b { get; set; }
         public bool Catalog_title_paragraph_shadow { get; set; }

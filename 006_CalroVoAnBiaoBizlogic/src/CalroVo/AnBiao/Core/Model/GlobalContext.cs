@@ -134,6 +134,21 @@ namespace CalroVo.AnBiao.Core.Model
         }
 
         /// <summary>
+        /// Word 自动目录各级使用的样式名（TOC 1~9 的各种写法）
+        /// </summary>
+        public static List<string> GetAutoCatalogLvStyleNameList()
+        {
+            List<string> names = new List<string>();
+            for (int i = 1; i <= 9; i++)
+            {
+                names.Add("TOC " + i);
+                names.Add("toc " + i);
+                names.Add("Toc" + i);
+            }
+            return names;
+        }
+
+        /// <summary>
         /// 下划线类型的中文描述
         /// </summary>
         public static string UnderlineToString(Underline underline)

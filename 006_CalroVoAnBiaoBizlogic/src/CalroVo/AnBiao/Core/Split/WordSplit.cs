@@ -45,7 +45,7 @@ namespace CalroVo.AnBiao.Core.Split
                 // Level 9 is body text, so only levels 0–8 pass. The paragraph must also belong to
                 // no list, and must either mention 章 or 节 in more than one character or carry a
                 // label ending in '.'.
-                return outline != null && outline.Value != 9 && outline.Value >= 0 && //必须在大纲内
+                return outline != null && (int)outline.Value != 9 && (int)outline.Value >= 0 && //必须在大纲内
                        (instance == null) && 
                        //存在分段（章、节、一级标题/、二级标题）
                        (txt.Contains("章") && txt.Length > 1 || txt.Contains("节") && txt.Length > 1 ||
