@@ -41,5 +41,13 @@ namespace CalroVo.Bizlogic.QingBiaoModel
         /// 未加密投标文件只检查技术标文档
         /// </summary>
         public bool IsUnencryptedTBOnlyCheckJSBDoc { get; set; }
+        /// <summary>
+        /// 投标文件路径（文件或解开的文件夹，暗标文档从中查找）
+        /// </summary>
+        public string TBFilePath { get; set; }
+        /// <summary>
+        /// 暗标格式模板（FormatInfoNew 的 JSON）
+        /// </summary>
+        public string AnBiaoFormat { get; set; }
     }
 }

@@ -50,9 +50,7 @@ namespace CalroVo.QB
             Height = 150;
             StartPosition = FormStartPosition.CenterScreen;
 
-            string tbFilePath;
-            paramlist.TryGetValue("TBFilePath", out tbFilePath);
-            JSBQBListCheck check = new JSBQBListCheck(bar, msgLabel, percentLabel, GlobalQingBiao.gPro.XsdAreaCode, GlobalQingBiao.gPro.ProjectType, tbFilePath);
+            JSBQBListCheck check = new JSBQBListCheck(bar, msgLabel, percentLabel, GlobalQingBiao.gPro.XsdAreaCode, GlobalQingBiao.gPro.ProjectType, GlobalQingBiao.gPro.TBFilePath);
             _startQingBiao = check.StartQingBiao;
             Shown += (sender, e) => new Thread(RunQingBiao) { IsBackground = true }.Start();
         }
