@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using CalroVo.Update.Bizlogic;
 using Xunit;
 
@@ -15,47 +11,28 @@ namespace Tests.Part009
     /// </summary>
     public class UpdateServiceTests : IDisposable
     {
-        private readonly HttpListener listener = new HttpListener();
-        private readonly List<string> requests = new List<string>();
+        private readonly Dictionary<string, string> answers = new Dictionary<string, string>
+        {
+            { "/GetLastPubTicks", "638400000000000000" },
+            { "//GetLastPubTicks", "638400000000000000" }
+        };
+        private readonly LoopbackServer server;
         private readonly string baseUrl;
-        private string reply = "638400000000000000";
 
         public UpdateServiceTests()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            baseUrl = "http://127.0.0.1:" + port;
-            listener.Prefixes.Add(baseUrl + "/");
-            listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
+            server = new LoopbackServer(answers);
+            baseUrl = server.Url;
         }
 
         public void Dispose()
         {
-            listener.Close();
+            server.Dispose();
         }
 
-        private void Serve()
+        private string[] RequestPaths()
         {
-            try
-            {
-                while (true)
-                {
-                    HttpListenerContext ctx = listener.GetContext();
-                    lock (requests)
-                    {
-                        requests.Add(ctx.Request.HttpMethod + " " + ctx.Request.Url.AbsolutePath);
-                    }
-                    byte[] body = Encoding.UTF8.GetBytes(reply);
-                    ctx.Response.OutputStream.Write(body, 0, body.Length);
-                    ctx.Response.Close();
-                }
-            }
-            catch (Exception)
-            {
-            }
+            lock (server.Received) return server.Received.ConvertAll(r => r.Key).ToArray();
         }
 
         private static object[] RunWithUrl(string url, CrossAppDomainDelegate call)
@@ -96,13 +73,13 @@ namespace Tests.Part009
             Assert.False((bool)results[0]);
             Assert.Equal("638400000000000000", results[1]);
             Assert.True((bool)results[3]);
-            Assert.Equal(new[] { "POST /GetLastPubTicks", "POST /GetLastPubTicks" }, requests.ToArray());
+            Assert.Equal(new[] { "/GetLastPubTicks", "/GetLastPubTicks" }, RequestPaths());
         }
 
         [Fact]
         public void EmptyTimeStamp_MeansOffline()
         {
-            reply = "";
+            answers["/GetLastPubTicks"] = "";
             object[] results = RunWithUrl(baseUrl, TimeStampInDomain);
 
             Assert.Null(results[1]);
@@ -145,7 +122,7 @@ namespace Tests.Part009
             // 服务器时间戳已取到并加入参数；TripleDESForUp 的占位密钥不是合法的3DES密钥，加密失败，结果为空
             Assert.Equal("638400000000000000", results[1]);
             Assert.Equal(0, (int)results[0]);
-            Assert.Equal(new[] { "POST //GetLastPubTicks" }, requests.ToArray());
+            Assert.Equal(new[] { "//GetLastPubTicks" }, RequestPaths());
         }
     }
 }

@@ -1,3 +1,5 @@
+// Stand-in for the QingBiao billing service, which can't be had here: charging always answers unpaid,
+// the AnBiao check is never free.
 using System;
 using CalroVo.Bizlogic.QingBiaoModel;
 using CalroVo.ZTBIntelligentEvaluation.Common;

@@ -580,7 +580,7 @@ namespace Alvorio.ImportMem
                     break;
                 case "DwZs":
                     QingBiaoData data12 = AddToList(rdr, cfgdata, curDw.ListQtxmEx);
-                    // The tag name and depth are recorded so ReadDwZsChildren can rebuild the
+                    // The tag name and depth are recorded so ReadQingBiaoNodes can rebuild the
                     // nested certificate content. Empty elements have no children to read.
                     data12.DicData.Add("标签名", rdr.Name);
                     data12.Level = rdr.Depth;

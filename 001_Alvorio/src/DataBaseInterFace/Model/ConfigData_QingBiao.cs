@@ -64,7 +64,7 @@ namespace DataBaseInterFace.Model
             get
             {
                 // The parsed value is cached only when it differs from EnumQfblb.Null; if the
-                // entry parses to None, or parsing has not yet succeeded, the dictionary is read
+                // entry parses to Null, or parsing has not yet succeeded, the dictionary is read
                 // and parsed again on every access. A missing key throws KeyNotFoundException.
                 if (blb == EnumQfblb.Null)
                     blb = (EnumQfblb)Enum.Parse(typeof(EnumQfblb), DicEleName["enumQfbl"]);

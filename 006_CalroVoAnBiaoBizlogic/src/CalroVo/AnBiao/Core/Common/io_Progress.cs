@@ -11,35 +11,16 @@ namespace CalroVo.AnBiao.Core.Common
         private static readonly Dictionary<int, int> Steps = new Dictionary<int, int>();
 
         /// <summary>
-        /// 完成一步时通知（进度编号，累计步数）
-        /// </summary>
-        public static event Action<int, int> StepDone;
-
-        /// <summary>
-        /// 进度编号下已完成的步数
-        /// </summary>
-        public static int GetSteps(int progressId)
-        {
-            lock (Steps)
-            {
-                int count;
-                return Steps.TryGetValue(progressId, out count) ? count : 0;
-            }
-        }
-
-        /// <summary>
         /// 记下完成的步数
         /// </summary>
         public static void DoneAStep(int progressId, int steps)
         {
-            int count;
             lock (Steps)
             {
+                int count;
                 Steps.TryGetValue(progressId, out count);
-                count += steps;
-                Steps[progressId] = count;
+                Steps[progressId] = count + steps;
             }
-            StepDone?.Invoke(progressId, count);
         }
     }
 }

@@ -22,9 +22,6 @@ namespace CalroVo.AnBiao.Core.Helper
     /// </summary>
     public enum FileType
     {
-        DOCX,
-        DOC,
-        WPS,
-        PDF
+        DOCX
     }
 }

@@ -9,9 +9,5 @@ namespace CalroVo.AnBiao.Core.Model
         /// 错误
         /// </summary>
         public const string ERRO = "错误";
-        /// <summary>
-        /// 警告
-        /// </summary>
-        public const string WARN = "警告";
     }
 }

@@ -6,10 +6,6 @@ namespace CalroVo.AnBiao.Core.Utils
     public static class ThesisType
     {
         /// <summary>
-        /// 本科生论文
-        /// </summary>
-        public const string bkslw = "bkslw";
-        /// <summary>
         /// 博士生论文
         /// </summary>
         public const string bsslw = "bsslw";

@@ -6,7 +6,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 
-namespace Tests.Part007
+namespace Tests
 {
     /// <summary>
     /// 测试自己的回环HTTP服务：按路径回答固定文本，记下收到的路径和请求体
