@@ -45,7 +45,9 @@ namespace Tests.Part006
                         new StyleParagraphProperties(new OutlineLevel { Val = 0 })) { Type = StyleValues.Paragraph, StyleId = "Heading1" },
                     new Style(new StyleName { Val = "heading 2" }, new BasedOn { Val = "Normal" },
                         new StyleParagraphProperties(new OutlineLevel { Val = 1 })) { Type = StyleValues.Paragraph, StyleId = "Heading2" },
-                    new Style(new StyleName { Val = "toc 1" }, new BasedOn { Val = "Normal" }) { Type = StyleValues.Paragraph, StyleId = "TOC1" });
+                    new Style(new StyleName { Val = "toc 1" }, new BasedOn { Val = "Normal" }) { Type = StyleValues.Paragraph, StyleId = "TOC1" },
+                    new Style(new StyleName { Val = "Bold Body" }, new BasedOn { Val = "Normal" },
+                        new StyleRunProperties(new Bold())) { Type = StyleValues.Paragraph, StyleId = "BoldBody" });
                 main.Document = new Document(new Body(body.Concat(new OpenXmlElement[] { new SectionProperties() })));
             }
             return path;
@@ -99,19 +101,21 @@ namespace Tests.Part006
         }
 
         /// <summary>
-        /// 正文：加粗的 Run、含半角逗号的 Run（下划线检查）、段前分页
+        /// 正文：加粗的 Run、样式带来的加粗、有下划线的 Run、段前分页
         /// </summary>
         [Fact]
-        public void Body_BoldCommaRunAndPageBreakBefore()
+        public void Body_BoldUnderlineAndPageBreakBefore()
         {
             string path = MakeDoc("技术标.docx",
                 Para("正文加粗", null, new Bold()),
+                Para("样式加粗", "BoldBody"),
                 Para("正文,下划线", null, new Underline { Val = UnderlineValues.Single }),
                 Para("分页段落", null, null, new PageBreakBefore()),
                 Para("正文"));
             Assert.Equal(new[]
             {
                 "ParagraphFontBold|1|【正文加粗】不能使用加粗!加粗需要正常化",
+                "ParagraphFontBold|1|不能使用加粗!加粗需要正常化",
                 "ParagraphFontUnder|1|当前检查文字中存在下划线错误",
                 "ParagraphPageBreakBefore|2|检测到，段落设置段前分页"
             }, Check(path, Template("A0195", "A0197", "A0267")));
