@@ -117,18 +117,27 @@ namespace Aspose.Words
         {
             labels = new Dictionary<Paragraph, string>();
             version = doc.Version;
-            var counters = new Dictionary<int, int[]>();
+            // 引用同一抽象列表的各个列表接着编号；某列表的起始值覆盖在它第一次出现时重新起编
+            var counters = new Dictionary<object, int[]>();
+            var seenNums = new HashSet<int>();
             foreach (var p in doc.AllNodes().OfType<Paragraph>())
             {
                 var lf = p.ListFormat;
                 if (!lf.IsListItem) continue;
                 var (numId, ilvl) = lf.NumPr;
                 if (ilvl < 0 || ilvl > 8) continue;
-                if (!counters.TryGetValue(numId, out var c))
+                object key = (object)Abstract(numId) ?? numId;
+                if (!counters.TryGetValue(key, out var c))
                 {
-                    counters[numId] = c = new int[9];
+                    counters[key] = c = new int[9];
                     for (int i = 0; i < 9; i++) c[i] = Start(numId, i) - 1;
                 }
+                else if (!seenNums.Contains(numId))
+                {
+                    foreach (var ov in Num(numId)?.Elements<W.LevelOverride>() ?? Enumerable.Empty<W.LevelOverride>())
+                        if (ov.StartOverrideNumberingValue != null && ov.LevelIndex?.Value is int i && i >= 0 && i < 9) c[i] = Start(numId, i) - 1;
+                }
+                seenNums.Add(numId);
                 c[ilvl]++;
                 for (int i = ilvl + 1; i < 9; i++)
                 {

@@ -93,6 +93,8 @@ namespace CalroVo.AnBiao.Bizlogic
                     PageCount = doc.PageCount,
                     OutlineLvFormatInfoList = outlineParagraphs
                 };
+                // 上一个检查点出错时留下的待提交错误点不算到这个检查点上
+                ErrorMsg.Clear();
                 foreach (string runType in (attribute == null || attribute.RunType == null ? "Doc" : attribute.RunType).Split(';'))
                 {
                     foreach (object target in GetNodes(doc, runType))
@@ -227,7 +229,7 @@ namespace CalroVo.AnBiao.Bizlogic
                 }
                 else if (msg != null)
                 {
-                    message = msg.msg ?? msg.Message ?? msg.ErrorMessage ?? (msg.Result as string);
+                    message = msg.msg ?? msg.Message ?? msg.ErrorMessage ?? (msg.Result as string) ?? (msg.detail as string);
                 }
                 else
                 {

@@ -235,21 +235,11 @@ namespace CalroVo.AnBiao.Bizlogic
         }
 
         /// <summary>
-        /// 正文结束段落序号：“参考文献”或“致谢”段落，没有时为最后一个段落之后
+        /// 正文结束段落序号：最后一个段落之后
         /// </summary>
         public int GetEnd(Document doc, FormatInfo formatInfo)
         {
-            ParagraphCollection paragraphs = doc.FirstSection.Body.Paragraphs;
-            int start = GetStart(doc, formatInfo);
-            for (int i = start + 1; i < paragraphs.Count; i++)
-            {
-                string text = paragraphs[i].ToString(SaveFormat.Text).Trim().Replace(" ", "").Replace("\u3000", "");
-                if (text == "参考文献" || text == "致谢")
-                {
-                    return i;
-                }
-            }
-            return paragraphs.Count;
+            return doc.FirstSection.Body.Paragraphs.Count;
         }
 
         /// <summary>
@@ -681,36 +671,15 @@ namespace CalroVo.AnBiao.Bizlogic
 
         #region 定位
         /// <summary>
-        /// 段落的定位区域：页码与段落的左右缩进（没有排版，纵向位置取段落在页中的序号）
+        /// 段落的定位区域：只有页码（没有排版，得不到坐标）
         /// </summary>
         public XYRect GetDocXY(Paragraph paragraph, string label)
         {
             XYRect rect = new XYRect();
-            if (paragraph == null || paragraph.Document == null)
+            if (paragraph != null && paragraph.Document != null)
             {
-                return rect;
+                rect.m_nPageIndex = Math.Max(paragraph.Document.GetPageByParagraph(paragraph) - 1, 0);
             }
-            Document doc = paragraph.Document;
-            int page = doc.GetPageByParagraph(paragraph);
-            rect.m_nPageIndex = Math.Max(page - 1, 0);
-            rect.Left = (float)paragraph.ParagraphFormat.LeftIndent;
-            rect.Right = (float)paragraph.ParagraphFormat.RightIndent;
-            ParagraphCollection paragraphs = doc.FirstSection.Body.Paragraphs;
-            int line = 0;
-            foreach (Paragraph item in paragraphs)
-            {
-                if (item == paragraph)
-                {
-                    break;
-                }
-                if (doc.GetPageByParagraph(item) == page)
-                {
-                    line++;
-                }
-            }
-            rect.m_nLineIndex = line;
-            rect.Top = line;
-            rect.Bottom = line + 1;
             return rect;
         }
 

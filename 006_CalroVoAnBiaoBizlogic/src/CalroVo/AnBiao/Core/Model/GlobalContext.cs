@@ -134,16 +134,14 @@ namespace CalroVo.AnBiao.Core.Model
         }
 
         /// <summary>
-        /// Word 自动目录各级使用的样式名（TOC 1~9 的各种写法）
+        /// 自动目录各级样式在文档中保存的名称（toc 1~9）
         /// </summary>
         public static List<string> GetAutoCatalogLvStyleNameList()
         {
             List<string> names = new List<string>();
             for (int i = 1; i <= 9; i++)
             {
-                names.Add("TOC " + i);
                 names.Add("toc " + i);
-                names.Add("Toc" + i);
             }
             return names;
         }
