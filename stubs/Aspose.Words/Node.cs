@@ -157,6 +157,13 @@ namespace Aspose.Words
         public int Count => Items.Count;
         public int IndexOf(Node node) => Items.IndexOf(node);
 
+        /// <summary>第 index 个节点（负数从末尾数起），超出集合时为 null</summary>
+        protected Node At(int index)
+        {
+            if (index < 0) index += Items.Count;
+            return index >= 0 && index < Items.Count ? Items[index] : null;
+        }
+
         /// <summary>移除集合中的全部节点</summary>
         public void Clear()
         {
@@ -170,7 +177,7 @@ namespace Aspose.Words
     public class NodeCollection : NodeCollectionBase, IEnumerable<Node>
     {
         internal NodeCollection(CompositeNode owner, NodeType type, bool deep) : base(owner, type, deep) { }
-        public Node this[int index] => index < 0 ? Items[Items.Count + index] : Items[index];
+        public Node this[int index] => At(index);
         public IEnumerator<Node> GetEnumerator() => Items.GetEnumerator();
     }
 
@@ -178,7 +185,7 @@ namespace Aspose.Words
     public class NodeCollection<T> : NodeCollectionBase, IEnumerable<T> where T : Node
     {
         internal NodeCollection(CompositeNode owner, NodeType type, bool deep = false) : base(owner, type, deep) { }
-        public T this[int index] => (T)(index < 0 ? Items[Items.Count + index] : Items[index]);
+        public T this[int index] => (T)At(index);
         public T[] ToArray() => Items.Cast<T>().ToArray();
         public IEnumerator<T> GetEnumerator() => Items.Cast<T>().GetEnumerator();
     }

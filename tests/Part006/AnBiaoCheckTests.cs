@@ -101,7 +101,8 @@ namespace Tests.Part006
         }
 
         /// <summary>
-        /// 正文：加粗的 Run、样式带来的加粗、有下划线的 Run、段前分页
+        /// 正文：加粗的 Run、样式带来的加粗、有下划线的 Run、段前分页；
+        /// 未设段中不分页的段落（其一为空段落）与同页两个含英文逗号的段落，各段落各算一个错误
         /// </summary>
         [Fact]
         public void Body_BoldUnderlineAndPageBreakBefore()
@@ -119,6 +120,13 @@ namespace Tests.Part006
                 "ParagraphFontUnder|1|当前检查文字中存在下划线错误",
                 "ParagraphPageBreakBefore|2|检测到，段落设置段前分页"
             }, Check(path, Template("A0195", "A0197", "A0267")));
+            Assert.Equal(new[]
+            {
+                "ParagraphFontUnder|1|当前检查文字中存在下划线错误",
+                "ParagraphFontUnder|1|当前检查文字中存在下划线错误",
+                "ParagraphKeepTogether|1|第1行存在段落中间分页",
+                "ParagraphKeepTogether|1|第2行存在段落中间分页"
+            }, Check(MakeDoc("段落.docx", Para("正文,一"), Para(null), Para("正文,二", null, null, new KeepLines())), Template("A0266", "A0197")));
         }
 
         /// <summary>
@@ -164,7 +172,7 @@ namespace Tests.Part006
         }
 
         /// <summary>
-        /// 文档：投标文件夹中取名称含“暗标”的文档；整洁的文档在全部有代码的检查点（A0163 要求含逗号，与 A0160 相反，不选）
+        /// 文档：投标文件夹中取名称含“暗标”的文档；整洁的文档（正文段落设段中不分页）在全部有代码的检查点（A0163 要求含逗号，与 A0160 相反，不选）
         /// 与空检查点（A0029、A0196、A0215）下为0个错误；
         /// 十一页的文档报“暗标文件超出10页”；没有 Word 文档时为“没有暗标文件”
         /// </summary>
@@ -178,11 +186,11 @@ namespace Tests.Part006
             MakeDoc("投标文件/商务标.docx", Para("正文,加粗", null, new Bold()));
             MakeDoc("投标文件/暗标.docx",
                 Toc("第一章 概述 1"),
-                Para("第一章 概述", "Heading1"),
-                Para("一、小节", "Heading2"),
-                Para("正文内容。"),
+                Para("第一章 概述", "Heading1", null, new KeepLines()),
+                Para("一、小节", "Heading2", null, new KeepLines()),
+                Para("正文内容。", null, null, new KeepLines()),
                 new Table(new TableRow(new TableCell(Para("表格文字")))),
-                Para("正文"));
+                Para("正文", null, null, new KeepLines()));
             Assert.Empty(Check(folder, Template(codes)));
             Assert.Equal(Path.Combine(folder, "暗标.docx"), AnBiaoHelper.GetAnBiaoFilePath().msg);
             Assert.Equal("1", AnBiaoHelper.CheckResult["PageCount"]);

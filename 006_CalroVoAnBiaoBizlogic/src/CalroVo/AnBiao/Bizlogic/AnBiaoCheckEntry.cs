@@ -64,7 +64,7 @@ namespace CalroVo.AnBiao.Bizlogic
                 .Select(p => new OutlineLevelParagraph { ParentParagraph = p, StartPage = collector.GetStartPageIndex(p) }).ToList();
 
             List<Dictionary<string, object>> findings = new List<Dictionary<string, object>>();
-            HashSet<string> seen = new HashSet<string>();
+            HashSet<object> seen = new HashSet<object>();
             foreach (PropertyInfo property in setting.GetType().GetProperties())
             {
                 string value = property.GetValue(setting, null) as string;
@@ -170,7 +170,7 @@ namespace CalroVo.AnBiao.Bizlogic
         }
 
         /// <summary>
-        /// 检查结果中的错误：错误点（checkDetail、detail、rtnErrorMsgLst），没有错误点而结果为不通过或需确认时为结果本身
+        /// 检查结果中的错误：错误点（checkDetail、detail、rtnErrorMsgLst、objArr、errormsgLogList、m_listErrorPoints），没有错误点而结果为不通过或需确认时为结果本身
         /// </summary>
         private static IEnumerable<object> ToFindings(CheckMsg msg)
         {
@@ -179,7 +179,7 @@ namespace CalroVo.AnBiao.Bizlogic
                 return new object[0];
             }
             List<object> points = new List<object>();
-            foreach (object detail in new[] { msg.checkDetail, msg.detail, msg.rtnErrorMsgLst, msg.objArr })
+            foreach (object detail in new[] { msg.checkDetail, msg.detail, msg.rtnErrorMsgLst, msg.objArr, msg.errormsgLogList })
             {
                 if (detail is DocErrorPoint)
                 {
@@ -200,21 +200,22 @@ namespace CalroVo.AnBiao.Bizlogic
         }
 
         /// <summary>
-        /// 记下错误（检查点、信息、页码），同一检查点同一位置的同一信息只记一次
+        /// 记下错误（检查点、信息、页码）：不同节点上的错误点各记一个，同一错误点（同一检查点、节点、位置、信息）只记一次
         /// </summary>
-        private static void AddFindings(string rule, IEnumerable<object> points, Document doc, LayoutCollector collector, List<Dictionary<string, object>> findings, HashSet<string> seen)
+        private static void AddFindings(string rule, IEnumerable<object> points, Document doc, LayoutCollector collector, List<Dictionary<string, object>> findings, HashSet<object> seen)
         {
             foreach (object point in points)
             {
                 string message;
                 int page = 0;
                 string position = "";
+                Node node = null;
                 DocErrorPoint error = point as DocErrorPoint;
                 CheckMsg msg = point as CheckMsg;
                 if (error != null)
                 {
                     message = error.errorMessage ?? error.ErrorMessage ?? error.Description ?? error.ErrMsg ?? error.ErrorMsg ?? error.ErrorPointReason ?? error.ErrorDescribe ?? error.text;
-                    Node node = (Node)error.Paragraph ?? error.StartNode ?? error.SourceRun;
+                    node = (Node)error.Paragraph ?? error.StartNode ?? error.SourceRun;
                     int index;
                     if (node == null && int.TryParse(error.Position, out index) && index >= 0 && index < doc.GetChildNodes(NodeType.Paragraph, true).Count)
                     {
@@ -235,7 +236,7 @@ namespace CalroVo.AnBiao.Bizlogic
                 {
                     message = ((ErrorPoint)point).strErrorPoint;
                 }
-                if (seen.Add(rule + "|" + message + "|" + page + "|" + position))
+                if (seen.Add(new { rule, message, page, position, node }))
                 {
                     findings.Add(new Dictionary<string, object> { { "Rule", rule }, { "Message", message ?? rule }, { "Page", page } });
                 }
