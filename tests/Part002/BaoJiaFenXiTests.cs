@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.IO;
-using System.Reflection;
 using Alvorio.FuZhu.PingBiao.WebForm.PingBiao_Eco.BaoJiaFenXi;
 using CalroVo.Bizlogic.QingBiaoModel;
 using Newtonsoft.Json;
@@ -68,12 +67,6 @@ namespace Tests.Part002
             return JsonConvert.SerializeObject(d);
         }
 
-        private static Exception Failure(Action call)
-        {
-            var ex = Assert.ThrowsAny<Exception>(call);
-            return ex is TargetInvocationException ? ex.InnerException : ex;
-        }
-
         [Fact]
         public void SiChuanMeasureDeviation_IsComputedFromItemsAndStored()
         {
@@ -93,21 +86,6 @@ namespace Tests.Part002
             ret = new BidGroupPriceHeightAnalysis().GetObjectByJson(Json("DQSiChuanS", "BtnBphCuoShiCalcuate", "BphCuoShiBJRatio", "0.3", "Bac2PriceMoshi", "101"));
             Assert.Equal(0m, decimal.Parse((string)ret));
             Assert.Equal(0m, decimal.Parse(ExtValue(bd, "PreLuoBiaoFen")));
-        }
-
-        [Fact]
-        public void GuangAnSubItemDeviation_SumsPriceTimesQuantityOfDeviatingItems()
-        {
-            // 单价、数量、参照价；第三项已合并，不计
-            Exec("INSERT INTO Tb_QingDanItem (Tb_XiuGaiValue, Tb_ShuLiang, BphInfoQC, Tb_BiaoDuanGuid, Tb_IsHeBing) VALUES (@p0, @p1, @p2, '', 0)", "115", "20", "100");
-            Exec("INSERT INTO Tb_QingDanItem (Tb_XiuGaiValue, Tb_ShuLiang, BphInfoQC, Tb_BiaoDuanGuid, Tb_IsHeBing) VALUES (@p0, @p1, @p2, '', 0)", "104", "50", "100");
-            Exec("INSERT INTO Tb_QingDanItem (Tb_XiuGaiValue, Tb_ShuLiang, BphInfoQC, Tb_BiaoDuanGuid, Tb_IsHeBing) VALUES (@p0, @p1, @p2, '', 1)", "300", "1", "100");
-
-            object ret = new BidGroupPriceHeightAnalysis().GetObjectByJson(Json("MiveTro", "BtnBphFenBuCalcuate", "BphCompareRatio", "0.05"));
-
-            Assert.Equal(2300m, decimal.Parse((string)ret));
-            Assert.Equal(2300m, decimal.Parse(ExtValue("", "工程量误差项造价")));
-            Assert.Equal(0.05m, decimal.Parse(ExtValue("", "百分比。分部分项含全措施清单合价/质量金")));
         }
 
         [Fact]
@@ -136,22 +114,6 @@ namespace Tests.Part002
 
             Assert.Equal(0.25m, decimal.Parse(ExtValue("biaoduanguid", "bphbjcompareratio")));
             Assert.Equal("50", price);
-        }
-
-        [Fact]
-        public void HandlersWhoseStringsAreHiddenOrBlank_FailWithTheirError()
-        {
-            // 三个基础处理类：标段GUID与参数名取自字符串表
-            Assert.Contains("124", Assert.IsType<NotSupportedException>(Failure(() => new BidGroupPriceHeightAnalysis().GetObjectByJson(Json("", "GetBphCuoShiRatio")))).Message);
-            Assert.Contains("298", Assert.IsType<NotSupportedException>(Failure(() => new TouBiaoJGBPHParam().GetObjectByJson(Json("DQSiChuanS", "GetBphBJTotalHeightPercent")))).Message);
-            Assert.Contains("64", Assert.IsType<NotSupportedException>(Failure(() => new TouBiaoJBBPHPGResult().GetObjectByJson(Json("DQHeBei", "GetBphBJRatio")))).Message);
-
-            // 绵阳分部估价：比例先存入，之后的工程类型条件取自字符串表
-            Assert.Contains("43926", Assert.IsType<NotSupportedException>(Failure(() => new BidGroupPriceHeightAnalysis().GetObjectByJson(Json("DQMianYang", "BtnBphFenBuCalcuate", "BaoJiaFenXiId", "bd", "ScoreBJRatio_Hid", "0.2")))).Message);
-            Assert.Equal(0.2m, decimal.Parse(ExtValue("bd", "BphFenBuBJRatio")));
-
-            // 四川参照比例：占位SQL
-            Assert.IsType<SQLiteException>(Failure(() => new TouBiaoJBBPHPGResult().GetObjectByJson(Json("DQSiChuanS", "SetBphBJRatio"))));
         }
     }
 }

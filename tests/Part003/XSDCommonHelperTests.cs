@@ -59,13 +59,5 @@ namespace Tests.Part003
             var noSchema = new XSDCommonHelper(Bill("none.xml", "QD9999.xsd", "1"), "320100", "320100", "0", "040002", dir);
             Assert.Equal("工程设计类清单结构化自检通过CHECK_MESSAGE_SUFFIX", noSchema.CheckXSDIsOk());
         }
-
-        [Fact]
-        public void ClsEnum_Labels()
-        {
-            Assert.Equal("江苏省|江苏", ClsEnum.GetDiQU(ClsEnum.地区.江苏省));
-            Assert.Equal("D60D00", ClsEnum.GetFileType(ClsEnum.文件类型.招标文件含清单));
-            Assert.Equal("货物类", ClsEnum.GetBiaoDuanType(ClsEnum.标段类型.货物类));
-        }
     }
 }

@@ -97,16 +97,6 @@ namespace Tests.Part007
         }
 
         /// <summary>
-        /// 工程量清单版本：路径和节点名是隐藏字符串，这里取不到
-        /// </summary>
-        [Fact]
-        public void CjzUtil_HiddenStrings()
-        {
-            NotSupportedException ex = Assert.Throws<NotSupportedException>(() => new CjzUtil().GetCjzQDVersion(Path.Combine(_dir, "a.cjz")));
-            Assert.Contains("38002", ex.Message);
-        }
-
-        /// <summary>
         /// JSON -> DataRow / 字符串列表
         /// </summary>
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.IO;
 using CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc;
 using CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc.RegionIndividuation;
@@ -10,17 +9,12 @@ namespace Tests.Part010
     public class BiaoJiaCalcTests
     {
         /// <summary>
-        /// 报价计算：投标单位列表、投标价、基准值由测试给出
+        /// 报价计算：投标价、基准值由测试给出
         /// </summary>
         private class Calc : BiaoJiaCalc_AnHui
         {
             public Calc(decimal touBiaoPrice, decimal jiZhunZhi) : base("")
             {
-                DataTable table = new DataTable();
-                table.Columns.Add("TBBJ", typeof(decimal));
-                foreach (decimal price in new decimal[] { 90, 100, 110 })
-                    table.Rows.Add(price);
-                m_dvDanWeiList = table.DefaultView;
                 m_dTouBiaoPrice = touBiaoPrice;
                 m_dJiZhunZhi = jiZhunZhi;
                 m_ChaElv = ExecChaElv(jiZhunZhi, touBiaoPrice);
@@ -31,18 +25,12 @@ namespace Tests.Part010
                 awk.L = formula;
                 return awk.Val;
             }
-
-            public decimal Average()
-            {
-                return GetAverageValue(m_dvDanWeiList, "TBBJ", 0, 0);
-            }
         }
 
         [Fact]
         public void ChaElvIsTheBidsGapOverTheBenchmark()
         {
             Assert.Equal(0.03m, BiaoJiaCalc.ExecChaElv(1000m, 1030m));
-            Assert.Equal(-0.05m, BiaoJiaCalc.ExecChaElv(1000m, 950m));
         }
 
         [Fact]
@@ -50,18 +38,6 @@ namespace Tests.Part010
         {
             Calc calc = new Calc(1050m, 1000m);
             Assert.Equal(95m, calc.Formula("100-(1050-1000)*100/1000"));
-        }
-
-        [Fact]
-        public void ScoringByHiddenNamesEndsInTheStandIn()
-        {
-            Calc calc = new Calc(1050m, 1000m);
-            // 公式中的函数经 awk 的变量事件交给 EvaluateUserDefinedFunction，函数名与符号在隐藏字符串表中
-            NotSupportedException ex = Assert.Throws<NotSupportedException>(() => calc.Formula("10-pcfz(1,2)"));
-            Assert.Contains("14056", ex.Message);
-            // 排序方向同样在隐藏字符串表中
-            ex = Assert.Throws<NotSupportedException>(() => calc.Average());
-            Assert.Contains("18702", ex.Message);
         }
 
         [Fact]

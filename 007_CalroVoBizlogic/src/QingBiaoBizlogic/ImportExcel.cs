@@ -1,3 +1,5 @@
+// The import format (the data file's layout and the tables it fills) is not in this source:
+// ImportAll only checks that its file exists and logs the call.
 using System.IO;
 using CalroVo.ZTBIntelligentEvaluation.Common;
 

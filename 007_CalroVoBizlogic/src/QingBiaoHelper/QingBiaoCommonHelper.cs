@@ -1,5 +1,5 @@
 // Stand-in for the QingBiao billing service, which can't be had here: charging always answers unpaid,
-// the AnBiao check is never free.
+// the AnBiao check is never free, and RecordQBUseInfo only logs.
 using System;
 using CalroVo.Bizlogic.QingBiaoModel;
 using CalroVo.ZTBIntelligentEvaluation.Common;
@@ -11,7 +11,7 @@ namespace CalroVo.Bizlogic.QingBiaoHelper
     /// </summary>
     /// <remarks>
     /// 计费服务的替身（stand-in for the QingBiao billing service, which can't be had here）：
-    /// 扣费一律回答余额不足，暗标检查一律不免费。
+    /// 扣费一律回答余额不足，暗标检查一律不免费，使用记录只写日志。
     /// </remarks>
     public class QingBiaoCommonHelper
     {

@@ -97,14 +97,6 @@ namespace CalroVo.AnBiao.Bizlogic.Util
         public static SpringContextUtil CurrentScope { get; } = new SpringContextUtil();
 
         /// <summary>
-        /// 登记实现
-        /// </summary>
-        public void Register<T>(T service)
-        {
-            services[typeof(T)] = service;
-        }
-
-        /// <summary>
         /// 取实现，没有登记时返回 default
         /// </summary>
         public T Resolve<T>()

@@ -94,6 +94,5 @@ namespace CalroVo.AnBiao.Core.Common
         public double Left { get; set; }
         public double Top { get; set; }
         public double Width { get; set; }
-        public double Height { get; set; }
     }
 }

@@ -13,14 +13,14 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
             // sExpr must contain the opening token. If it is missing, IndexOf returns -1 and
             // Substring(0, -1) throws ArgumentOutOfRangeException. The token is taken to be one
             // character wide, because the argument text starts at iOpen + 1.
-            int iOpen = sExpr.IndexOf(ResourceStrings.KsvnwQpG4(14056));
+            int iOpen = sExpr.IndexOf(ResourceStrings.GetString(14056));
             // Both the name and the arguments are lowercased, so the name comparisons below match
             // regardless of case, and literal arguments reach the scorers in lowercase.
             string funName = sExpr.Substring(0, iOpen).Trim().ToLower();
             string argText = sExpr.Substring(iOpen + 1).Trim().ToLower();
             // Only one trailing closing character is dropped. Any inner closing tokens belong to
             // nested groups and stay in place.
-            if (argText.EndsWith(ResourceStrings.KsvnwQpG4(14062)))
+            if (argText.EndsWith(ResourceStrings.GetString(14062)))
                 argText = argText.Substring(0, argText.Length - 1);
 
             // Arguments are split on the separator only at nesting depth 0. A nested call's own
@@ -31,11 +31,11 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
             for (int i = 0; i < argText.Length; i++)
             {
                 string ch = argText.Substring(i, 1);
-                if (ch == ResourceStrings.KsvnwQpG4(14068))
+                if (ch == ResourceStrings.GetString(14068))
                     depth++;
-                if (ch == ResourceStrings.KsvnwQpG4(14074))
+                if (ch == ResourceStrings.GetString(14074))
                     depth--;
-                if (ch == ResourceStrings.KsvnwQpG4(14080) && depth == 0)
+                if (ch == ResourceStrings.GetString(14080) && depth == 0)
                 {
                     args.Add(argText.Substring(argStart, i - argStart));
                     argStart = i + 1;
@@ -51,7 +51,7 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
             string resolvedExpr = sExpr;
             for (int index = 0; index < args.Count; index++)
             {
-                Regex literalRegex = new Regex(ResourceStrings.KsvnwQpG4(14086));
+                Regex literalRegex = new Regex(ResourceStrings.GetString(14086));
                 Match match = literalRegex.Match(args[index].ToString());
                 // An argument counts as a literal only when the first regex match spans the whole
                 // argument. All leading and trailing single quotes are then stripped.
@@ -74,9 +74,9 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
             // The substitution step is logged only when at least one argument changed the
             // expression text.
             if (resolvedExpr != sExpr)
-                AddSepFun(sExpr, resolvedExpr, ResourceStrings.KsvnwQpG4(14108), ResourceStrings.KsvnwQpG4(14114));
+                AddSepFun(sExpr, resolvedExpr, ResourceStrings.GetString(14108), ResourceStrings.GetString(14114));
 
-            if (funName == ResourceStrings.KsvnwQpG4(14126))
+            if (funName == ResourceStrings.GetString(14126))
             {
                 // Every count check returns false before dValue is assigned, so the caller's
                 // dValue stays unchanged on a wrong argument count.
@@ -95,22 +95,22 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                 dValue = result;
                 if (rate > 0)
                     AddSepFun(funName, args,
-                        ResourceStrings.KsvnwQpG4(14134) + m_dTouBiaoPrice.ToString() + ResourceStrings.KsvnwQpG4(14142) +
-                        m_dJiZhunZhi.ToString() + ResourceStrings.KsvnwQpG4(14148) + m_dJiZhunZhi.ToString() +
-                        ResourceStrings.KsvnwQpG4(14156) + args[1],
+                        ResourceStrings.GetString(14134) + m_dTouBiaoPrice.ToString() + ResourceStrings.GetString(14142) +
+                        m_dJiZhunZhi.ToString() + ResourceStrings.GetString(14148) + m_dJiZhunZhi.ToString() +
+                        ResourceStrings.GetString(14156) + args[1],
                         dValue,
-                        ResourceStrings.KsvnwQpG4(14172) + args[1] + ResourceStrings.KsvnwQpG4(14216));
+                        ResourceStrings.GetString(14172) + args[1] + ResourceStrings.GetString(14216));
                 else
                     AddSepFun(funName, args,
-                        ResourceStrings.KsvnwQpG4(14222) + m_dTouBiaoPrice.ToString() + ResourceStrings.KsvnwQpG4(14230) +
-                        m_dJiZhunZhi.ToString() + ResourceStrings.KsvnwQpG4(14236) + m_dJiZhunZhi.ToString() +
-                        ResourceStrings.KsvnwQpG4(14244) + args[0],
+                        ResourceStrings.GetString(14222) + m_dTouBiaoPrice.ToString() + ResourceStrings.GetString(14230) +
+                        m_dJiZhunZhi.ToString() + ResourceStrings.GetString(14236) + m_dJiZhunZhi.ToString() +
+                        ResourceStrings.GetString(14244) + args[0],
                         dValue,
-                        ResourceStrings.KsvnwQpG4(14260) + args[0] + ResourceStrings.KsvnwQpG4(14304));
+                        ResourceStrings.GetString(14260) + args[0] + ResourceStrings.GetString(14304));
                 return true;
             }
 
-            if (funName == ResourceStrings.KsvnwQpG4(14310))
+            if (funName == ResourceStrings.GetString(14310))
             {
                 if (args.Count != 3)
                     return false;
@@ -122,15 +122,15 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                 else
                     dValue = decimal.Parse(args[2].ToString());
                 AddSepFun(funName, args,
-                    ResourceStrings.KsvnwQpG4(14322) + unitList.Count.ToString() + ResourceStrings.KsvnwQpG4(14334) +
-                    dValue.ToString() + ResourceStrings.KsvnwQpG4(14342),
+                    ResourceStrings.GetString(14322) + unitList.Count.ToString() + ResourceStrings.GetString(14334) +
+                    dValue.ToString() + ResourceStrings.GetString(14342),
                     dValue,
-                    ResourceStrings.KsvnwQpG4(14348) + args[0] + ResourceStrings.KsvnwQpG4(14368) + args[1] +
-                    ResourceStrings.KsvnwQpG4(14380) + args[2] + ResourceStrings.KsvnwQpG4(14402));
+                    ResourceStrings.GetString(14348) + args[0] + ResourceStrings.GetString(14368) + args[1] +
+                    ResourceStrings.GetString(14380) + args[2] + ResourceStrings.GetString(14402));
                 return true;
             }
 
-            if (funName == ResourceStrings.KsvnwQpG4(14422))
+            if (funName == ResourceStrings.GetString(14422))
             {
                 // Arguments come as (breakpoint, coefficient) pairs. Each coefficient applies from
                 // its breakpoint up to the next one, and the last coefficient applies beyond the
@@ -173,16 +173,16 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
 
                 dValue = total;
                 AddSepFun(funName, args,
-                    ResourceStrings.KsvnwQpG4(14436) + m_dTouBiaoPrice.ToString() + ResourceStrings.KsvnwQpG4(14454) +
-                    m_dJiZhunZhi.ToString() + ResourceStrings.KsvnwQpG4(14460) + m_dJiZhunZhi.ToString() +
-                    ResourceStrings.KsvnwQpG4(14468) + rate.ToString(),
+                    ResourceStrings.GetString(14436) + m_dTouBiaoPrice.ToString() + ResourceStrings.GetString(14454) +
+                    m_dJiZhunZhi.ToString() + ResourceStrings.GetString(14460) + m_dJiZhunZhi.ToString() +
+                    ResourceStrings.GetString(14468) + rate.ToString(),
                     dValue,
-                    ResourceStrings.KsvnwQpG4(14484) + lastPassed + ResourceStrings.KsvnwQpG4(14496) + stopAt +
-                    ResourceStrings.KsvnwQpG4(14502) + dValue.ToString() + ResourceStrings.KsvnwQpG4(14514));
+                    ResourceStrings.GetString(14484) + lastPassed + ResourceStrings.GetString(14496) + stopAt +
+                    ResourceStrings.GetString(14502) + dValue.ToString() + ResourceStrings.GetString(14514));
                 return true;
             }
 
-            if (funName == ResourceStrings.KsvnwQpG4(14520))
+            if (funName == ResourceStrings.GetString(14520))
             {
                 // An odd count centres the bands on args[middle]. Bands below the centre are used
                 // for negative rates, and bands above it for positive rates. A zero rate scores 0,
@@ -240,12 +240,12 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                 return true;
             }
 
-            if (funName == ResourceStrings.KsvnwQpG4(14534))
+            if (funName == ResourceStrings.GetString(14534))
             {
                 if (args.Count != 4)
                     return false;
                 decimal average;
-                string fieldName = ResourceStrings.KsvnwQpG4(14546);
+                string fieldName = ResourceStrings.GetString(14546);
                 DataView unitList = m_dvDanWeiList;
                 // The unit count must be at least args[0] for trimming to apply. args[2] is passed
                 // before args[1] here, which is the reverse of the FUNC with six arguments below.
@@ -258,21 +258,21 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                 dValue = average * Convert.ToDecimal(args[3]) / 100;
                 if (unitList.Count >= Convert.ToDouble(args[0]))
                     AddSepFun(funName, args, "", dValue,
-                        ResourceStrings.KsvnwQpG4(14574) + args[1] + ResourceStrings.KsvnwQpG4(14582) + args[2] +
-                        ResourceStrings.KsvnwQpG4(14596) + args[3] + ResourceStrings.KsvnwQpG4(14630));
+                        ResourceStrings.GetString(14574) + args[1] + ResourceStrings.GetString(14582) + args[2] +
+                        ResourceStrings.GetString(14596) + args[3] + ResourceStrings.GetString(14630));
                 else
                     AddSepFun(funName, args, "", dValue,
-                        ResourceStrings.KsvnwQpG4(14636) + args[3] + ResourceStrings.KsvnwQpG4(14662));
+                        ResourceStrings.GetString(14636) + args[3] + ResourceStrings.GetString(14662));
                 return true;
             }
 
-            if (funName == ResourceStrings.KsvnwQpG4(14668))
+            if (funName == ResourceStrings.GetString(14668))
             {
                 if (args.Count != 5)
                     return false;
                 decimal average;
                 DataView unitList = m_dvDanWeiList;
-                string fieldName = ResourceStrings.KsvnwQpG4(14680);
+                string fieldName = ResourceStrings.GetString(14680);
                 decimal allAverage = GetAverageValue(unitList, fieldName, 0, 0);
                 // The bounds are percentages of the unfiltered average. For example, an average of
                 // 200 with args of 90 and 110 gives 180 and 220.
@@ -280,9 +280,9 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                 decimal upperBound = allAverage * decimal.Parse(args[1].ToString()) / 100;
                 // unitList is the same DataView as m_dvDanWeiList. This RowFilter stays on it
                 // after return and narrows every later Count and average taken from it.
-                unitList.RowFilter = fieldName + ResourceStrings.KsvnwQpG4(14708) + lowerBound.ToString() +
-                                     ResourceStrings.KsvnwQpG4(14722) + fieldName + ResourceStrings.KsvnwQpG4(14738) +
-                                     upperBound.ToString() + ResourceStrings.KsvnwQpG4(14752);
+                unitList.RowFilter = fieldName + ResourceStrings.GetString(14708) + lowerBound.ToString() +
+                                     ResourceStrings.GetString(14722) + fieldName + ResourceStrings.GetString(14738) +
+                                     upperBound.ToString() + ResourceStrings.GetString(14752);
                 // Trimming with args[3] and args[4] applies only when more than args[2] rows pass
                 // the filter.
                 if (unitList.Count > int.Parse(args[2].ToString()))
@@ -290,29 +290,29 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                 else
                     average = GetAverageValue(unitList, fieldName, 0, 0);
                 dValue = average;
-                AddSepFun(ResourceStrings.KsvnwQpG4(14758), new ArrayList(), ResourceStrings.KsvnwQpG4(14768), allAverage,
-                    ResourceStrings.KsvnwQpG4(14778));
-                AddSepFun(ResourceStrings.KsvnwQpG4(14808) + args[0] + ResourceStrings.KsvnwQpG4(14824), new ArrayList(),
-                    allAverage.ToString() + ResourceStrings.KsvnwQpG4(14830) + args[0] + ResourceStrings.KsvnwQpG4(14836),
+                AddSepFun(ResourceStrings.GetString(14758), new ArrayList(), ResourceStrings.GetString(14768), allAverage,
+                    ResourceStrings.GetString(14778));
+                AddSepFun(ResourceStrings.GetString(14808) + args[0] + ResourceStrings.GetString(14824), new ArrayList(),
+                    allAverage.ToString() + ResourceStrings.GetString(14830) + args[0] + ResourceStrings.GetString(14836),
                     lowerBound,
-                    ResourceStrings.KsvnwQpG4(14842) + args[0] + ResourceStrings.KsvnwQpG4(14854));
-                AddSepFun(ResourceStrings.KsvnwQpG4(14860) + args[1] + ResourceStrings.KsvnwQpG4(14876), new ArrayList(),
-                    allAverage.ToString() + ResourceStrings.KsvnwQpG4(14882) + args[1] + ResourceStrings.KsvnwQpG4(14888),
+                    ResourceStrings.GetString(14842) + args[0] + ResourceStrings.GetString(14854));
+                AddSepFun(ResourceStrings.GetString(14860) + args[1] + ResourceStrings.GetString(14876), new ArrayList(),
+                    allAverage.ToString() + ResourceStrings.GetString(14882) + args[1] + ResourceStrings.GetString(14888),
                     upperBound,
-                    ResourceStrings.KsvnwQpG4(14894) + args[0] + ResourceStrings.KsvnwQpG4(14906));
+                    ResourceStrings.GetString(14894) + args[0] + ResourceStrings.GetString(14906));
                 if (unitList.Count > int.Parse(args[2].ToString()))
                     AddSepFun(funName, args, "", dValue,
-                        ResourceStrings.KsvnwQpG4(14912) + lowerBound.ToString() + ResourceStrings.KsvnwQpG4(14920) +
-                        upperBound.ToString() + ResourceStrings.KsvnwQpG4(14926) + args[3] +
-                        ResourceStrings.KsvnwQpG4(14946) + args[4] + ResourceStrings.KsvnwQpG4(14956));
+                        ResourceStrings.GetString(14912) + lowerBound.ToString() + ResourceStrings.GetString(14920) +
+                        upperBound.ToString() + ResourceStrings.GetString(14926) + args[3] +
+                        ResourceStrings.GetString(14946) + args[4] + ResourceStrings.GetString(14956));
                 else
                     AddSepFun(funName, args, "", dValue,
-                        ResourceStrings.KsvnwQpG4(14968) + lowerBound.ToString() + ResourceStrings.KsvnwQpG4(14986) +
-                        upperBound.ToString() + ResourceStrings.KsvnwQpG4(14992));
+                        ResourceStrings.GetString(14968) + lowerBound.ToString() + ResourceStrings.GetString(14986) +
+                        upperBound.ToString() + ResourceStrings.GetString(14992));
                 return true;
             }
 
-            if (funName == ResourceStrings.KsvnwQpG4(15014))
+            if (funName == ResourceStrings.GetString(15014))
             {
                 if (args.Count != 1)
                     return false;
@@ -321,11 +321,11 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                 // With fewer than two units, the score stays 0.
                 if (unitList.Count >= 2)
                 {
-                    string fieldName = ResourceStrings.KsvnwQpG4(15026);
+                    string fieldName = ResourceStrings.GetString(15026);
                     // Sorting changes the shared view m_dvDanWeiList, so the order persists for
                     // later callers. Under this sort, the first row gives firstPrice and the last
                     // row gives lastPrice.
-                    unitList.Sort = fieldName + ResourceStrings.KsvnwQpG4(15054);
+                    unitList.Sort = fieldName + ResourceStrings.GetString(15054);
                     decimal firstPrice = 0;
                     decimal lastPrice = 0;
                     decimal bidPrice;
@@ -350,27 +350,27 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                 return true;
             }
 
-            if (funName == ResourceStrings.KsvnwQpG4(15072))
+            if (funName == ResourceStrings.GetString(15072))
             {
                 if (args.Count != 2)
                     return false;
                 DataView unitList = m_dvDanWeiList;
                 double lower = double.Parse(args[0].ToString());
                 double upper = double.Parse(args[1].ToString());
-                string fieldName = ResourceStrings.KsvnwQpG4(15088);
+                string fieldName = ResourceStrings.GetString(15088);
                 foreach (DataRowView row in unitList)
                 {
                     // The range filter is left on the shared view after return.
-                    unitList.RowFilter = fieldName + ResourceStrings.KsvnwQpG4(15116) + lower.ToString() +
-                                         ResourceStrings.KsvnwQpG4(15128) + fieldName + ResourceStrings.KsvnwQpG4(15142) +
+                    unitList.RowFilter = fieldName + ResourceStrings.GetString(15116) + lower.ToString() +
+                                         ResourceStrings.GetString(15128) + fieldName + ResourceStrings.GetString(15142) +
                                          upper.ToString();
-                    dValue = GetAssignedRowValue(unitList, fieldName, 1, ResourceStrings.KsvnwQpG4(15152));
+                    dValue = GetAssignedRowValue(unitList, fieldName, 1, ResourceStrings.GetString(15152));
                 }
 
                 return true;
             }
 
-            if (funName == ResourceStrings.KsvnwQpG4(15162))
+            if (funName == ResourceStrings.GetString(15162))
             {
                 if (args.Count != 3)
                     return false;
@@ -384,13 +384,13 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                     dValue = fewValue;
                 else
                     dValue = manyValue;
-                AddSepFun(funName, args, ResourceStrings.KsvnwQpG4(15172) + unitList.Count.ToString(), dValue,
-                    ResourceStrings.KsvnwQpG4(15182) + minCount.ToString() + ResourceStrings.KsvnwQpG4(15198) + args[1] +
-                    ResourceStrings.KsvnwQpG4(15206) + args[2] + ResourceStrings.KsvnwQpG4(15226));
+                AddSepFun(funName, args, ResourceStrings.GetString(15172) + unitList.Count.ToString(), dValue,
+                    ResourceStrings.GetString(15182) + minCount.ToString() + ResourceStrings.GetString(15198) + args[1] +
+                    ResourceStrings.GetString(15206) + args[2] + ResourceStrings.GetString(15226));
                 return true;
             }
 
-            if (funName == ResourceStrings.KsvnwQpG4(15238))
+            if (funName == ResourceStrings.GetString(15238))
             {
                 if (args.Count != 4)
                     return false;
@@ -406,24 +406,24 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                 dValue = score;
                 if (rate > 0 && Convert.ToDecimal(args[0]) != 0)
                     AddSepFun(funName, args,
-                        ResourceStrings.KsvnwQpG4(15246) + m_dTouBiaoPrice.ToString() + ResourceStrings.KsvnwQpG4(15254) +
-                        m_dJiZhunZhi.ToString() + ResourceStrings.KsvnwQpG4(15260) + m_dJiZhunZhi.ToString() +
-                        ResourceStrings.KsvnwQpG4(15268) + args[1] + ResourceStrings.KsvnwQpG4(15284) + args[0],
+                        ResourceStrings.GetString(15246) + m_dTouBiaoPrice.ToString() + ResourceStrings.GetString(15254) +
+                        m_dJiZhunZhi.ToString() + ResourceStrings.GetString(15260) + m_dJiZhunZhi.ToString() +
+                        ResourceStrings.GetString(15268) + args[1] + ResourceStrings.GetString(15284) + args[0],
                         dValue,
-                        ResourceStrings.KsvnwQpG4(15290) + args[0] + ResourceStrings.KsvnwQpG4(15328) + args[1] +
-                        ResourceStrings.KsvnwQpG4(15336));
+                        ResourceStrings.GetString(15290) + args[0] + ResourceStrings.GetString(15328) + args[1] +
+                        ResourceStrings.GetString(15336));
                 else if (rate < 0 && Convert.ToDecimal(args[2]) != 0)
                     AddSepFun(funName, args,
-                        ResourceStrings.KsvnwQpG4(15358) + m_dTouBiaoPrice.ToString() + ResourceStrings.KsvnwQpG4(15366) +
-                        m_dJiZhunZhi.ToString() + ResourceStrings.KsvnwQpG4(15372) + m_dJiZhunZhi.ToString() +
-                        ResourceStrings.KsvnwQpG4(15380) + args[3] + ResourceStrings.KsvnwQpG4(15396) + args[2],
+                        ResourceStrings.GetString(15358) + m_dTouBiaoPrice.ToString() + ResourceStrings.GetString(15366) +
+                        m_dJiZhunZhi.ToString() + ResourceStrings.GetString(15372) + m_dJiZhunZhi.ToString() +
+                        ResourceStrings.GetString(15380) + args[3] + ResourceStrings.GetString(15396) + args[2],
                         dValue,
-                        ResourceStrings.KsvnwQpG4(15402) + args[2] + ResourceStrings.KsvnwQpG4(15440) + args[3] +
-                        ResourceStrings.KsvnwQpG4(15448));
+                        ResourceStrings.GetString(15402) + args[2] + ResourceStrings.GetString(15440) + args[3] +
+                        ResourceStrings.GetString(15448));
                 return true;
             }
 
-            if (funName == ResourceStrings.KsvnwQpG4(15470))
+            if (funName == ResourceStrings.GetString(15470))
             {
                 if (args.Count != 3)
                     return false;
@@ -439,22 +439,22 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                 dValue = score;
                 if (numRate < 0)
                     AddSepFun(funName, args,
-                        ResourceStrings.KsvnwQpG4(15484) + m_dTouBiaoPrice.ToString() + ResourceStrings.KsvnwQpG4(15492) +
+                        ResourceStrings.GetString(15484) + m_dTouBiaoPrice.ToString() + ResourceStrings.GetString(15492) +
                         m_dJiZhunZhi.ToString(),
                         dValue,
-                        ResourceStrings.KsvnwQpG4(15506) + args[0] + ResourceStrings.KsvnwQpG4(15532));
+                        ResourceStrings.GetString(15506) + args[0] + ResourceStrings.GetString(15532));
                 else
                     AddSepFun(funName, args,
-                        ResourceStrings.KsvnwQpG4(15538) + m_dTouBiaoPrice.ToString() + ResourceStrings.KsvnwQpG4(15546) +
-                        m_dJiZhunZhi.ToString() + ResourceStrings.KsvnwQpG4(15552) + m_dJiZhunZhi.ToString() +
-                        ResourceStrings.KsvnwQpG4(15560) + args[2],
+                        ResourceStrings.GetString(15538) + m_dTouBiaoPrice.ToString() + ResourceStrings.GetString(15546) +
+                        m_dJiZhunZhi.ToString() + ResourceStrings.GetString(15552) + m_dJiZhunZhi.ToString() +
+                        ResourceStrings.GetString(15560) + args[2],
                         dValue,
-                        ResourceStrings.KsvnwQpG4(15576) + args[1] + ResourceStrings.KsvnwQpG4(15604) + args[2] +
-                        ResourceStrings.KsvnwQpG4(15612));
+                        ResourceStrings.GetString(15576) + args[1] + ResourceStrings.GetString(15604) + args[2] +
+                        ResourceStrings.GetString(15612));
                 return true;
             }
 
-            if (funName == ResourceStrings.KsvnwQpG4(15618))
+            if (funName == ResourceStrings.GetString(15618))
             {
                 if (args.Count != 3)
                     return false;
@@ -469,21 +469,21 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                 dValue = score;
                 if (rate < 0)
                     AddSepFun(funName, args,
-                        ResourceStrings.KsvnwQpG4(15628) + m_dTouBiaoPrice.ToString() + ResourceStrings.KsvnwQpG4(15636) +
+                        ResourceStrings.GetString(15628) + m_dTouBiaoPrice.ToString() + ResourceStrings.GetString(15636) +
                         m_dJiZhunZhi.ToString(),
                         dValue,
-                        ResourceStrings.KsvnwQpG4(15650) + args[0] + ResourceStrings.KsvnwQpG4(15676));
+                        ResourceStrings.GetString(15650) + args[0] + ResourceStrings.GetString(15676));
                 else
                     AddSepFun(funName, args,
-                        ResourceStrings.KsvnwQpG4(15682) + m_dTouBiaoPrice.ToString() + ResourceStrings.KsvnwQpG4(15690) +
-                        m_dJiZhunZhi.ToString() + ResourceStrings.KsvnwQpG4(15696) + m_dJiZhunZhi.ToString() +
-                        ResourceStrings.KsvnwQpG4(15704) + args[2],
+                        ResourceStrings.GetString(15682) + m_dTouBiaoPrice.ToString() + ResourceStrings.GetString(15690) +
+                        m_dJiZhunZhi.ToString() + ResourceStrings.GetString(15696) + m_dJiZhunZhi.ToString() +
+                        ResourceStrings.GetString(15704) + args[2],
                         dValue,
-                        ResourceStrings.KsvnwQpG4(15720) + args[2] + ResourceStrings.KsvnwQpG4(15754));
+                        ResourceStrings.GetString(15720) + args[2] + ResourceStrings.GetString(15754));
                 return true;
             }
 
-            if (funName == ResourceStrings.KsvnwQpG4(15760))
+            if (funName == ResourceStrings.GetString(15760))
             {
                 if (args.Count != 1)
                     return false;
@@ -497,20 +497,20 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                 // This is the only branch here that also stores the result in m_RealMark.
                 m_RealMark = dValue;
                 AddSepFun(funName, args,
-                    ResourceStrings.KsvnwQpG4(15772) + m_dJiZhunZhi.ToString() + ResourceStrings.KsvnwQpG4(15788) +
-                    m_dTouBiaoPrice.ToString() + ResourceStrings.KsvnwQpG4(15794) + factor.ToString() +
-                    ResourceStrings.KsvnwQpG4(15800),
+                    ResourceStrings.GetString(15772) + m_dJiZhunZhi.ToString() + ResourceStrings.GetString(15788) +
+                    m_dTouBiaoPrice.ToString() + ResourceStrings.GetString(15794) + factor.ToString() +
+                    ResourceStrings.GetString(15800),
                     dValue,
-                    ResourceStrings.KsvnwQpG4(15806) + args[0]);
+                    ResourceStrings.GetString(15806) + args[0]);
                 return true;
             }
 
-            if (funName == ResourceStrings.KsvnwQpG4(15858))
+            if (funName == ResourceStrings.GetString(15858))
             {
                 if (args.Count != 6)
                     return false;
                 decimal average;
-                string fieldName = ResourceStrings.KsvnwQpG4(15880);
+                string fieldName = ResourceStrings.GetString(15880);
                 // args[3], args[4] and args[5] are percentages. The filter keeps rows between
                 // args[4]% and args[5]% of the control price m_dZhaoBiaoKzj, and the filter stays
                 // on the shared view.
@@ -519,11 +519,11 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                 decimal factor = Convert.ToDecimal(args[3]) / 100;
                 string controlPrice = m_dZhaoBiaoKzj.ToString();
                 DataView unitList = m_dvDanWeiList;
-                unitList.RowFilter = ResourceStrings.KsvnwQpG4(15908) +
+                unitList.RowFilter = ResourceStrings.GetString(15908) +
                                      (Convert.ToDecimal(controlPrice) * lowerPercent).ToString() +
-                                     ResourceStrings.KsvnwQpG4(15942) +
+                                     ResourceStrings.GetString(15942) +
                                      (Convert.ToDecimal(controlPrice) * upperPercent).ToString() +
-                                     ResourceStrings.KsvnwQpG4(15988);
+                                     ResourceStrings.GetString(15988);
                 // Here args[1] is passed before args[2], which is the reverse of the FUNC with
                 // four arguments above.
                 if (unitList.Count >= Convert.ToDecimal(args[0]))
@@ -535,10 +535,10 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                 dValue = Math.Round(average * factor, 2, MidpointRounding.AwayFromZero);
                 if (unitList.Count >= Convert.ToDouble(args[0]))
                     AddSepFun(funName, args, "", dValue,
-                        ResourceStrings.KsvnwQpG4(16034) + args[1] + ResourceStrings.KsvnwQpG4(16042) + args[2] +
-                        ResourceStrings.KsvnwQpG4(16056));
+                        ResourceStrings.GetString(16034) + args[1] + ResourceStrings.GetString(16042) + args[2] +
+                        ResourceStrings.GetString(16056));
                 else
-                    AddSepFun(funName, args, "", dValue, ResourceStrings.KsvnwQpG4(16084));
+                    AddSepFun(funName, args, "", dValue, ResourceStrings.GetString(16084));
                 return true;
             }
 
