@@ -70,7 +70,7 @@ namespace Alvorio.ImportMem
 
         /// <summary>
         /// Walks up the parent chain and returns true as soon as any ancestor's FQXM equals the
-        /// Normal constant.
+        /// Exists constant.
         /// </summary>
         private bool HasMarkedAncestor(DataBaseInterFace.Model.QingBiaoData f)
         {
@@ -79,7 +79,7 @@ namespace Alvorio.ImportMem
                 return false;
             }
 
-            if (f.Parent.DicData[ImportConst.FIELD_FQXM] == ImportConst.KEY_NMGSL30_Normal)
+            if (f.Parent.DicData[ImportConst.FIELD_FQXM] == ImportConst.KEY_NMGSL30_Exists)
             {
                 return true;
             }
