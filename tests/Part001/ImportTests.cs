@@ -24,6 +24,7 @@ namespace Tests.Part001
             "<Item categroy=\"Qd\" bh=\"code\" mc=\"name\" dw=\"!m3\" sl=\"qty\" dj=\"price\" hj=\"amount\"/>" +
             "<Quota categroy=\"De\" bh=\"code\" mc=\"name\" sl=\"qty\" dj=\"price\" hj=\"amount\"/>" +
             "<QuotaMaterial categroy=\"DeX\" bh=\"code\" mc=\"name\" sl=\"qty\" dj=\"price\"/>" +
+            "<Comp categroy=\"zhdj\" bh=\"code\" mc=\"name\"/>" +
             "<Material categroy=\"Rcj\" bh=\"code\" mc=\"name\" sl=\"qty\" dj=\"price\" rcjlb=\"kind\"/>" +
             "</NodeList>";
 
@@ -34,7 +35,7 @@ namespace Tests.Part001
             "<Item code=\"010101001\" name=\"挖土方\" qty=\"10\" price=\"15\" amount=\"150\">" +
             "<Quota code=\"1-1\" name=\"人工挖土\" qty=\"10\" price=\"15\" amount=\"150\">" +
             "<QuotaMaterial code=\"R01\" name=\"综合工日\" qty=\"1.5\" price=\"100\"/></Quota></Item>" +
-            "<Item code=\"010101002\" name=\"施管费\" qty=\"1\" price=\"100\" amount=\"100\"/></Section>" +
+            "<Item code=\"010101002\" name=\"施管费\" qty=\"1\" price=\"100\" amount=\"100\"><Comp code=\"C1\" name=\"组件\"/></Item></Section>" +
             "<Material code=\"R01\" name=\"综合工日\" qty=\"15\" price=\"100\" kind=\"人工\"/></Unit>" +
             "<Unit code=\"U2\" name=\"安装\"><Section code=\"0301\" name=\"电气\" amount=\"100\">" +
             "<Item code=\"030401001\" name=\"配电箱\" qty=\"2\" price=\"50\" amount=\"100\">" +
@@ -106,6 +107,8 @@ namespace Tests.Part001
             QingBiaoData de = qd.Children.Single();
             Assert.Equal(EnumDataType.De, de.DataType);
             Assert.Equal("R01", de.ListRcj.Single().Bh);
+            // 前一条清单有定额，不妨碍本条清单读入组件
+            Assert.Equal(EnumDataType.ZhdjZcMx, fb.Children[1].OtherChildren.Single().DataType);
             Assert.Equal("人工", u1.ListRcjhzMx.Single().Rcjlb);
         }
 

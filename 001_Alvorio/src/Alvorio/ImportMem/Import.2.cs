@@ -219,7 +219,7 @@ namespace Alvorio.ImportMem
                     QingBiaoData tempjs = AddToList(rdr, cfgdata,curDw.ListCsxm);
                     tempjs.DataType = EnumDataType.Cs;
                     tempjs.Cslb = 1;
-                    QingBiaoData lastjs = curDw.ListCsxm.LastOrDefault(item => item.DataType == EnumDataType.Cs);
+                    QingBiaoData lastjs = curDw.ListCsxm.LastOrDefault(item => item.DataType == EnumDataType.FenBu);
                     if (lastjs != null && tempjs.Level > lastjs.Level)
                     {
                         lastjs.Children.Add(tempjs);
@@ -411,7 +411,7 @@ namespace Alvorio.ImportMem
                     curQd.DataType = EnumDataType.QingDan;
                     curQd.Cslb = flagwz;
                     //为了挂子节点，直接在这里查找
-                    QingBiaoData lvDatawz = lsParentwz.LastOrDefault(item => item.DataType == EnumDataType.QingDan);
+                    QingBiaoData lvDatawz = lsParentwz.LastOrDefault(item => item.DataType == EnumDataType.FenBu);
                     if (lvDatawz != null && curQd.Level > lvDatawz.Level)
                     {
                         lvDatawz.Children.Add(curQd);
@@ -623,9 +623,9 @@ namespace Alvorio.ImportMem
                     AddToList(rdr, cfgdata, curDw.ListQtxmEx).DataType = EnumDataType.TbhntclMx;
                     break;
                 case "zhdj":
-                    // Components apply only to an item that has no quota yet. After any quota,
-                    // curDe stays non-null, so later components are skipped.
-                    if (curDe == null)
+                    // Components apply only to an item that has no quota yet. A quota read for an
+                    // earlier item does not block components of the current item.
+                    if (curDe == null || curDe.Parent != curQd)
                     {
                         AddToList(rdr, cfgdata, curQd.OtherChildren).DataType = EnumDataType.ZhdjZcMx;
                     }
@@ -660,7 +660,7 @@ namespace Alvorio.ImportMem
                     {
                         // baseLevel is set only when the division list is empty, so a QingD_SY
                         // element that comes before any DFL_SY uses the older base.
-                        baseLevel = dflData.Level - 1;
+                        baseLevel = dflData.Level;
                         dflData.DicData.Add("Level", "0");
                     }
                     break;
