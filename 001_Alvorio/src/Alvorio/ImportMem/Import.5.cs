@@ -200,7 +200,7 @@ namespace Alvorio.ImportMem
                     if (curDw.ListFbfx.Count > 1)//非第一部分
                     {
                         // Checked on section 1, but the field is written on section 0 items. The
-                        // Add below throws if the field is already on an item.
+                        // assignment below overwrites the field if it is already on an item.
                         if (!curDw.ListFbfx[1].DicData.ContainsKey("其中定额人工费"))//避免重复执行
                         {
                             foreach (var item in curDw.ListFbfx[0].Children)//遍历第一部分所有清单
@@ -211,7 +211,7 @@ namespace Alvorio.ImportMem
                                     // The total starts at zero for each bill item, so each one
                                     // gets only its own detail sum.
                                     GetQdmxDyzgj(item, ref dyzgj);
-                                    item.DicData.Add("其中定额人工费", dyzgj.ToString());
+                                    item.DicData["其中定额人工费"] = dyzgj.ToString();
 
                                 }
                             }
