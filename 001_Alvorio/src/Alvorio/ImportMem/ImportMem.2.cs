@@ -36,17 +36,19 @@ namespace Alvorio.ImportMem
     	// dropped, so "a,,b" runs twice.
     	if (Lb.Contains(','))
     	{
+    		IDicData firstData=null;
     		foreach (var subLb in Lb.Split(new  char[] { ',' },
     		StringSplitOptions.RemoveEmptyEntries))
     		{
     			// Each recursive call resets curMemdata to null. The loop therefore keeps the
     			// first non-null result; a later null does not replace it.
     			var subData=SetAttrToData_Infinite(rdr,cfgdata,subLb);
-    			if (curMemdata==null)
+    			if (firstData==null)
     			{
-    				curMemdata=subData;
+    				firstData=subData;
     			}
     		}
+    		curMemdata=firstData;
     	
     		// Returns after the parts are handled; the single-Lb dispatch below does not run for
     		// the whole list.
