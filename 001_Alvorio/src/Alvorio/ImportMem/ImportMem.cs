@@ -390,7 +390,7 @@ namespace Alvorio.ImportMem
             sp.Stop();
             _log.WriteLog("解析文件" + sp.ElapsedMilliseconds);
 
-            if (hlXmmc == "")
+            if (hlXmmc == "" && result != null)
             {
                 //解析单位工程文件
                 foreach (var item in new List<Dwgc>(result.gGcList))
@@ -430,7 +430,7 @@ namespace Alvorio.ImportMem
                                     {
                                         item.DicData.Add(dic.Key, dic.Value);
                                     }
-                                    else if (item.DicData.ContainsValue(""))
+                                    else if (item.DicData[dic.Key] == "")
                                     {
                                         if (dic.Value != "")
                                             item.DicData[dic.Key] = dic.Value;
