@@ -69,7 +69,7 @@ namespace Alvorio.ImportMem
                             || o.DicData[ConstMy.FylbColName] == ConstMy.Gfsj_Lb_Blf
                             || o.DicData[ConstMy.FylbColName] == ConstMy.Gfsj_Lb_Wccjfpqkb
                             || o.DicData[ConstMy.FylbColName] == ConstMy.Gfsj_Lb_Qfzjsysxq
-                            || o.DicData[ConstMy.FylbColName] == ConstMy.Gfsj_Lb_Ysbjifzdt) gczj += Convert.ToDecimal(o.DicData[ConstMy.Gfsj_Sl] == "" ? ConstMy.Gfsj_Lb_Ysbjifzdt : o.DicData[ConstMy.Gfsj_Sl]);
+                            || o.DicData[ConstMy.FylbColName] == ConstMy.Gfsj_Lb_Ysbjifzdt) gczj += Convert.ToDecimal(o.DicData[ConstMy.Gfsj_Sl] == "" ? "0" : o.DicData[ConstMy.Gfsj_Sl]);
                         else if (o.DicData[ConstMy.FylbColName] == ConstMy.Gfsj_Lb_JiaKgzt)
                         {
                             // If several rows share this category, the last one wins.
