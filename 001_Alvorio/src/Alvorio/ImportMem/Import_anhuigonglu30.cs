@@ -36,8 +36,8 @@ namespace Alvorio.ImportMem
                                 QingBiaoData t = new QingBiaoData();
                                 if (tempClf.ContainsKey(rcjId))
                                 {
-                                    decimal hj = item1.Hj;
-                                    t.DicData[RowConfig.ColName.含税合价] = hj.ToString();
+                                    decimal hj = Convert.ToDecimal(tempClf[rcjId].DicData[RowConfig.ColName.含税合价]) + item1.Hj;
+                                    tempClf[rcjId].DicData[RowConfig.ColName.含税合价] = hj.ToString();
                                 }
                                 else
                                 {
@@ -46,7 +46,7 @@ namespace Alvorio.ImportMem
                                     t.DicData.Add(RowConfig.ColName.人材机汇总_人材机类别, contentQd.DicData[RowConfig.ColName.人材机汇总_人材机类别].ToString());
                                     t.DicData.Add(RowConfig.ColName.专业, contentQd.DicData[RowConfig.ColName.专业].ToString());
                                     // Entries are keyed by resource id, so each resource is
-                                    // recorded once per bill item with its first total price.
+                                    // recorded once per bill item with its total prices summed.
                                     tempClf.Add(rcjId, t);
                                 }
                             }
