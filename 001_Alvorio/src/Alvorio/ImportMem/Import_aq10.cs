@@ -122,10 +122,8 @@ namespace Alvorio.ImportMem
                         // separate rows, and any other type is ignored.
                         if (strType == GfsjType1 || strType == GfsjType2 || strType == GfsjType3 || strType == GfsjType4 || strType == GfsjTypeZero)
                         {
-                            // An empty amount is replaced by GfsjTypeZero before conversion, so
-                            // Convert.ToDecimal only succeeds if that constant's text parses as a
-                            // number.
-                            dJe += Convert.ToDecimal(row2.DicData[KeyGfsjJe] == "" ? GfsjTypeZero : row2.DicData[KeyGfsjJe]);
+                            // An empty amount is treated as "0" before conversion.
+                            dJe += Convert.ToDecimal(row2.DicData[KeyGfsjJe] == "" ? "0" : row2.DicData[KeyGfsjJe]);
                         }
                         else if (strType == GfsjTypeA)
                         {
