@@ -167,7 +167,7 @@ namespace Alvorio.ImportMem
             jsbds = jsbds.Replace("人工费", "$");
             jsbds = jsbds.Replace("材料费", "~");
             jsbds = jsbds.Replace("机械费", "^");
-            jsbds = jsbds.Replace("设备费", "*");
+            jsbds = jsbds.Replace("设备费", "&");
             jsbds = jsbds.Replace("管理费", "|");
             jsbds = jsbds.Replace("利润", "%");
             if (jsbds != "")
