@@ -38,7 +38,7 @@ namespace Alvorio.ImportMem {
 					if (!m.ContainsKey(t)) {
 						QingBiaoData ss = new QingBiaoData();
 						ss.DataType = EnumDataType.Zyclsb;
-						ss.DicData["Z."] = s.Bh;
+						ss.DicData["Z.BH"] = s.Bh;
 						ss.DicData["Z.MC"] = s.Mc;
 						ss.DicData["Z.DW"] = s.Dw;
 						ss.DicData["Z.Json"] = s.DicData["Z.Json"];
