@@ -19,7 +19,7 @@ namespace Alvorio.ImportMem
                     // By default the pre-tax bid equals the winning bid. Only strategic emerging
                     // industry projects get VAT subtracted.
                     gc.xmParent.Ztbxx.DicData.Add(RowConfig.ColName.不含税中标价, gc.xmParent.Ztbxx.DicData[RowConfig.ColName.中标价]);
-                    if (gc.xmParent.Xmxx.DicData[RowConfig.ColName.是否为战略新兴产业项目] == "是")
+                    if (gc.xmParent.Xmxx.DicData.ContainsKey(RowConfig.ColName.是否为战略新兴产业项目) && gc.xmParent.Xmxx.DicData[RowConfig.ColName.是否为战略新兴产业项目] == "是")
                     {
                         // A value that fails to parse counts as 0. For example, 1000 and VAT 90
                         // give 910.
