@@ -87,6 +87,7 @@ namespace Alvorio.ImportMem
                     {
                         item.DicData.Add("NdsCsf", "0");
                     }
+                    y++;
                 }
 
                 Dictionary<string, List<DataBaseInterFace.Model.QingBiaoData>> rcj2Rcj = new Dictionary<string, List<DataBaseInterFace.Model.QingBiaoData>>();
@@ -289,6 +290,7 @@ namespace Alvorio.ImportMem
                 qt.DicData["Dw"] = itemc.ClRef != null ? itemc.ClRef.Dw : itemc.Dw;
                 qt.DicData["Rcjgcl"] = zjzjRclf.ToString();
                 qt.DicData["Dj"] = itemc.ClRef != null ? itemc.ClRef.Dj.ToString() : itemc.Dj.ToString();
+                qt.DicData["dj"] = itemc.ClRef != null ? itemc.ClRef.Dj.ToString() : itemc.Dj.ToString();
                 qt.DicData["ZclbType"] = itemc.ClRef != null ? itemc.ClRef.DicData["ZclbType"] : itemc.DicData["ZclbType"];
                 dicyjrg.Add(parentcb, qt);
             }
