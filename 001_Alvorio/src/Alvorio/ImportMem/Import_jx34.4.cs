@@ -67,10 +67,10 @@ namespace Alvorio.ImportMem
         {
             //工程造价
             var gczj = Convert.ToDecimal(f.Zzj);
-            // Cslb 0, 1 and 3 add to the itemised total and Cslb 2 subtracts from it. The three
+            // Cslb 0, 1 and 3 add to the itemised total and Cslb 2 subtracts from it. The four
             // rounded fields are added at 2 decimals, the same values written below, so the total
             // matches the shown items.
-            var fengbu = f.gGcList.Where(o => o.Cslb == 0).Sum(o => o.Heji) + f.gGcList.Where(o => o.Cslb == 1).Sum(o => o.Heji) - f.gGcList.Where(o => o.Cslb == 2).Sum(o => o.Heji) + Math.Round(r4C8hvD4kg, 2, MidpointRounding.AwayFromZero) + f.gGcList.Where(o => o.Cslb == 3).Sum(o => o.Heji) + Math.Round(K1O81pfACG, 2, MidpointRounding.AwayFromZero) + Math.Round(wpH8w4seTX, 2, MidpointRounding.AwayFromZero);
+            var fengbu = f.gGcList.Where(o => o.Cslb == 0).Sum(o => o.Heji) + f.gGcList.Where(o => o.Cslb == 1).Sum(o => o.Heji) - f.gGcList.Where(o => o.Cslb == 2).Sum(o => o.Heji) + Math.Round(r4C8hvD4kg, 2, MidpointRounding.AwayFromZero) + f.gGcList.Where(o => o.Cslb == 3).Sum(o => o.Heji) + Math.Round(K1O81pfACG, 2, MidpointRounding.AwayFromZero) + Math.Round(tf08iv6ET4, 2, MidpointRounding.AwayFromZero) + Math.Round(wpH8w4seTX, 2, MidpointRounding.AwayFromZero);
 
             var ZhanGCFeiYongZhuangZhi = 0M;
             if (fengbu != 0M)
