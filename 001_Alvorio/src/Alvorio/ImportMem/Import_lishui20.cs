@@ -110,7 +110,7 @@ namespace Alvorio.ImportMem
             var zyclfxfabiaocx = f.ListCsxm.Where(o => o.Cslb == 1 && o.Xmlb == "material");
             var cshzbiao = hz.Where(o => o.Fylb == "措施项目费").FirstOrDefault();
 
-            if (dwhzcshzcsmxb!=null)
+            if (cshzbiao!=null)
             {
                 // Material rows are numbered from 1 under the summary's own Xh, for example "4.1",
                 // "4.2".
