@@ -18,13 +18,13 @@ namespace Alvorio.ImportMem
 
         private void TiQuanLi(XmData f)
         {
-            // Throws when the list has no unit at level 3.
-            if (f.gGcList.FirstOrDefault(o => o.Lb == 3).DicData.ContainsKey("单_工种预算人工费小计"))
+            // Only runs when the list has a unit at level 3.
+            if (f.gGcList.Any(o => o.Lb == 3) && f.gGcList.FirstOrDefault(o => o.Lb == 3).DicData.ContainsKey("单_工种预算人工费小计"))
             {
                 List<Dwgc> gcs = f.gGcList;
-                // The index starts at the count of level-3 units, not at the last index, so the
-                // walk covers the list positions from that number down to 0.
-                for (int i = gcs.Where(o => o.Lb == 3).Count(); i>=0 ; i--)
+                // The index starts at the last index, so the walk covers the
+                // whole list from the end down to 0.
+                for (int i = gcs.Count - 1; i>=0 ; i--)
 			    {
 			        Dwgc d = gcs[i];
                     d.DicData["单_工种预算人工费小计"] = "";
@@ -50,7 +50,7 @@ namespace Alvorio.ImportMem
                     orFirst.ListDwhz.Reverse();
                     foreach (var item in orFirst.ListDwhz)
                     {
-                        for (int i = gcs.Where(o => o.Lb == 3).Count(); i >= 0; i--)
+                        for (int i = gcs.Count - 1; i >= 0; i--)
 			            {
                             Dwgc d = gcs[i];
                             if (d.Bh == item.Bh)
