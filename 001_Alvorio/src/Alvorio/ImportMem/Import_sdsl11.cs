@@ -94,11 +94,14 @@ namespace Alvorio.ImportMem
                         if (_mapRcjZgbTextInfo.ContainsKey(rcjStruct.RcjId))
                         {
                             QingBiaoData rcjYwflInfo = _mapRcjZgbTextInfo[rcjStruct.RcjId];
-                            // Taken from the quota's resource row, so it equals rcjStruct.Sl. Each
-                            // ZSXSL formula below therefore multiplies that quantity twice.
-                            // Example: Sl 2, quota quantity 5, bill quantity 10 gives 2*2*5/10 =
-                            // 2.
-                            decimal rcjzsxsl = rcjStruct.Sl;//人材机总数量
+                            // Set to 1, so each ZSXSL formula below counts the quota's resource
+                            // quantity once.
+                            // Example: Sl 2, quota quantity 5, bill quantity 10 gives 2*1*5/10 =
+                            // 1.
+                            decimal rcjzsxsl = 1;//人材机总数量
+                            // Entries already summed for this resource above; the over-use step
+                            // below must not add the same share to them again.
+                            List<QingBiaoData> counted = new List<QingBiaoData>();
 
                             // An empty value counts as 0. A non-numeric value makes
                             // Convert.ToDecimal throw, which aborts the whole import.
@@ -153,10 +156,10 @@ namespace Alvorio.ImportMem
                                             QingBiaoData zbInfo = listReturn.Find(x => x.RcjId == child.RcjId&&x.Rcjlb=="材料");//只考虑材料
                                             if (zbInfo != null)
                                             {
-                                                // An existing entry is recomputed from the current
-                                                // quota item, not accumulated. The last quota item
-                                                // using this component sets ZSXSL.
-                                                zbInfo.DicData["ZSXSL"] = (zbInfo.Sl + zsxsl == 0 ? 0 : rcjStruct.Sl * rcjzsxsl * de_sl / zsxsl).ToString();//实际数量
+                                                // An existing entry adds the current quota item's
+                                                // share to its ZSXSL, so every quota item using
+                                                // this component is counted.
+                                                zbInfo.DicData["ZSXSL"] = (Convert.ToDecimal(zbInfo.DicData["ZSXSL"] == "" ? "0" : zbInfo.DicData["ZSXSL"]) + (zsxsl == 0 ? 0 : rcjStruct.Sl * child.Sl * de_sl / zsxsl)).ToString();//实际数量
                                                 zbInfo.DicData["DJYH_TOTAL"] = (zbInfo.Dj * Convert.ToDecimal(zbInfo.DicData["ZSXSL"] == "" ? "0" : zbInfo.DicData["ZSXSL"])).ToString();//总的用量
 
                                             }
@@ -166,22 +169,22 @@ namespace Alvorio.ImportMem
 
                                                 zbInfo = new QingBiaoData();
 
-                                                // Name and unit come from the parent composite
-                                                // material, while RCJ_ID is the component's.
+                                                // Name, unit and RCJ_ID all come from the
+                                                // component.
                                                 zbInfo.DicData["RCJLB"] = "材料";
                                                 // Set only when the entry is created, so later quota
                                                 // items never change the capped amount.
                                                 zbInfo.DicData["DJYH_PRICE"] = _xh.ToString();//材料总预算消耗量。
-                                                zbInfo.DicData["MC"] = rcjYwflInfo.Mc;
+                                                zbInfo.DicData["MC"] = rcjChildInfo.Mc;
                                                 zbInfo.DicData["RCJ_ID"] = child.RcjId;
-                                                zbInfo.DicData["DW"] = rcjUnit;
+                                                zbInfo.DicData["DW"] = rcjChildInfo.Dw;
 
-                                                zbInfo.DicData["ZSXSL"] = (zsxsl == 0 ? 0 : rcjStruct.Sl * rcjzsxsl * de_sl / zsxsl).ToString();//总数量将按照比例进行汇总。
+                                                zbInfo.DicData["ZSXSL"] = (zsxsl == 0 ? 0 : rcjStruct.Sl * child.Sl * de_sl / zsxsl).ToString();//总数量将按照比例进行汇总。
                                                 zbInfo.DicData["DJYH_TOTAL"] = (zbInfo.Dj * Convert.ToDecimal(zbInfo.DicData["ZSXSL"] == "" ? "0" : zbInfo.DicData["ZSXSL"])).ToString();
 
                                                 listReturn.Add(zbInfo);
                                             }
-                                            
+                                            counted.Add(zbInfo);
                                         }
                                     }
                                 }
@@ -204,7 +207,7 @@ namespace Alvorio.ImportMem
                                     //模拟的材料人材机信息。
                                     if(cl_zb!= null)
                                     {
-                                        cl_zb.DicData["ZSXSL"] = (cl_zb.Sl + zsxsl == 0 ? 0 : rcjStruct.Sl * rcjzsxsl*de_sl / zsxsl).ToString();//实际数量
+                                        cl_zb.DicData["ZSXSL"] = (Convert.ToDecimal(cl_zb.DicData["ZSXSL"] == "" ? "0" : cl_zb.DicData["ZSXSL"]) + (zsxsl == 0 ? 0 : rcjStruct.Sl * rcjzsxsl*de_sl / zsxsl)).ToString();//实际数量
                                         cl_zb.DicData["DJYH_TOTAL"] = (cl_zb.Dj * Convert.ToDecimal(cl_zb.DicData["ZSXSL"] == "" ? "0" : cl_zb.DicData["ZSXSL"])).ToString();//总的用量
 
                                     }
@@ -223,6 +226,7 @@ namespace Alvorio.ImportMem
 
                                         listReturn.Add(cl_zb);
                                     }
+                                    counted.Add(cl_zb);
                                 }
                             }
 
@@ -247,7 +251,7 @@ namespace Alvorio.ImportMem
                                 //模拟的材料人材机信息。
                                 if (rg_zb != null)
                                 {
-                                    rg_zb.DicData["ZSXSL"] = (rg_zb.Sl + zsxsl == 0 ? 0 : rcjStruct.Sl * rcjzsxsl * de_sl / zsxsl).ToString();//实际数量
+                                    rg_zb.DicData["ZSXSL"] = (Convert.ToDecimal(rg_zb.DicData["ZSXSL"] == "" ? "0" : rg_zb.DicData["ZSXSL"]) + (zsxsl == 0 ? 0 : rcjStruct.Sl * rcjzsxsl * de_sl / zsxsl)).ToString();//实际数量
                                     rg_zb.DicData["DJYH_TOTAL"] = (rg_zb.Dj * Convert.ToDecimal(rg_zb.DicData["ZSXSL"] == "" ? "0" : rg_zb.DicData["ZSXSL"])).ToString();//总的用量
 
                                 }
@@ -266,6 +270,7 @@ namespace Alvorio.ImportMem
 
                                     listReturn.Add(rg_zb);
                                 }
+                                counted.Add(rg_zb);
                             }
 
                             // The over-use breakdown applies only to labour and materials.
@@ -296,7 +301,7 @@ namespace Alvorio.ImportMem
 
                                             // This lookup has no category filter, so an entry from
                                             // an earlier branch with the same id is reused and
-                                            // overwritten.
+                                            // added to.
                                             QingBiaoData zbInfo = listReturn.Find(x => x.RcjId == xzzbChildStruct.RcjId);//只考虑材料
                                             //_mapRcjZgbTextInfo分享预算信息，里面有辅材，其他信息均来自实物量信息
                                             if (_mapRcjZgbTextInfo.ContainsKey(xzzbChildStruct.RcjId)
@@ -305,7 +310,8 @@ namespace Alvorio.ImportMem
                                             {
                                                 if (zbInfo != null)
                                                 {
-                                                    zbInfo.DicData["ZSXSL"] = (zbInfo.Sl + zsxsl == 0 ? 0 : xzzbChildStruct.Sl * rcjStruct.Sl * de_sl / zsxsl).ToString();//实际数量
+                                                    if (counted.Contains(zbInfo)) continue;
+                                                    zbInfo.DicData["ZSXSL"] = (Convert.ToDecimal(zbInfo.DicData["ZSXSL"] == "" ? "0" : zbInfo.DicData["ZSXSL"]) + (zsxsl == 0 ? 0 : xzzbChildStruct.Sl * rcjStruct.Sl * de_sl / zsxsl)).ToString();//实际数量
                                                     zbInfo.DicData["DJYH_TOTAL"] = (zbInfo.Dj * Convert.ToDecimal(zbInfo.DicData["ZSXSL"] == "" ? "0" : zbInfo.DicData["ZSXSL"])).ToString();//总的用量
                                                 }
                                                 else
@@ -336,8 +342,8 @@ namespace Alvorio.ImportMem
 
                                         if (zbInfo != null)
                                         {
-                                            
-                                            zbInfo.DicData["ZSXSL"] = (zbInfo.Sl + zsxsl == 0 ? 0 : rcjStruct.Sl * rcjzsxsl * de_sl / zsxsl).ToString();
+                                            if (!counted.Contains(zbInfo))
+                                            zbInfo.DicData["ZSXSL"] = (Convert.ToDecimal(zbInfo.DicData["ZSXSL"] == "" ? "0" : zbInfo.DicData["ZSXSL"]) + (zsxsl == 0 ? 0 : rcjStruct.Sl * rcjzsxsl * de_sl / zsxsl)).ToString();
                                             zbInfo.DicData["DJYH_TOTAL"] = (zbInfo.Dj * Convert.ToDecimal(zbInfo.DicData["ZSXSL"] == "" ? "0" : zbInfo.DicData["ZSXSL"])).ToString();
 
                                         }
@@ -364,9 +370,9 @@ namespace Alvorio.ImportMem
                                 }
                             }   
 
-                            // Matches only the literal category 机械费, while the stored category is
-                            // written as 机械.
-                            if(rcjldmc == "机械费" )
+                            // Matches the stored category, which is written as
+                            // 机械.
+                            if(rcjldmc == "机械" )
                             {
                                 decimal _xh;
                                 if (zsxsl_rcj > 0 && sl_rcj > zsxsl_rcj)
@@ -385,7 +391,7 @@ namespace Alvorio.ImportMem
                                 //模拟的材料人材机信息。
                                 if (jx_zb != null)
                                 {    
-                                    jx_zb.DicData["ZSXSL"] = (jx_zb.Sl + zsxsl == 0 ? 0 : rcjStruct.Sl * rcjzsxsl * de_sl / zsxsl).ToString();//实际数量
+                                    jx_zb.DicData["ZSXSL"] = (Convert.ToDecimal(jx_zb.DicData["ZSXSL"] == "" ? "0" : jx_zb.DicData["ZSXSL"]) + (zsxsl == 0 ? 0 : rcjStruct.Sl * rcjzsxsl * de_sl / zsxsl)).ToString();//实际数量
                                     jx_zb.DicData["DJYH_TOTAL"] = (jx_zb.Dj * Convert.ToDecimal(jx_zb.DicData["ZSXSL"] == "" ? "0" : jx_zb.DicData["ZSXSL"])).ToString();//总的用量
 
                                 }
