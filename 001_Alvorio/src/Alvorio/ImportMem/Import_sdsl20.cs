@@ -62,55 +62,53 @@ namespace Alvorio.ImportMem
                             : decimal.Parse(child.DicData["Quantity"]);
                         var childrenValue = decimal.Parse(parent.DicData["PriceBeforeTax"]);
 
-                        switch (parent.DicData["Name"])
+                        switch (parent.DicData["FeeType"] == "甲供暂估材料费" || parent.DicData["FeeType"] == "甲供暂估乙供器材费" ? "" : parent.DicData["Name"])
                         {
                             case "人工费汇总":
                             case "人工费":
-                                // Each category is assigned rather than summed. If two children
-                                // resolve to the same category, the later child wins. Example:
-                                // quantities 2 and 3 at price 10 leave rgf at 30, not 50.
-                                rgf = parentValue * childrenValue;
+                                // Each category sums the children that resolve to it. Example:
+                                // quantities 2 and 3 at price 10 give rgf 50.
+                                rgf += parentValue * childrenValue;
                                 break;
                             case "人机费汇总":
                             case "人机费":
-                                rj = parentValue * childrenValue;
+                                rj += parentValue * childrenValue;
                                 break;
                             case "材料费汇总":
                             case "材料费":
-                                clf = parentValue * childrenValue;
+                                clf += parentValue * childrenValue;
                                 break;
                             case "甲供暂估料数量":
                             case "甲供暂估料":
-                                zgf = parentValue * childrenValue;
+                                zgf += parentValue * childrenValue;
                                 break;
                             case "安全文明施工费汇总":
                             case "安全文明施工费":
-                                aqwmsgf = parentValue * childrenValue;
+                                aqwmsgf += parentValue * childrenValue;
                                 break;
                             case "机具费汇总":
                             case "机具费":
-                                jjcl = parentValue * childrenValue;
+                                jjcl += parentValue * childrenValue;
                                 break;
                             case "措施费汇总":
                             case "措施费":
-                                zcf = parentValue * childrenValue;
+                                zcf += parentValue * childrenValue;
                                 break;
                             case "元":
                             case "其它费":
-                                qtf = parentValue * childrenValue;
+                                qtf += parentValue * childrenValue;
                                 break;
                         }
 
-                        // This FeeType check is separate from the Name switch, so one child can
-                        // set both fwTotals and a Name category. Both then count in totalPrice.
+                        // A child with a supplied-material FeeType counts in fwTotals only; the Name
+                        // switch above skips it.
                         if (parent.DicData["FeeType"] == "甲供暂估材料费" || parent.DicData["FeeType"] == "甲供暂估乙供器材费")
                         {
-                            fwTotals = parentValue * childrenValue;
+                            fwTotals += parentValue * childrenValue;
                         }
 
-                        // totalPrice is recomputed after every child from whatever each category
-                        // last held, so it ends up covering only the latest value per category.
-                        // rgf stays out of it and is added once below.
+                        // totalPrice is recomputed after every child from the running category
+                        // sums. rgf stays out of it and is added once below.
                         totalPrice = rj + clf + fwTotals + aqwmsgf + jjcl + zgf + zcf + qtf;
                     }
 
@@ -174,45 +172,45 @@ namespace Alvorio.ImportMem
                         : decimal.Parse(child.DicData["Quantity"]);
                     var price = decimal.Parse(parent.DicData["PriceBeforeTax"]);
 
-                    switch (parent.DicData["Name"])
+                    switch (parent.DicData["FeeType"] == "甲供暂估材料费" || parent.DicData["FeeType"] == "甲供暂估乙供器材费" ? "" : parent.DicData["Name"])
                     {
                         case "人工费汇总":
                         case "人工费":
-                            hrgj = quantity * price;
+                            hrgj += quantity * price;
                             break;
                         case "人机费汇总":
                         case "人机费":
-                            hrglp = quantity * price;
+                            hrglp += quantity * price;
                             break;
                         case "材料费汇总":
                         case "材料费":
-                            hrgh = quantity * price;
+                            hrgh += quantity * price;
                             break;
                         case "甲供暂估料数量":
                         case "甲供暂估料":
-                            hjxf = quantity * price;
+                            hjxf += quantity * price;
                             break;
                         case "安全文明施工费汇总":
                         case "安全文明施工费":
-                            hage = quantity * price;
+                            hage += quantity * price;
                             break;
                         case "机具费汇总":
                         case "机具费":
-                            oqwmsgf = quantity * price;
+                            oqwmsgf += quantity * price;
                             break;
                         case "措施费汇总":
                         case "措施费":
-                            hzcf = quantity * price;
+                            hzcf += quantity * price;
                             break;
                         case "元":
                         case "其它费":
-                            hqtf = quantity * price;
+                            hqtf += quantity * price;
                             break;
                     }
 
                     if (parent.DicData["FeeType"] == "甲供暂估材料费" || parent.DicData["FeeType"] == "甲供暂估乙供器材费")
                     {
-                        hclf = quantity * price;
+                        hclf += quantity * price;
                     }
 
                     // HighTotal rounds each part to two places, away from zero, before adding.
