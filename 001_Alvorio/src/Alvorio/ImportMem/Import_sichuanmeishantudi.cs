@@ -34,9 +34,17 @@ namespace Alvorio.ImportMem
             gc.DicData.Add("yqdgf", yqdgfSum.ToString());
             gc.DicData.Add("dlkybcbhf", dlkybcbhfsum.ToString());
             decimal intzjssum = Convert.ToDecimal(gc.xmParent.Ztbxx.DicData["jsjsqddtzgzj"] == "" ? "0" : gc.xmParent.Ztbxx.DicData["jsjsqddtzgzj"]);
-            // Math.Round here uses banker's rounding, so 2.5 gives 2 and 3.5 gives 4; Add throws
-            // if nd is already set.
-            gc.xmParent.Ztbxx.DicData.Add("nd",Math.Round(yqdgfSum + dlkybcbhfsum + intzjssum,0).ToString());
+            // Math.Round here uses banker's rounding, so 2.5 gives 2 and 3.5 gives 4; nd is
+            // recomputed from every unit read so far and rounded once.
+            decimal ndSum = intzjssum;
+            foreach (Dwgc d in gc.xmParent.gGcList)
+            {
+                if (d.DicData.ContainsKey("yqdgf"))
+                {
+                    ndSum += Convert.ToDecimal(d.DicData["yqdgf"]) + Convert.ToDecimal(d.DicData["dlkybcbhf"]);
+                }
+            }
+            gc.xmParent.Ztbxx.DicData["nd"] = Math.Round(ndSum,0).ToString();
             base.InitDelayData(gc);
         }
     }
