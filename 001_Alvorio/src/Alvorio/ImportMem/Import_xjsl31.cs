@@ -32,9 +32,9 @@ namespace Alvorio.ImportMem
                         // holds these keys stops the import.
                         item.DicData.Add("htje", item1.DicData["jcdj"]);
                         item.DicData.Add("htgcl", item1.DicData["shuliang"]);
-                        // An empty jcdj is read as 1. For example, with jcdj "" and Dj 0.4 the
-                        // difference is 1 - 0.4 = 0.6, while htje still stores the empty string.
-                        item.DicData.Add("yghhjje", (Convert.ToDecimal(item1.DicData["jcdj"] == "" ? "1" : item1.DicData["jcdj"]) - item1.Dj).ToString());
+                        // An empty jcdj is read as 0. For example, with jcdj "" and Dj 0.4 the
+                        // difference is 0 - 0.4 = -0.4, while htje still stores the empty string.
+                        item.DicData.Add("yghhjje", (Convert.ToDecimal(item1.DicData["jcdj"] == "" ? "0" : item1.DicData["jcdj"]) - item1.Dj).ToString());
                         break;
                     }
                 }
