@@ -291,6 +291,7 @@ namespace Alvorio.ImportMem
         {
             decimal de = 0;
             fl = fl.Replace("（", "");
+            fl = fl.Replace("）", "");
             // The order of these replacements matters: full-width brackets are removed first, so
             // the "（" and "）" written here for 工日单价 and 人工费 stay and are not split on, as Split
             // only breaks on ASCII brackets.
