@@ -197,12 +197,16 @@ namespace Alvorio.ImportMem
             if (qdzjf != null)
             {
                 var temp = 1;
-                // A single row is reused for every measure. The Dictionary.Add calls throw
-                // ArgumentException on a second "2c" measure. With no measures, an empty row is
+                // Each measure gets its own row. With no measures, an empty row is
                 // still added.
                 var qd = new QingBiaoData();
                 foreach (var q1 in csxmlist)
                 {
+                    if (temp > 1)
+                    {
+                        qdzjf.Children.Add(qd);
+                        qd = new QingBiaoData();
+                    }
                     // Items are numbered as the parent Xh, a dot, then a counter starting at 1.
                     // Example: parent "3" gives "3.1".
                     qd.DicData.Add("xh", qdzjf.Xh + "." + temp);
