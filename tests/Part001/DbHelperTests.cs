@@ -75,6 +75,10 @@ namespace Tests.Part001
 
             Run(factory, connection, "update TBL_DATABASE set dbversion = '1.46'");
             Assert.True(db.Open());
+            db.Close();
+            // 两个点的版本号逐段比较
+            Run(factory, connection, "update TBL_DATABASE set dbversion = '1.4.6'");
+            Assert.True(db.Open());
 
             var table = new DataTable("T_QD");
             table.Columns.Add("BH", typeof(string));

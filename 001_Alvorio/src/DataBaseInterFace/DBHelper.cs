@@ -404,8 +404,15 @@ namespace DataBaseInterFace
                 dbversion = obj.ToString();
             }
             decimal dbversion2 = 1;
-            // Versions with two dots such as "1.4.0" do not parse as decimal, so dbversion2 stays
-            // 0 and the check fails; only a single-dot form such as "1.46" passes.
+            // Versions with two dots such as "1.4.6" are compared component by component; a
+            // single-dot form such as "1.46" stays a decimal, so "1.45" is still below 1.46.
+            Version dbversion3;
+            if (dbversion.Split('.').Length > 2 && Version.TryParse(dbversion, out dbversion3) && dbversion3 >= new Version(1, 4, 6))
+            {
+                return;
+            }
+            // Otherwise the text is read as a decimal; if it does not parse, dbversion2 is 0 and
+            // the check fails.
             decimal.TryParse(dbversion, out dbversion2);
             // The minimum 1.46M is the decimal form of the 1.4.6 shown in the error message.
             if (dbversion2 >= 1.46M)
