@@ -32,13 +32,14 @@ namespace DataBaseInterFace
                 //获取命令对象
                 IDbCommand cmd1 = conn.CreateCommand();
                 cmd1.CommandTimeout = 3600;
-                // The command is not assigned the transaction object; it relies on the provider to
-                // run it inside the transaction begun on this connection.
+                // The command is assigned the transaction object once the transaction is begun
+                // on this connection below.
                 cmd1.Connection = conn;
 
                 //创建一个事务
                 using (IDbTransaction tran = conn.BeginTransaction())
                 {
+                    cmd1.Transaction = tran;
                     string fields = "";
                     //创建参数
                     foreach (DataColumn dc in dtSource.Columns)
@@ -52,6 +53,14 @@ namespace DataBaseInterFace
                         if (dc.DataType == typeof(int))
                         {
                             par.DbType = System.Data.DbType.Int32;
+                        }
+                        else if (dc.DataType == typeof(DateTime))
+                        {
+                            par.DbType = System.Data.DbType.DateTime;
+                        }
+                        else if (dc.DataType == typeof(decimal))
+                        {
+                            par.DbType = System.Data.DbType.Decimal;
                         }
                         else
                         {
