@@ -705,8 +705,8 @@ namespace DataBaseInterFace
         {
             if (key.StartsWithEx("FBFXSCLH_"))
             {
-                string healthKey = key.Substring(10, key.IndexOf("_") - 10);
-                string oriKey = key.Substring(key.IndexOf("_") + 1);
+                string healthKey = key.Substring(9, key.IndexOf("_", 9) - 9);
+                string oriKey = key.Substring(key.IndexOf("_", 9) + 1);
                 if (!data.DicData.ContainsKey(oriKey))
                     return null;
                 else
@@ -721,8 +721,8 @@ namespace DataBaseInterFace
             }
             else if (key.StartsWithEx("QDJTSCLH_"))
             {
-                string healthKey = key.Substring(12, key.IndexOf("_") - 12);
-                string oriKey = key.Substring(key.IndexOf("_") + 1);
+                string healthKey = key.Substring(9, key.IndexOf("_", 9) - 9);
+                string oriKey = key.Substring(key.IndexOf("_", 9) + 1);
                 if (!data.DicData.ContainsKey(oriKey))
                     return null;
                 else
