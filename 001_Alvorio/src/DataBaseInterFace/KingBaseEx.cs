@@ -11,8 +11,8 @@ namespace DataBaseInterFace
     public static class KingBaseEx
     {
         /// <summary>
-        /// Inserts every row of dtSource into the table named by dtSource.TableName as one
-        /// multi-row INSERT inside one transaction; null or empty tables return without touching
+        /// Inserts every row of dtSource into the table named by dtSource.TableName, one INSERT
+        /// per row, inside one transaction; null or empty tables return without touching
         /// the connection.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -28,7 +28,7 @@ namespace DataBaseInterFace
                 {
                     using (DbCommand command = conn.CreateCommand())
                     {
-                        // One hour, in seconds, since a single statement carries the whole table.
+                        // One hour, in seconds.
                         command.CommandTimeout = 3600;
                         command.Connection = conn;
                         command.Transaction = dbTran;
@@ -46,10 +46,9 @@ namespace DataBaseInterFace
                         int p = 0;
                         foreach (DataRow row in dtSource.Rows)
                         {
-                            // Rows are joined as "(@p0,@p1),(@p2,@p3)"; with 2 columns and 3 rows
-                            // the statement carries 6 parameters, so large tables may reach the
-                            // driver's parameter limit.
-                            if (Rowi > 0)
+                            // Each row is sent as its own statement, e.g. "(@p0,@p1)", so a
+                            // statement carries only one parameter per column.
+                            if (sb1.Length > 0)
                                 sb1.Append(",");
                             sb1.Append("(");
                             int i = 0;
@@ -58,15 +57,15 @@ namespace DataBaseInterFace
                                 if (i > 0)
                                     sb1.Append(",");
                                 // The counter p runs across all rows, so parameter names stay
-                                // unique for the whole statement.
+                                // unique within each statement.
                                 string pn = "@p" + p;
                                 sb1.Append(pn);
                                 DbParameter pm = command.CreateParameter();
                                 pm.ParameterName = pn;
-                                // Only int, decimal and double keep their typed value; everything
-                                // else, dates included, is sent as its ToString text, and an empty
-                                // text becomes DBNull.
-                                if (dc.DataType == typeof(int) || dc.DataType == typeof(decimal) || dc.DataType == typeof(double))
+                                // Only int, decimal, double, DateTime and bool keep their typed
+                                // value; everything else is sent as its ToString text, and an
+                                // empty text becomes DBNull.
+                                if (dc.DataType == typeof(int) || dc.DataType == typeof(decimal) || dc.DataType == typeof(double) || dc.DataType == typeof(DateTime) || dc.DataType == typeof(bool))
                                 {
                                     pm.Value = row[dc];
                                 }
@@ -80,11 +79,13 @@ namespace DataBaseInterFace
                                 i++;
                             }
                             sb1.Append(")");
+                            //执行插入语句
+                            command.CommandText = string.Format("Insert Into {0}({1}) Values {2};", dtSource.TableName, sb.ToString().TrimEnd(','), sb1);
+                            command.ExecuteNonQuery();
+                            command.Parameters.Clear();
+                            sb1.Clear();
                             Rowi++;
                         }
-                        //执行插入语句
-                        command.CommandText = string.Format("Insert Into {0}({1}) Values {2};", dtSource.TableName, sb.ToString().TrimEnd(','), sb1);
-                        command.ExecuteNonQuery();
 
                     }
                     dbTran.Commit();
