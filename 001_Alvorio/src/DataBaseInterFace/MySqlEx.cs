@@ -63,9 +63,9 @@ namespace DataBaseInterFace
                                 sb1.Append(pn);
                                 DbParameter pm = command.CreateParameter();
                                 pm.ParameterName = pn;
-                                // Only int, decimal and double keep their typed value; other types
+                                // Only int, decimal, double, DateTime and bool keep their typed value; other types
                                 // go as text, and an empty text is stored as DBNull.
-                                if (dc.DataType == typeof(int) || dc.DataType == typeof(decimal) || dc.DataType == typeof(double))
+                                if (dc.DataType == typeof(int) || dc.DataType == typeof(decimal) || dc.DataType == typeof(double) || dc.DataType == typeof(DateTime) || dc.DataType == typeof(bool))
                                 {
                                     pm.Value = row[dc];
                                 }
