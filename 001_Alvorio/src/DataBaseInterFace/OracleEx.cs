@@ -38,11 +38,19 @@ namespace DataBaseInterFace
                         s.Append(columnName + ",");
                         var iDataParameter = command.CreateParameter();
                         iDataParameter.ParameterName = columnName;
-                        // Only int columns are bound as Int32; every other type, numbers and dates
-                        // included, is declared as String.
+                        // Int, date/time and decimal columns are bound with their own types; every
+                        // other type is declared as String.
                         if (Column.DataType == typeof(int))
                         {
                             iDataParameter.DbType = DbType.Int32;
+                        }
+                        else if (Column.DataType == typeof(DateTime))
+                        {
+                            iDataParameter.DbType = DbType.DateTime;
+                        }
+                        else if (Column.DataType == typeof(decimal))
+                        {
+                            iDataParameter.DbType = DbType.Decimal;
                         }
                         else
                         {
