@@ -31,7 +31,7 @@ namespace Alvorio.FuZhu.PingBiao.DQNeiMengS.Bizlogic2
             try
             {
                 //报价单差值bph
-                dbQingDan.SetBiaoDuanExtValue(BiaoDuanGuid, "BiaoBianZhiShenHeShiJianDateTime", BphCuoShiBJRatio.ToString());
+                dbQingDan.SetBiaoDuanExtValue(BiaoDuanGuid, "BphCuoShiBJRatio", BphCuoShiBJRatio.ToString());
                 // Single quotes are doubled because the GUID is concatenated into the SQL literal;
                 // a null GUID stays null and concatenates as empty.
                 string safeGuid = BiaoDuanGuid == null ? null : BiaoDuanGuid.Replace("'", "''");
