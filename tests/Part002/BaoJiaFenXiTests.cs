@@ -107,7 +107,11 @@ namespace Tests.Part002
         public void NingXiaCompareRatio_IsStoredAndPriceReadBack()
         {
             Exec("INSERT INTO tbl_ExtValue (Guid, Val1, ParentGuid, keyName) VALUES (@p0, @p1, @p2, @p3)", Guid.NewGuid().ToString(), "50", "biaoduanguid", "BphProejectFenBuBJ");
-            GlobalQingBiao.gDate.listKzjBj_TbZj.AddRange(new[] { "200", "180", "190" });
+            // 只有一个控制价时也取第一个
+            GlobalQingBiao.gDate.listKzjBj_TbZj.Add("200");
+            new TouBiaoJBBPHPGResult().GetObjectByJson(Json("DQNingXia", "SetBphBJRatio"));
+            Assert.Equal(0.25m, decimal.Parse(ExtValue("biaoduanguid", "bphbjcompareratio")));
+            GlobalQingBiao.gDate.listKzjBj_TbZj.AddRange(new[] { "180", "190" });
 
             new TouBiaoJBBPHPGResult().GetObjectByJson(Json("DQNingXia", "SetBphBJRatio"));
             object price = new TouBiaoJBBPHPGResult().GetObjectByJson(Json("DQNingXia", "GetBphBJPrice"));

@@ -59,15 +59,15 @@ namespace Alvorio.FuZhu.PingBiao.DQNingXia.Bizlogic2
                 decimal setvalue = 1;
                 decimal danjia = 0;
                 decimal totalvaesult = 0;
-                // Only the first distinct row is read; column 0 goes to danjia and column 1 to
-                // setvalue.
-                if (dataView.Count > 0 && dataView[0][0].ToString() != "")
+                // Only the first distinct row is read; its price column (column 2) goes to danjia
+                // and setvalue.
+                if (dataView.Count > 0 && dataView[0][2].ToString() != "")
                 {
-                    danjia = Convert.ToDecimal(dataView[0][0].ToString());
+                    danjia = Convert.ToDecimal(dataView[0][2].ToString());
                 }
-                if (dataView.Count > 0 && dataView[0][1].ToString() != "")
+                if (dataView.Count > 0 && dataView[0][2].ToString() != "")
                 {
-                    setvalue = Convert.ToDecimal(dataView[0][1].ToString());
+                    setvalue = Convert.ToDecimal(dataView[0][2].ToString());
                 }
 
                 if (GlobalContent.DBType == ProviderType.Access2007)
@@ -117,9 +117,9 @@ namespace Alvorio.FuZhu.PingBiao.DQNingXia.Bizlogic2
             string result = "";
             try
             {
-                // The first entry is used only when the list holds more than two items; otherwise
+                // The first entry is used when the list holds any items; otherwise
                 // an empty value is stored.
-                if (GlobalQingBiao.gDate.listKzjBj_TbZj.Count > 2)
+                if (GlobalQingBiao.gDate.listKzjBj_TbZj.Count > 0)
                 {
                     result = GlobalQingBiao.gDate.listKzjBj_TbZj[0];
                 }
