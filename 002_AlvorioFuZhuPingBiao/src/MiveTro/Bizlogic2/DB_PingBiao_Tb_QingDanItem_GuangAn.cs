@@ -25,10 +25,10 @@ namespace Alvorio.FuZhu.PingBiao.MiveTro.Bizlogic2
             string text = "";
             try
             {
-                // Index 0 is read only when the list holds more than two entries. Otherwise text
+                // Index 0 is read whenever the list holds at least one entry. Otherwise text
                 // stays empty, an empty value is stored under the key, and the division below
                 // throws a FormatException.
-                if (GlobalQingBiao.gDate.listKzjBj_TbZj.Count > 2)
+                if (GlobalQingBiao.gDate.listKzjBj_TbZj.Count > 0)
                 {
                     text = GlobalQingBiao.gDate.listKzjBj_TbZj[0];
                 }
