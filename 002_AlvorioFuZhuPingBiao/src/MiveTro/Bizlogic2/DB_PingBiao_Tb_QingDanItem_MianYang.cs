@@ -124,7 +124,7 @@ namespace Alvorio.FuZhu.PingBiao.MiveTro.Bizlogic2
                     // thousands separators. Parsing uses the current culture. A DBNull cell turns
                     // into "" and makes decimal.Parse throw FormatException, which aborts the
                     // whole section.
-                    decimal QDValue = decimal.Parse(dt.Rows[i][0].ToString(), System.Globalization.NumberStyles.Float);
+                    decimal QDValue = decimal.Parse(dt.Rows[i][3].ToString(), System.Globalization.NumberStyles.Float);
                     decimal BphInfoQC = decimal.Parse(dt.Rows[i][2].ToString(), System.Globalization.NumberStyles.Float);
                     decimal Tb_ShuLiang = decimal.Parse(dt.Rows[i][1].ToString(), System.Globalization.NumberStyles.Float);
                     // Items with BphInfoQC of zero are skipped entirely. This keeps the division
@@ -132,7 +132,7 @@ namespace Alvorio.FuZhu.PingBiao.MiveTro.Bizlogic2
                     // total.
                     if (BphInfoQC != 0)
                     {
-                        // Example: with a first-column value of 110, BphInfoQC of 100 and a ratio
+                        // Example: with a Tb_MianYangBz value of 110, BphInfoQC of 100 and a ratio
                         // of 0.05, |110 - 100| / 100 = 0.1 > 0.05, so 100 × Tb_ShuLiang is added.
                         // A deviation exactly equal to the ratio is not counted.
                         if (Math.Abs((QDValue - BphInfoQC) / BphInfoQC) > Convert.ToDecimal(BphFenBuBJRatio))
