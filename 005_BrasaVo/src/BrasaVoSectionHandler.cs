@@ -15,7 +15,7 @@ namespace BrasaVo
 
             foreach (XmlNode node in section.ChildNodes)
             {
-                if (node.Attributes["AppKey"] != null)
+                if (node.Attributes != null && node.Attributes["AppKey"] != null)
                 {
                     AppKey = node.Attributes["AppKey"].Value;
                     if (node.Attributes["AppSecret"] != null)
