@@ -134,7 +134,7 @@ namespace BrasaVo.Util
             SM4 sm4 = new SM4();
             sm4.sm4_setkey_dec(ctx, keyBytes);
             byte[] decrypted = sm4.sm4_crypt_cbc(ctx, ivBytes, (Org.BouncyCastle.Utilities.Encoders.Hex.Decode(cipherText)));
-            return encoding.GetString(Org.BouncyCastle.Utilities.Encoders.Base64.Decode(decrypted));
+            return Encoding.UTF8.GetString(Org.BouncyCastle.Utilities.Encoders.Base64.Decode(decrypted));
             
         }
 
