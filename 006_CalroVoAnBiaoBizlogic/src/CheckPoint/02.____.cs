@@ -70,8 +70,8 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
             {
                 Run runoff = runlist[m];
                 string valText = runoff.Text;
-                // CheckCharFont reports by run, not by character, so a run of n checked characters
-                // can add n identical findings.
+                // CheckCharFont reports by run, not by character, so the run is checked once at
+                // its first checked character.
                 for (int j = 0; j < valText.Length; j++)
                 {
                     CommonData.CrtFontFEConHead fEConHead = CommonData.FEConHead;
@@ -85,16 +85,19 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                         if (j == 0 && fEConHead.Position == 1)
                         {
                             CheckCharFont(fileName, para, font, valText.Substring(j, 1), langDicList, doc, crtnum, runlist[m]);
+                            break;
                         }
                         if (j == valText.Length - 1 && fEConHead.Position == 2)
                         {
                             CheckCharFont(fileName, para, font, valText.Substring(j, 1), langDicList, doc, crtnum, runlist[m]);
+                            break;
                         }
 
                     }
                     else
                     {
                         CheckCharFont(fileName, para, font, valText.Substring(j, 1), langDicList, doc, crtnum, runlist[m]);
+                        break;
                     }
 
                 }
