@@ -39,6 +39,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
             {
                 // One page index serves every entry in this paragraph: it comes from run if given,
                 // else from p's first child as a Run, so either run or p must be non-null.
+                rtnErrorMsgLst.Clear();
                 var pageIndex = GetPage(layoutCollector, run ?? p.ChildNodes[0] as Run);
                 foreach (Run item in paragraph.Node)
                 {
@@ -54,8 +55,8 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 
                     }
                 }
-                // rtnErrorMsgLst is an instance field and is not cleared here, so entries gathered
-                // on earlier calls on this instance are reported again.
+                // rtnErrorMsgLst is an instance field and is cleared at the start of each call,
+                // so only this paragraph's entries are reported.
                 if (rtnErrorMsgLst.Count > 0)
                 {
                     // Description joins entry texts with a full-width comma, e.g. "第一章" and "第二章"
