@@ -40,6 +40,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                 // One page index serves every entry in this paragraph: it comes from run if given,
                 // else from p's first child as a Run, so either run or p must be non-null.
                 var pageIndex = GetPage(layoutCollector, run ?? p.ChildNodes[0] as Run);
+                rtnErrorMsgLst.Clear();
                 foreach (Run item in paragraph.Node)
                 {
                     // Runs with fewer than two characters after TrimText are skipped, so a
@@ -56,8 +57,8 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                         }
                     }
                 }
-                // rtnErrorMsgLst is an instance field and is not cleared here, so the joined text
-                // also covers entries from earlier calls on this instance. Example: "第一章" and
+                // rtnErrorMsgLst is cleared at the start of each call, so the joined text
+                // covers only entries from this call. Example: "第一章" and
                 // "第二章" give "第一章，第二章".
                 var errorMsg = rtnErrorMsgLst.Count > 0 ? string.Join("，", rtnErrorMsgLst.Select(s => s.text)) : "";
                 // An error is returned only when the list is non-empty and the joined text is not
