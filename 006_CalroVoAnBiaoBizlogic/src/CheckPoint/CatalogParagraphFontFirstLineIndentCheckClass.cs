@@ -97,11 +97,10 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                     return new CheckMsg(CheckUtil.CheckText(knowledgeFormat.NumberCheckPointLst.KeyNumberLst[0].TagContent.ToString(), false, false, ParaFrmt.FirstLineIndent.ToString(), CheckUtil.XRange, ContentType.TEXT, knowledgeFormat, paragraph, RangeType.PARAGRAPHFORMAT), "目录段落字体效果");
                 }
             }
-            else if (styleunits.Contains(ParaFrmt.StyleName)  && anzLst.Exists(a => a.Script == run.Font.NameOther))
+            else if (styleunits.Contains(ParaFrmt.StyleName) && ParaFrmt.StyleName != "目录2" && ParaFrmt.StyleName != "目录3" && ParaFrmt.StyleName != "目录4" && anzLst.Exists(a => a.Script == run.Font.NameOther))
             {
-                // This branch dereferences run.Font, so it needs a run. Because it comes first, a
-                // 目录2 paragraph whose run font matches is judged under the "Toc1" label, not
-                // "Toc2".
+                // This branch dereferences run.Font, so it needs a run. 目录2 to 目录4 paragraphs
+                // skip it and are judged under their own level labels below.
                 if (CheckUtil.CheckTextBetween("Toc1", 0.5, ParagraphContent, ContentType.TEXT, 0, -1, run, knowledgeFormat, RangeType.FONT))
                 {
                     if (CheckUtil.XRange == -1)
@@ -224,6 +223,10 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                         CheckMsg result1 = JudgeCatalogAlignment((bool)IndentDic["ParagraphFormat.FirstLineIndent"], paragraph.ParagraphFormat, paragraph.ToString(SaveFormat.Text), collector,
                            knowledgeFormat, document, InspectionCategoryID, newrun, paragraph);
 
+                        if (result1 == null)
+                        {
+                            continue;
+                        }
                         // The first failing paragraph ends the scan. Points collected so far are
                         // not returned.
                         if (!result1.Result)
