@@ -43,10 +43,9 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                     return new CheckMsg(CheckUtil.CheckText(styleFormat.NumberCheckPointLst.KeyNumberLst[0].TagContent.ToString(), false, false, paragraph.ParagraphBreakFont.Italic.ToString(), CheckUtil.XDisPlayRange, ContentType.TEXT, styleFormat, paragraph, RangeType.PARAGRAPHFORMAT), "目录段落字体效果");
                 }
             }
-            else if (paragraph.ParagraphFormat.StyleName + "" == "TOC1" || paragraph.ParagraphFormat.StyleName + "" == "目录1")
+            else if (run != null && (paragraph.ParagraphFormat.StyleName + "" == "TOC1" || paragraph.ParagraphFormat.StyleName + "" == "TOC 1" || paragraph.ParagraphFormat.StyleName + "" == "Toc 1" || paragraph.ParagraphFormat.StyleName + "" == "目录1"))
             {
-                // Exact names only, so "Toc 1" or "TOC 1" fall to the passing branch. This branch
-                // needs a non-null run.
+                // Exact names only. A paragraph without a run falls to the passing branch.
                 if (CheckUtil.CheckText(knowledgeFormat.NumberCheckPointLst.KeyNumberLst[0].TagContent.ToString(), false, false, run.Font.Italic.ToString(), CheckUtil.XDisPlayRange, ContentType.TEXT, knowledgeFormat, paragraph, RangeType.FONT).Result == false)
                 {
                     return new CheckMsg(CheckUtil.CheckText(knowledgeFormat.NumberCheckPointLst.KeyNumberLst[0].TagContent.ToString(), false, false, run.Font.Italic.ToString(), CheckUtil.XDisPlayRange, ContentType.TEXT, knowledgeFormat, paragraph, RangeType.FONT), "目录段落字体效果");
