@@ -104,7 +104,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                         Alignment = layoutCollector.GetLineInfoByIndex(t.m_nLineIndex).ParagraphAlignment;
                     }
                 }
-                if (Alignment==ParagraphAlignment.Left|| Alignment==ParagraphAlignment.Center ||Alignment==ParagraphAlignment.Justify||Alignment==ParagraphAlignment.Right)
+                if (Alignment == null || (int)CheckStrtAlignment == (int)Alignment)
                 {
                     bRtn = true;
                 }
