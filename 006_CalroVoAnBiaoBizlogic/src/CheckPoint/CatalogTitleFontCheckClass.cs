@@ -90,8 +90,8 @@ CalroVo.AnBiao.Core.Model.GlobalContext.CheckType.NONE, false
                                 bool bRt1n = CategroyCheckFontSize(decCheckPointFontSize, decChePointFontSize);
 
                                 // An error is recorded when the size check fails or when
-                                // TitleNoBold is not 1.
-                                if (bRt1n == false || iCheckNoBold != 1)
+                                // TitleNoBold is 1 (not bold) and the run is bold.
+                                if (bRt1n == false || (iCheckNoBold == 1 && layoutCollector.IsBold(pCheckPointRun)))
                                 {
                                     errorPoints.Add(new ErrorPoint() { strErrorPoint = "目录文本格式检查不符要求。", m_nErrorStartX = textRect.Left, m_nErrorEndX = textRect.Right, m_nErrorStartY = textRect.Top, m_nErrorEndY = textRect.Bottom });
                                 }
@@ -137,12 +137,16 @@ CalroVo.AnBiao.Core.Model.GlobalContext.CheckType.NONE, false
                 else if (pParagraph != null)
                 {
                     List<XYRect> xYRects = new List<XYRect>();
-                    // Precondition: the paragraph's first run must lay out at least one line on
-                    // pagenum, because the error box is taken from xYRects[0].
+                    // The error box is taken from xYRects[0]; a paragraph whose first run lays out
+                    // no line on pagenum is not checked.
                     foreach (XYRect t in layoutCollector.GetLineRectByRun(pParagraph.GetChild(NodeType.Run, 0, true) as Run))
                     {
                         if (pagenum == t.m_nPageIndex + 1)
                             xYRects.Add(t);
+                    }
+                    if (xYRects.Count == 0)
+                    {
+                        return checkMsg;
                     }
                     XYRect textRect = xYRects[0]; //获取该节点的版面信息
 
