@@ -58,7 +58,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
             {
                 if (npp[i].endindex>=9)
                 {
-                    hf.Paragraphs[i].ChildNodes.Clear();
+                    hf.Paragraphs[npp[i].paraindex].ChildNodes.Clear();
                     // The layout is rebuilt after the removal so that the positions re-read below
                     // do not come from the old layout.
                     layoutCollector.Clear();
@@ -99,7 +99,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                     }
                     if (j<=subStrings.Length-2)
                     {
-                        if (!(subStrings[j+1].Equals("\a")&& subStrings[j+2].Equals("")))
+                        if (!strings.Any(s => s == subStrings[j + 1]) && !(subStrings[j+1].Equals("\a")&& subStrings[j+2].Equals("")))
                         {
                             // The following substring is recorded too, with endindex one past
                             // cellindex (j = 1 gives 4 and 5). This lets fps list captions and
@@ -116,10 +116,21 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
             // cannot be skipped ends the loop, so at most one error is reported.
             int ppcount = 0;
             // npp must hold at least fps.Count entries plus the skipped ones; a shorter list
-            // throws ArgumentOutOfRangeException.
+            // is reported as missing or extra.
             for (int i = 0; i < fps.Count; i++)
             {
-                if (npp[i].value.Trim().Equals(fps[i].value.Trim()))
+                if (i + ppcount >= npp.Count)
+                {
+                    rtnErrorMsg = new DocErrorPoint()
+                    {
+                        errorMessage = string.Format(GlobalContext.Resource("ContentExistPeopleCheckClass_FooterPeopleIndexMissOrMore"), fps[i].value),
+                        errorPosition = new DocPosition() { paragraphIndex = fps[i].paraindex, runIndex = fps[i].cellindex },
+                        fPosition = new FPosition() { endRunIndex = fps[i].endindex, location = FLocation.Footer, startRunIndex = fps[i].cellindex }
+                    };
+                    result = false;
+                    break;
+                }
+                if (npp[i + ppcount].value.Trim().Equals(fps[i].value.Trim()))
                 {
 
                     continue;
