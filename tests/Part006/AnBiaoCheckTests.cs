@@ -156,7 +156,7 @@ namespace Tests.Part006
         {
             string template = Template("A0323");
             Assert.Empty(Check(MakeDoc("黑.docx", Para("正文"), new Table(new TableRow(new TableCell(Para("表格文字"))))), template));
-            Assert.Equal(new[] { "CoverFontColor|0|封面字体颜色存在错误" },
+            Assert.Equal(new[] { "CoverFontColor|1|封面字体颜色存在错误" },
                 Check(MakeDoc("红.docx", Para("正文"), new Table(new TableRow(new TableCell(Para("表格文字", null, new Color { Val = "FF0000" }))))), template));
         }
 

@@ -35,6 +35,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
             // Stays null unless an offending node is found; the result depends on this value
             // alone.
             DocErrorPoint errorPoint = null;
+            if (param is string) param = string.Intern((string)param);
 
             // Only direct children of the first section's body are visited, and of those only
             // paragraphs and tables. Other sections, headers and footers are never checked. The
@@ -67,9 +68,9 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                 break;
                             }
                             // param is typed object, so == compares references here. It matches
-                            // only the same string instance, such as the interned literal, and not
-                            // an equal string built at run time. Any other param, null included,
-                            // selects the default mode.
+                            // only the same string instance, such as the interned literal; a string
+                            // param is interned on entry, so equal strings match too. Any other
+                            // param, null included, selects the default mode.
                             if (param != null && param == "allowTableFontColor")
                             {
                                 // In allowTableFontColor mode a non-black colour is tolerated
@@ -198,7 +199,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                             errorPoint = new DocErrorPoint()
                                             {
                                                 errorMessage = "封面字体颜色存在错误",
-                                                errorPosition = new DocPosition() { paragraphIndex = doc.FirstSection.Body.ChildNodes.IndexOf(t3 as Paragraph), runIndex = (t3 as Paragraph).ChildNodes.IndexOf(t4 as Run) }
+                                                errorPosition = new DocPosition() { paragraphIndex = doc.FirstSection.Body.ChildNodes.IndexOf(paragraph), runIndex = (t3 as Paragraph).ChildNodes.IndexOf(t4 as Run) }
                                             };
                                             break;
                                         }
@@ -209,7 +210,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                                 errorPoint = new DocErrorPoint()
                                                 {
                                                     errorMessage = "封面字体颜色存在错误",
-                                                    errorPosition = new DocPosition() { paragraphIndex = doc.FirstSection.Body.ChildNodes.IndexOf(t3 as Paragraph), runIndex = (t3 as Paragraph).ChildNodes.IndexOf(t4 as Run) }
+                                                    errorPosition = new DocPosition() { paragraphIndex = doc.FirstSection.Body.ChildNodes.IndexOf(paragraph), runIndex = (t3 as Paragraph).ChildNodes.IndexOf(t4 as Run) }
                                                 };
                                                 break;
                                             }
@@ -226,7 +227,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                                 errorPoint = new DocErrorPoint()
                                                 {
                                                     errorMessage = "封面字体颜色存在错误",
-                                                    errorPosition = new DocPosition() { paragraphIndex = doc.FirstSection.Body.ChildNodes.IndexOf(t3 as Paragraph), runIndex = (t3 as Paragraph).ChildNodes.IndexOf(t4 as Node) }
+                                                    errorPosition = new DocPosition() { paragraphIndex = doc.FirstSection.Body.ChildNodes.IndexOf(paragraph), runIndex = (t3 as Paragraph).ChildNodes.IndexOf(t4 as Node) }
                                                 };
                                                 break;
                                             }
@@ -237,7 +238,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                                     errorPoint = new DocErrorPoint()
                                                     {
                                                         errorMessage = "封面字体颜色存在错误",
-                                                        errorPosition = new DocPosition() { paragraphIndex = doc.FirstSection.Body.ChildNodes.IndexOf(t3 as Paragraph), runIndex = (t3 as Paragraph).ChildNodes.IndexOf(t4 as Node) }
+                                                        errorPosition = new DocPosition() { paragraphIndex = doc.FirstSection.Body.ChildNodes.IndexOf(paragraph), runIndex = (t3 as Paragraph).ChildNodes.IndexOf(t4 as Node) }
                                                     };
                                                     break;
                                                 }
@@ -280,6 +281,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
         {
 
             DocErrorPoint errorPoint = null;
+            if (param is string) param = string.Intern((string)param);
             // false means at least one node was recoloured, not that the document still fails.
             bool checkResult = true;
 
@@ -478,7 +480,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                                 errorMessage = "封面正文按文内格式修订",
                                                 errorPosition = new DocPosition()
                                                 {
-                                                    paragraphIndex = doc.FirstSection.Body.ChildNodes.IndexOf(t3 as Paragraph),
+                                                    paragraphIndex = doc.FirstSection.Body.ChildNodes.IndexOf(paragraph),
                                                     runIndex = (t3 as Paragraph).ChildNodes.IndexOf(t4 as Run)
                                                 }
                                             };
@@ -495,7 +497,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                                     errorMessage = "封面正文按文内格式修订",
                                                     errorPosition = new DocPosition()
                                                     {
-                                                        paragraphIndex = doc.FirstSection.Body.ChildNodes.IndexOf(t3 as Paragraph),
+                                                        paragraphIndex = doc.FirstSection.Body.ChildNodes.IndexOf(paragraph),
                                                         runIndex = (t3 as Paragraph).ChildNodes.IndexOf(t4 as Run)
                                                     }
                                                 };
@@ -518,7 +520,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                                     errorMessage = "封面正文按文内格式修订",
                                                     errorPosition = new DocPosition()
                                                     {
-                                                        paragraphIndex = doc.FirstSection.Body.ChildNodes.IndexOf(t3 as Paragraph),
+                                                        paragraphIndex = doc.FirstSection.Body.ChildNodes.IndexOf(paragraph),
                                                         runIndex = (t3 as Paragraph).ChildNodes.IndexOf(t4 as Node)
                                                     }
                                                 };
@@ -535,7 +537,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                                         errorMessage = "封面正文按文内格式修订",
                                                         errorPosition = new DocPosition()
                                                         {
-                                                            paragraphIndex = doc.FirstSection.Body.ChildNodes.IndexOf(t3 as Paragraph),
+                                                            paragraphIndex = doc.FirstSection.Body.ChildNodes.IndexOf(paragraph),
                                                             runIndex = (t3 as Paragraph).ChildNodes.IndexOf(t4 as Node)
                                                         }
                                                     };
