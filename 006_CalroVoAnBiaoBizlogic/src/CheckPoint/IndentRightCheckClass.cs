@@ -259,9 +259,9 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 
                         if (command == "≥")
                         {
-                            // "≥" with val "2" gives MinValue "≥2" and MaxValue "≤1.7". The
+                            // "≥" with val "2" gives MinValue "≥2" and MaxValue "≤2.3". The
                             // maximum is rounded to two places, the minimum to one.
-                            info_buf.MaxValue = "≤" + $"{((Math.Round(Convert.ToDouble(val) - Convert.ToDouble(0.3), 2)).ToString()).Trim('‬')}";
+                            info_buf.MaxValue = "≤" + $"{((Math.Round(Convert.ToDouble(val) + Convert.ToDouble(0.3), 2)).ToString()).Trim('‬')}";
                             info_buf.MinValue = $"≥" + $"{((Math.Round(Convert.ToDouble(val), 1)).ToString()).Trim('‬')}";
                         }
 
@@ -293,7 +293,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                     case 2:
                         if (command == "≥")
                         {
-                            info_buf.MaxValue = "≤" + $"{((Math.Round(Convert.ToDouble(val) - Convert.ToDouble(0.3), 2)).ToString()).Trim('‬')}";
+                            info_buf.MaxValue = "≤" + $"{((Math.Round(Convert.ToDouble(val) + Convert.ToDouble(0.3), 2)).ToString()).Trim('‬')}";
                             info_buf.MinValue = $"≥" + $"{((Math.Round(Convert.ToDouble(val), 1)).ToString()).Trim('‬')}";
                         }
 
