@@ -78,7 +78,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                                     if (x == null || y == null)
                                                         return false;
                                                     // Modes 1 and 2 behave identically. "≥" is a lower
-                                                    // bound, and every other command, "≤" included, is
+                                                    // bound, "≤" an upper bound, and every other command is
                                                     // exact double equality, so 18 and 18.0000001 do not
                                                     // match.
                                                     if (z == 1)
@@ -96,7 +96,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 
                                                         }
 
-                                                        return x.LineSpacing == y!;
+                                                        return command == "≤" ? x.LineSpacing <= y! : x.LineSpacing == y!;
 
                                                     }
 
@@ -116,7 +116,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 
                                                         }
 
-                                                        return x.LineSpacing == y!;
+                                                        return command == "≤" ? x.LineSpacing <= y! : x.LineSpacing == y!;
 
                                                     }
                                                     return x.LineSpacing == y!;
@@ -174,7 +174,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                     break;
                 case 3:
                     // Rounded to one decimal before the exact comparison.
-                    result = Math.Round((lineSpacing), 1) == Convert.ToDouble(info.value_Unit.Trim('厘'));
+                    result = Math.Round(lineSpacing / 28.35, 1) == Convert.ToDouble(info.value_Unit.Trim('厘'));
                     break;
                 default:
                     break;
@@ -287,8 +287,8 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 
                                                {
 
-                                                   // Mode 1 writes only LineSpacing and leaves
-                                                   // LineSpacingRule as it was. "倍" updates unless the
+                                                   // Mode 1 writes LineSpacing; "倍" also sets the rule to
+                                                   // Multiple, others keep it. "倍" updates unless the
                                                    // rule is already Multiple, "磅" unless it is
                                                    // AtLeast, and any other unit unless it is Multiple.
                                                    if (z == 1)//1：最小值
@@ -301,9 +301,11 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                                                if (x.LineSpacingRule != LineSpacingRule.Multiple)
                                                                {
                                                                    var value = x.LineSpacing;
+                                                                   var oldRule = x.LineSpacingRule;
+                                                                   x.LineSpacingRule = LineSpacingRule.Multiple;
                                                                    x.LineSpacing = y!;
-                                                                   // The rule label is looked up after the write, but
-                                                                   // the rule itself is unchanged, so it names the
+                                                                   // The rule label is looked up from the rule saved
+                                                                   // before the write, so it names the
                                                                    // original rule.
                                                                    return new CheckMsg(
                                                                             info.CheckName,
@@ -312,7 +314,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                                                             CheckState.ok,
                                                                             new
                                                                             {
-                                                                                msg = $"段落文本\"{((Paragraph)obj).GetText()}\"的行间距优化前为{LineSpacingRuleDetail[x.LineSpacingRule]}“{value}”，优化为了{unit}为“{y}”",
+                                                                                msg = $"段落文本\"{((Paragraph)obj).GetText()}\"的行间距优化前为{LineSpacingRuleDetail[oldRule]}“{value}”，优化为了{unit}为“{y}”",
                                                                                 defaultValue = value
                                                                             }
                                                                         );
