@@ -101,8 +101,8 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                     }
                     else
                     {
-                        // Findings are made by run, so a run of n checked characters can add n
-                        // identical findings.
+                        // Findings are made by run, and CheckCharFont records each run at most
+                        // once.
                         CheckCharFont(fileName, para, font, valText.Substring(j, 1), langDicList, doc, crtnum, runlist[m]);
                     }
 
@@ -138,6 +138,10 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
             }
             // The trimmed East Asian name is mapped by LangName and then must equal ChinaFontName
             // exactly.
+            if (rtnErrorMsgLst.Any(e => e.SourceRun == runval && checkchar.Equals(e.ErrorOtherValue)))
+            {
+                return;
+            }
             string fontname = runval.Font.NameFarEast.Trim();
             string localFontName = CommonData.GetFEAlterCharOfWest(fontname, Lang_Zone_info.FormatInfo.LangName);
             // Both branches make the same comparison and record the same fields.
@@ -218,22 +222,21 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
             else
             {
                 //特定符号
-                if (!Lang_Zone_info.FormatInfo.ChinaFontName.Equals(fontname))
+                if (!Lang_Zone_info.FormatInfo.ChinaFontName.Equals(fontname) || fontsize != Lang_Zone_info.FormatInfo.FontSize)
                 {
                     DocErrorPoint docErrorPointVo = new DocErrorPoint();
                     docErrorPointVo.Document = paraFind.Document;
                     docErrorPointVo.Paragraph = paraFind;
                     docErrorPointVo.SourceRun = paraFind.Runs[0];
                     docErrorPointVo.CheckResult = CalroVo.AnBiao.Core.Model.GlobalContext.CheckResult.ERROR;
-                    docErrorPointVo.ErrorMsg = i18n("当前检查段落文字中字符特定位置非西文字体错误，最多为{0},范围为{1}-{2}", Lang_Zone_info.FormatInfo.ChinaFontName + fontname, paraFind.Range.Start, paraFind.Range.End);
+                    docErrorPointVo.ErrorMsg = Lang_Zone_info.FormatInfo.ChinaFontName.Equals(fontname) ? "" : i18n("当前检查段落文字中字符特定位置非西文字体错误，最多为{0},范围为{1}-{2}", Lang_Zone_info.FormatInfo.ChinaFontName + fontname, paraFind.Range.Start, paraFind.Range.End);
                     docErrorPointVo.ErrorSourceValue = fontname;
                     docErrorPointVo.DestionationValue = Lang_Zone_info.FormatInfo.ChinaFontName;
-                    // Size is compared only when the name already differs, so a wrong size with
-                    // the right font adds no finding.
+                    // A wrong size adds its own text to the message, whether or not the name
+                    // differs.
                     if (fontsize != Lang_Zone_info.FormatInfo.FontSize)
                     {
                         docErrorPointVo.ErrorMsg += i18n("当前检查段落文字中字符特定位置非西文字号错误，最多为{0},范围为{1}-{2}", Lang_Zone_info.FormatInfo.FontSize, paraFind.Range.Start, paraFind.Range.End);
-                        docErrorPointVo.ErrorMsg = Lang_Zone_info.FormatInfo.FontSize.ToString();
                         // Sizes are appended to the names as text, so FontA with size 12 becomes
                         // "FontA12".
                         docErrorPointVo.DestionationValue += Lang_Zone_info.FormatInfo.FontSize;
