@@ -146,6 +146,16 @@ namespace Tests.Part006
                 "ParagraphNullSpace|1|检测到，空大纲内容",
                 "ParagraphPictureForQingHai|1|当前【一、小节\r\n】处存在错误：章节下无图形或图片但是没有子章节。"
             }, Check(path, Template("A0263", "A0213")));
+
+            // 后一节里的标题同样检查
+            path = MakeDoc("技术标2.docx",
+                Para("第一章 概述", "Heading1"),
+                Para("正文", null, null, new SectionProperties()),
+                Para("一、小节", "Heading2"),
+                Para("第二章 方案", "Heading1"),
+                Para("正文"));
+            Assert.Equal(new[] { "ParagraphPictureForQingHai|2|当前【一、小节\r\n】处存在错误：章节下无图形或图片但是没有子章节。" },
+                Check(path, Template("A0213")));
         }
 
         /// <summary>

@@ -36,13 +36,17 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
             msg.TipMsg = "检查结果";
             msg.CanOptimize = false;
 
-            // The walk starts at the first paragraph and follows NextSibling. Only nodes sharing
-            // its parent are visited, and non-paragraph siblings are stepped over.
+            // The walk visits the body of each section in turn and follows NextSibling. Only
+            // nodes sharing that body as parent are visited, and non-paragraph nodes are stepped over.
             Node nodeitem = doc.GetChildNodes(NodeType.Paragraph, true)[0];
 
             // The error list lives on the instance and is cleared on each call, so one instance
             // must not run two checks at once.
             this.rtnErrorMsgLst.Clear();
+
+            foreach (Section section in doc.Sections)
+            {
+            nodeitem = section.Body.GetChild(NodeType.Any, 0, false);
 
             while (nodeitem != null)
             {
@@ -87,6 +91,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                 }
 
                 nodeitem = (nodeitem as Node).NextSibling;
+            }
             }
 
             msg.objArr = this.rtnErrorMsgLst.ToArray();
