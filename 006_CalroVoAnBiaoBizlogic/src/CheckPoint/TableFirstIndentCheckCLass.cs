@@ -74,10 +74,14 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                         //如果单位是“厘米”则需从缩进字典中读取对应基准
                         if (formatInfo.TableFirstIndex.EndsWith("厘米")&& formatInfo.TableFirstIndex.Contains("/"))
                         {
-                            // Only a requirement that has both units, like "2字符/0.74厘米", yields a
+                            // A requirement that has both units, like "2字符/0.74厘米", yields a
                             // cm key here. The part after the slash ("0.74厘米") is the key into
                             // IndentDic.
                             compareStr = formatInfo.TableFirstIndex.Split('/')[1];
+                        }
+                        else if (formatInfo.TableFirstIndex.EndsWith("厘米"))
+                        {
+                            compareStr = formatInfo.TableFirstIndex;
                         }
                         //判断格式
                         if (paraFormat.CharacterUnitFirstLineIndent == 0 && formatInfo.TableFirstIndex.Contains("厘米"))
