@@ -68,17 +68,17 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                         ParagraphFormat paraFormat = para.ParagraphFormat;
                         #region 表格缩进判断
                         //如果单位是“厘米”则需从缩进字典中读取对应基准
-                        if (formatInfo.TableLeftIndex.EndsWith("厘米")&& formatInfo.TableLeftIndex.Contains("/"))
+                        if (formatInfo.TableLeftIndex.EndsWith("厘米"))
                         {
-                            // Only a "字符/厘米" requirement with both units gives a cm key. The part
-                            // after the slash, for example "0.37厘米", is looked up in IndentDic.
-                            compareStrLeft = formatInfo.TableLeftIndex.Split('/')[1];
+                            // A "字符/厘米" or plain "厘米" requirement gives a cm key. The part
+                            // after any slash, for example "0.37厘米", is looked up in IndentDic.
+                            compareStrLeft = formatInfo.TableLeftIndex.Split('/').Last();
                         }
                         // The right side is parsed the same way, independently of the left, so the
                         // two sides may use different units.
-                        if (formatInfo.TableRightIndex.EndsWith("厘米")&& formatInfo.TableRightIndex.Contains("/"))
+                        if (formatInfo.TableRightIndex.EndsWith("厘米"))
                         {
-                            compareStrRight = formatInfo.TableRightIndex.Split('/')[1];
+                            compareStrRight = formatInfo.TableRightIndex.Split('/').Last();
                         }
                         //左侧判断格式
                         if (paraFormat.CharacterUnitLeftIndent == 0 && formatInfo.TableLeftIndex.Contains("厘米"))
