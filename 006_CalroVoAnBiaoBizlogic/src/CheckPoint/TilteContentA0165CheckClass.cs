@@ -129,7 +129,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
             var newFormat = format != null ? format : default(FormatInfo);
 
             // The config string is taken from format.TocSetting.checkItem.
-            var result = formatSetting(newFormat.TocSetting.checkItem, doc, checkItem, format, layoutCollector, 1,
+            var result = formatSetting(newFormat?.TocSetting.checkItem, doc, checkItem, format, layoutCollector, 1,
                 progressId);
 
             io_Progress.DoneAStep(progressId, 1);
