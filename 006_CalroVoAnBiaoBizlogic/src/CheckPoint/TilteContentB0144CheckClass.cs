@@ -175,10 +175,10 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
             , LayoutCollector layoutCollector
             , int progressId)
         {
-            var newFormat = format != null ? format : default(FormatInfo);
+            var newFormat = format != null ? format : BeginThread.checkFormatInfos[GlobalContext.CheckType.CheckDotColumn];
 
             // The config string is format.TocSetting.checkItem, not a caller argument.
-            var result = formatSetting(newFormat.TocSetting.checkItem, doc, checkItem, format, layoutCollector, 1,
+            var result = formatSetting(newFormat.TocSetting.checkItem, doc, checkItem, newFormat, layoutCollector, 1,
                 progressId);
 
             io_Progress.DoneAStep(progressId, 1);
