@@ -47,6 +47,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                 {
                     return CheckMsg.NewInstance(true, CheckRiskResult.PASS, "非标准文件不进行此方法校验");
                 }
+                rtnErrorMsgLst = new List<DocErrorPoint>();
                 #region 开始校验
                 // Two input shapes are accepted: a list of paragraphs, or a whole document. For a
                 // document only the first section's body is scanned.
@@ -271,10 +272,10 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                 if (isRunlevel == false) //带圈序号的情况下这里都为空。无序列表显示带圈序号，需要执行在下面的代码
                 {
                     //条款标题空格核对
-                    Regex rx = new Regex("^(" + val1 + ")(" + val2 + ")(" + val3 + ")(" + val4 + ")[^0-9]");
+                    Regex rx = new Regex("^(" + JoinPatterns(val1, val2, val3, val4) + ")[^0-9]");
 
                     //附录标题空格核对
-                    Regex rxfl = new Regex("^(" + val5 + ")(" + val6 + ")");
+                    Regex rxfl = new Regex("^(" + JoinPatterns(val5, val6) + ")");
 
                     //去掉文本起始可能有一个或多个空格的情况
                     string text = para.GetText().Trim();
@@ -350,6 +351,11 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 
         void ReportError(string docid, Paragraph p, Font paraMsg, string editMsg, FormatInfo formatInfo, Document doc, int checkFlag, Run RunContent = null)
         {
+        }
+
+        private static string JoinPatterns(params string[] parts)
+        {
+            return string.Join("|", parts.Where(x => x != ""));
         }
 
         //把最后一个Run的总字符修改下
