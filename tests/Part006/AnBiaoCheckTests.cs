@@ -159,6 +159,28 @@ namespace Tests.Part006
         }
 
         /// <summary>
+        /// 编号标题的首行缩进不对：先量后改，错误报出
+        /// </summary>
+        [Fact]
+        public void NumberedTitles_WrongFirstLineIndent()
+        {
+            Paragraph h1 = Para("概述", "Heading1", null, new Indentation { FirstLine = "420" });
+            h1.ParagraphProperties.AppendChild(new NumberingProperties(new NumberingLevelReference { Val = 0 }, new NumberingId { Val = 1 }));
+            Paragraph h2 = Para("小节", "Heading2", null, new Indentation { FirstLine = "420" });
+            h2.ParagraphProperties.AppendChild(new NumberingProperties(new NumberingLevelReference { Val = 1 }, new NumberingId { Val = 1 }));
+            string path = MakeDoc("技术标.docx", Para("前言"), h1, h2, Para("正文内容。"));
+            using (WordprocessingDocument d = WordprocessingDocument.Open(path, true))
+                d.MainDocumentPart.AddNewPart<NumberingDefinitionsPart>().Numbering = new Numbering(
+                    new AbstractNum(new Level(new NumberingFormat { Val = NumberFormatValues.Decimal }, new LevelText { Val = "%1." }) { LevelIndex = 0 },
+                                    new Level(new NumberingFormat { Val = NumberFormatValues.Decimal }, new LevelText { Val = "%1.%2" }) { LevelIndex = 1 }) { AbstractNumberId = 1 },
+                    new NumberingInstance(new AbstractNumId { Val = 1 }) { NumberID = 1 });
+            string message = "|0|“第零章-第零节、拼音和英文段落”，首行缩进错误，应采用统一的首行缩进0.74cm！";
+            Assert.Equal(new[] { "TitleFirstLineIndentLevel1" + message }, Check(path, Template("A0396")));
+            Assert.Equal(new[] { "TitleFirstLineIndentLevel2" + message }, Check(path, Template("A0377")));
+            Assert.Equal(new[] { "TitleFirstIndent" + message }, Check(path, Template("A0143")));
+        }
+
+        /// <summary>
         /// 表格：单元格中的彩色文字；黑色文字的表格通过
         /// </summary>
         [Fact]

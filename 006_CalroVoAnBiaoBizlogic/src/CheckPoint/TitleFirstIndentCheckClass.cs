@@ -117,15 +117,14 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                         WordHelper.IgnoreSpellingErrorsOfRuns(paraWithIndex.paragraph, formatInfo);
 
                         // This edits the document itself. Only the first run is searched, so 摘要
-                        // split across runs stays. A paragraph with no runs throws here, outside
-                        // the inner try, and fails the whole check.
-                        if (formatInfo.TitleType12IndentCriteria == AnBiao.Enums.NumberingPart.IgnoreLabel)
+                        // split across runs stays. A paragraph with no runs is left as it is.
+                        if (formatInfo.TitleType12IndentCriteria == AnBiao.Enums.NumberingPart.IgnoreLabel && paraWithIndex.paragraph.Runs.Count > 0)
                         {
                             //官方要求：将摘要两字置空，但任何后续的检查都不会受到影响。经调研，只有首行缩进第二点跳过对“摘要”的检查
                             paraWithIndex.paragraph.Runs[0].Text = Regex.Replace(paraWithIndex.paragraph.Runs[0].Text, "摘\\s*要", "");
                         }
-                        // For level-1 numbered titles the indent is written before it is read, so
-                        // the comparison below sees whatever SetParagraphIndent leaves.
+                        // For level-1 numbered titles the indent is read before SetParagraphIndent
+                        // writes it, so the comparison below sees the original indent.
                         if (IsTitle(paraWithIndex.paragraph, formatInfo))
                         {
                             //IsTitle是否序号标题
@@ -133,13 +132,11 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                             {
 
                                 //当标题和段落项目数相同时
-                                WordHelper.SetParagraphIndent(paraWithIndex.paragraph, formatInfo.TitleMinFirstLineIndent, formatInfo.TitleMaxFirstLineIndent);
                                 Paragraph bodyPara = null;
                                 // Both sides are rounded to two places with Math.Round's default
-                                // to-even rule. With BodyMaxFirstLineIndent 0.89, an indent of
-                                // 0.894 rounds to 0.89 and passes, while 0.896 rounds to 0.90 and
-                                // is flagged.
-                                if (Math.Round((bodyPara != null && bodyPara.ParagraphFormat.FirstLineIndent > 0 ? bodyPara.ParagraphFormat.FirstLineIndent : formatInfo.BodyMaxFirstLineIndent), 2) < Math.Round(paraWithIndex.paragraph.ParagraphFormat.FirstLineIndent, 2))
+                                // to-even rule; BodyMaxFirstLineIndent is in centimetres and is
+                                // converted to points first.
+                                if (Math.Round((bodyPara != null && bodyPara.ParagraphFormat.FirstLineIndent > 0 ? bodyPara.ParagraphFormat.FirstLineIndent : NumberUtils.CentiMeter2Pount(formatInfo.BodyMaxFirstLineIndent)), 2) < Math.Round(paraWithIndex.paragraph.ParagraphFormat.FirstLineIndent, 2))
                                 {
                                     // The counts are cast to int, dropping any fraction. This
                                     // error point carries no page index.
@@ -149,6 +146,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                 {
                                     FirstLineIndentBodyTempMethod(formatInfo, errorPoints, paraWithIndex.paragraph, taskName, doc);
                                 }
+                                WordHelper.SetParagraphIndent(paraWithIndex.paragraph, formatInfo.TitleMinFirstLineIndent, formatInfo.TitleMaxFirstLineIndent);
                             }
                         }
                         else
@@ -165,12 +163,12 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                 {
                                     if (WordHelper.IsWenhaoListLevel1(paraWithIndex.paragraph, formatInfo, 0))
                                     {
-                                        // Level-1 wenhao list paragraphs are rewritten before
-                                        // being measured, so the measurement sees the rewritten
+                                        // Level-1 wenhao list paragraphs are measured before
+                                        // being rewritten, so the measurement sees the original
                                         // indent.
+                                        FirstLineIndentBodyTempMethod(formatInfo, errorPoints, paraWithIndex.paragraph, taskName, doc);
                                         WordHelper.SetParagraphLevel(paraWithIndex.paragraph, formatInfo.BodyMaxFirstLineIndent);
                                         WordHelper.SetParagraphIndent(paraWithIndex.paragraph, formatInfo.BodyMaxFirstLineIndent);
-                                        FirstLineIndentBodyTempMethod(formatInfo, errorPoints, paraWithIndex.paragraph, taskName, doc);
                                     }
                                     else
                                     {
