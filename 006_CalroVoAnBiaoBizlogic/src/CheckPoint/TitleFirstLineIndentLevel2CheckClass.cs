@@ -61,17 +61,15 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                         IgnoreSpellingErrorsOfRuns(paraWithIndex.paragraph, formatInfo);
 
                         // This edits the document itself, and only the first run is searched. A
-                        // paragraph with no runs throws outside the inner try and fails the whole
-                        // check.
-                        if (formatInfo.TitleType12IndentCriteria == AnBiao.Enums.NumberingPart.IgnoreLabel)
+                        // paragraph with no runs is left as it is.
+                        if (formatInfo.TitleType12IndentCriteria == AnBiao.Enums.NumberingPart.IgnoreLabel && paraWithIndex.paragraph.Runs.Count > 0)
                         {
                             //官方要求：将摘要两字置空，但任何后续的检查都不会受到影响。经调研，只有首行缩进第二点跳过对“摘要”的检查
                             paraWithIndex.paragraph.Runs[0].Text = Regex.Replace(paraWithIndex.paragraph.Runs[0].Text, "摘\\s*要", "");
                         }
 
-                        // Only level-2 numbered titles are handled here. Their indent is written
-                        // before it is read, so the comparison sees whatever SetParagraphIndent
-                        // leaves.
+                        // Only level-2 numbered titles are handled here. Their indent is read
+                        // before SetParagraphIndent writes it, so the comparison sees the indent as found.
                         if (WordHelper.IsTitle(paraWithIndex.paragraph, formatInfo))
                         {
                             //IsTitle是否序号标题
@@ -79,14 +77,12 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                             {
 
                                 //当标题和段落项目数相同时
-                                WordHelper.SetParagraphIndent(paraWithIndex.paragraph, formatInfo.TitleMinFirstLineIndent, formatInfo.TitleMaxFirstLineIndent);
                                 WordHelper.IgnoreSpellingErrors(paraWithIndex.paragraph, formatInfo);
                                 WordHelper.IgnoreSpellingErrorsOfRuns(paraWithIndex.paragraph, formatInfo);
                                 Paragraph bodyPara = null;
-                                // Both sides are rounded to two places, to even. With a maximum of
-                                // 0.89, an indent of 0.894 passes and 0.896 becomes 0.90 and is
-                                // flagged.
-                                if (Math.Round((bodyPara != null && bodyPara.ParagraphFormat.FirstLineIndent > 0 ? bodyPara.ParagraphFormat.FirstLineIndent : formatInfo.BodyMaxFirstLineIndent), 2) < Math.Round(paraWithIndex.paragraph.ParagraphFormat.FirstLineIndent, 2))
+                                // Both sides are rounded to two places, to even, with the maximum
+                                // first converted from centimetres to points.
+                                if (Math.Round((bodyPara != null && bodyPara.ParagraphFormat.FirstLineIndent > 0 ? bodyPara.ParagraphFormat.FirstLineIndent : NumberUtils.CentiMeter2Pount(formatInfo.BodyMaxFirstLineIndent)), 2) < Math.Round(paraWithIndex.paragraph.ParagraphFormat.FirstLineIndent, 2))
                                 {
 
                                     // The counts are cast to int, dropping any fraction. No page
@@ -97,6 +93,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                 {
                                     FirstLineIndentBodyTempMethod(formatInfo, lstMsg, paraWithIndex.paragraph, doc, layoutCollector, taskName, false);
                                 }
+                                WordHelper.SetParagraphIndent(paraWithIndex.paragraph, formatInfo.TitleMinFirstLineIndent, formatInfo.TitleMaxFirstLineIndent);
 
                             }
                         }
@@ -291,11 +288,11 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
         /// <param name="toBody"></param>
         private void FirstLineIndentBodyTempMethod(FormatInfo formatInfo, List<DocErrorPoint> errorPoints, Paragraph paragraphItem, Document doc, LayoutCollector layoutCollector, string taskName, bool toBody = false)
         {
-            // Both bounds are inclusive. With bounds 0.64 and 0.89, indents of 0.64 and 0.89 pass
-            // and 0.63 is reported.
+            // Both bounds are inclusive and are converted from centimetres to points before the
+            // comparison.
             double nowIndent = paragraphItem.ParagraphFormat.FirstLineIndent;
             //原本区间为[0.94-2，0.5-1.41]误报较多，平方文档要求首行缩进统一为0.74厘米调整至0.74-0.1,0.74+0.15,后续如有调整请修改。
-            if (nowIndent < formatInfo.BodyMinFirstLineIndent || nowIndent > formatInfo.BodyMaxFirstLineIndent)
+            if (nowIndent < NumberUtils.CentiMeter2Pount(formatInfo.BodyMinFirstLineIndent) || nowIndent > NumberUtils.CentiMeter2Pount(formatInfo.BodyMaxFirstLineIndent))
             {
                 // The expected value shown is BodyMaxFirstLineIndent passed through
                 // CentiMeter2Pount, not the range midpoint.
