@@ -55,9 +55,11 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                     var nodes = pageInfo.FindChildNodes(Aspose.Words.Layout.LayoutEntityType.Paragraph, false).ToList();
                     foreach (var node in nodes)
                     {
-                        // Each entity's Tag is passed on as a Paragraph with isedit false, so
-                        // every run is checked.
-                        CheckParagraph(code, document, format, node.Tag as Paragraph, CheckLevel, false);
+                        // Only entities whose Tag is a level-4 heading Paragraph are passed on, with
+                        // isedit false, so every run is checked.
+                        var para = node.Tag as Paragraph;
+                        if (para == null || !Check(para)) continue;
+                        CheckParagraph(code, document, format, para, CheckLevel, false);
 
                     }
                 }
