@@ -79,7 +79,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 
                     // Numbered headings (list level above 0) are judged by their list label font,
                     // others by the font of the first run.
-                    this.CheckTitle(sectionName, currentParagraph, currentParagraph.ListFormat.ListLevelNumber > 0 ? currentParagraph.ListLabel.Font : currentParagraph.Runs[0].Font, firstPointStr2, FormatInfo, doc, pageNo);
+                    this.CheckTitle(sectionName, currentParagraph, currentParagraph.ListFormat.ListLevelNumber > 0 ? currentParagraph.ListLabel.Font : (currentParagraph.Runs.Count > 0 ? currentParagraph.Runs[0].Font : currentParagraph.ParagraphBreakFont), firstPointStr2, FormatInfo, doc, pageNo);
                 }
             }
 
@@ -110,7 +110,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                             return null;
                         }
                     }
-                    this.CheckTitle(sectionName, currentParagraph, currentParagraph.ListFormat.ListLevelNumber > 0 ? currentParagraph.ListLabel.Font : currentParagraph.Runs[0].Font, firstPointStr3, FormatInfo, doc, pageNo);
+                    this.CheckTitle(sectionName, currentParagraph, currentParagraph.ListFormat.ListLevelNumber > 0 ? currentParagraph.ListLabel.Font : (currentParagraph.Runs.Count > 0 ? currentParagraph.Runs[0].Font : currentParagraph.ParagraphBreakFont), firstPointStr3, FormatInfo, doc, pageNo);
                 }
             }
             return rtnMsg;
@@ -174,7 +174,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                 {
                     // Line spacing ignores wdCompile but is skipped for a paragraph without text.
                     // Its amount and rule are always set together.
-                    if (currentParagraph.LineSpacing != formatInfo.setItem.psTitle1.lineRule
+                    if (currentParagraph.ParagraphFormat.LineSpacing != formatInfo.setItem.psTitle1.lineRule
                         && currentParagraph.GetText() != "")
                     {
                         currentParagraph.ParagraphFormat.LineSpacing = formatInfo.setItem.psTitle1.lineRule;
@@ -194,10 +194,10 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                     }
                     // The configured alignment is a number read as the ParagraphAlignment member
                     // with that value.
-                    if (currentParagraph.Alignment != (ParagraphAlignment)formatInfo.setItem.psTitle1.alignment &&
+                    if (currentParagraph.ParagraphFormat.Alignment != (ParagraphAlignment)formatInfo.setItem.psTitle1.alignment &&
                        formatInfo.setItem.psTitle1.wdCompile)
                     {
-                        currentParagraph.Alignment = (ParagraphAlignment)formatInfo.setItem.psTitle1.alignment;
+                        currentParagraph.ParagraphFormat.Alignment = (ParagraphAlignment)formatInfo.setItem.psTitle1.alignment;
                     }
                     if (currentParagraph.ParagraphFormat.FirstLineIndent != formatInfo.setItem.psTitle1.indentFirst &&
                        formatInfo.setItem.psTitle1.wdCompile)
