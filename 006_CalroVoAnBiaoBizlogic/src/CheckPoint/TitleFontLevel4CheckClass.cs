@@ -76,7 +76,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                     }
                     // List-numbered headings use the list label font; the rest use the first run's
                     // font.
-                    this.CheckTitle(sectionName, currentParagraph, currentParagraph.ListFormat.ListLevelNumber > 0 ? currentParagraph.ListLabel.Font : currentParagraph.Runs[0].Font, firstPointStr2, FormatInfo, doc, pageNo);
+                    this.CheckTitle(sectionName, currentParagraph, currentParagraph.ListFormat.ListLevelNumber > 0 ? currentParagraph.ListLabel.Font : (currentParagraph.Runs.Count > 0 ? currentParagraph.Runs[0].Font : currentParagraph.ParagraphBreakFont), firstPointStr2, FormatInfo, doc, pageNo);
                 }
             }
 
@@ -112,7 +112,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                             return null;
                         }
                     }
-                    this.CheckTitle(sectionName, currentParagraph, currentParagraph.ListFormat.ListLevelNumber > 0 ? currentParagraph.ListLabel.Font : currentParagraph.Runs[0].Font, firstPointStr3, FormatInfo, doc, pageNo);
+                    this.CheckTitle(sectionName, currentParagraph, currentParagraph.ListFormat.ListLevelNumber > 0 ? currentParagraph.ListLabel.Font : (currentParagraph.Runs.Count > 0 ? currentParagraph.Runs[0].Font : currentParagraph.ParagraphBreakFont), firstPointStr3, FormatInfo, doc, pageNo);
                 }
             }
             return rtnMsg;
