@@ -44,11 +44,11 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
             List<string> outlineLevelTitleStyleNameLst = new List<string>();
             for (int outlineLevel = 1; outlineLevel <= 9; outlineLevel++)
             {
-                string styleName = ThToDocClientUtil.GetStyleNameOrName(doc, (OutlineLevel)outlineLevel);
+                string styleName = ThToDocClientUtil.GetStyleNameOrName(doc, (OutlineLevel)(outlineLevel - 1));
 
                 // The extra style names for this level are added before the empty-name test below,
                 // so they count even when the level has no resolved style name.
-                List<string> outlineLevelTitleStyleNameTempLst = GetOutlineLevelMoreTitleStyleNameLst(doc, false,(OutlineLevel)outlineLevel);
+                List<string> outlineLevelTitleStyleNameTempLst = GetOutlineLevelMoreTitleStyleNameLst(doc, false,(OutlineLevel)(outlineLevel - 1));
 
                 outlineLevelTitleStyleNameLst? .AddRange(outlineLevelTitleStyleNameTempLst);
 
@@ -298,7 +298,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                             return;
                         }
 
-                        if (!enterOutLineLevelItems.Contains(((int)para.ParagraphFormat.OutlineLevel).ToString()))
+                        if (!enterOutLineLevelItems.Contains(((int)para.ParagraphFormat.OutlineLevel + 1).ToString()))
                         {
                             return;
                         }
