@@ -48,22 +48,23 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                     foreach (var curRun in lowLvl)
                     {
                         curr = FormatInfo.GetFontJudgeNull(curRun.Font.Italic, formatInfo.titleCurBody);
-                        // A blank grade never counts as a match.
-                        if (curr == formatInfo.TitleDitalicGrade && !string.IsNullOrWhiteSpace(curr))
+                        // A blank grade is never reported.
+                        if (curr != formatInfo.TitleDitalicGrade && !string.IsNullOrWhiteSpace(curr))
                         {
+                            currFormat = curr;
                             hasItalic = true;
                             break;
                         }
                     }
-                    if (hasItalic)
+                    if (!hasItalic)
                     {
-                        currFormat = formatInfo.TitleDitalicGrade;
+                        currFormat = "";
                     }
 
                 }
 
-                // Empty means the paragraph is not a level 4–6 heading or has no run at the
-                // configured grade, so nothing is reported.
+                // Empty means the paragraph is not a level 4–6 heading or has no run at another
+                // grade, so nothing is reported.
                 if (!string.IsNullOrWhiteSpace(currFormat))
                 {
                     if (currFormat != preFormat)
