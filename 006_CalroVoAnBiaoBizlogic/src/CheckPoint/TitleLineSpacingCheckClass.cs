@@ -37,10 +37,10 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
         /// <returns></returns>
         public override object GetCheckDetail(FormatInfo fmtpars)
         {
-            // Only rules ordered at or below Exactly are described; any other rule gives null. The
+            // Only rules with a label in LineSpacingRuleDetail are described; any other rule gives null. The
             // output is the label, one space, then LineSpacingDescription, e.g. the Exactly label
             // followed by " " and the description.
-            if (fmtpars.LineSpacingRule <= LineSpacingRule.Exactly)
+            if (LineSpacingRuleDetail.ContainsKey(fmtpars.LineSpacingRule))
             {
                 return LineSpacingRuleDetail[fmtpars.LineSpacingRule] + " " + fmtpars.LineSpacingDescription;
 
