@@ -113,7 +113,7 @@ namespace CalroVo.AnBiao.Bizlogic.OrderNum
                     Format = format,
                     Para = para,
                     IsLeaf = true,
-                    Parent = null,
+                    Parent = originalOrderListAll.LastOrDefault(n => n.LevelNumber < levelIndex) ?? rootNode,
                     PatternId = patternId,
                     NumberCount = numberCount,
                     LevelNumber = levelIndex,
@@ -128,7 +128,7 @@ namespace CalroVo.AnBiao.Bizlogic.OrderNum
                 else lastByLevelMappingNode[levelIndex] = node;
             }
 
-            // A node is attached only when its Parent is set and that parent is at level 0; nodes
+            // A node is attached only when its parent is at level 0 (the root included); nodes
             // under deeper parents are not added to any Children list here.
             foreach (OutlineNode paranode in originalOrderListAll.Where(t=>t != null && t.Parent != null))
             {
