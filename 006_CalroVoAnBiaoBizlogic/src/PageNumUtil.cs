@@ -88,7 +88,8 @@ namespace CalroVo.AnBiao.Bizlogic
                 // Results are tied to this point by exact OriginText, so the text must be
                 // normalised the same way GetTargetTextLst built it, or no match is found and the
                 // point is skipped.
-                var firstResult = linesResults.FirstOrDefault(x => x.OriginText == point.ParagraphCopy.GetText());
+                var originText = NormalizeOriginText(point.ParagraphCopy.GetText());
+                var firstResult = linesResults.FirstOrDefault(x => x.OriginText == originText);
                 if (firstResult == null)
                 {
                     continue;
@@ -145,6 +146,20 @@ namespace CalroVo.AnBiao.Bizlogic
             }
 
             return targetErrLst;
+        }
+
+        private static string NormalizeOriginText(string text)
+        {
+            return text.Replace("•", "")
+                .Replace("\u0013", "").Replace("\u0014", "")
+                .Replace("\u0015", "")
+                .Replace("\r", "")
+                .Replace("\n", "")
+                .Replace("\t", "")
+                .Replace("\f", "")
+                .Replace(" ", "")
+                .Replace("　", "")
+                .TrimEnd();
         }
 
         public List<SimilarityResult> FindClosestPagesOptimized(List<SimilarityResult> pagesResults, int pageNumberOther)
