@@ -78,15 +78,15 @@ namespace CalroVo.AnBiao.Bizlogic
                 body[i] = ",@" + dt.Columns[i].ColumnName;
 
                 k++;
-                // Every third column the filled slots are joined and appended, then k restarts at
+                // After the last column the filled slots are joined and appended, then k restarts at
                 // zero. For columns a,b,c this gives "INSERT INTO T(a,b,c) VALUES (@a,@b,@c)".
-                if (k == 3)
+                if (k == dt.Columns.Count)
                 {
                     // body is not cleared between groups, and unfilled slots are null, which
                     // string.Join treats as empty.
                     string a = string.Join("", body);
-                    // k is always 3 here, so this branch is taken only when the table has exactly
-                    // three columns.
+                    // k always equals the column count here, so this branch is always
+                    // taken.
                     if (k % dt.Columns.Count == 0)
                     {
                         a = a.Remove(0, 1);//,else,报错。
