@@ -17,10 +17,17 @@ namespace SqliteDatabaseAccess {
         public string GetDatabasePath(string directoryPath) {
             var basePath = "";
             if (string.IsNullOrEmpty(directoryPath)) {
-                var directories = new DirectoryInfo(GetAssemblyDirectory() + TextLookup.PTCY1f0EqimqtYWSuN.CARUAsYghL(0X2A4A)+DateTime.Now.Year.ToString()+ TextLookup.PTCY1f0EqimqtYWSuN.CARUAsYghL(0X6D0)+DateTime.Now.Month.ToString()+ TextLookup.PTCY1f0EqimqtYWSuN.CARUAsYghL(0X6D0)+DateTime.Now.Day.ToString()).GetDirectories();
+                var dateDirectory = new DirectoryInfo(GetAssemblyDirectory() + TextLookup.PTCY1f0EqimqtYWSuN.CARUAsYghL(0X2A4A)+DateTime.Now.Year.ToString()+ TextLookup.PTCY1f0EqimqtYWSuN.CARUAsYghL(0X6D0)+DateTime.Now.Month.ToString()+ TextLookup.PTCY1f0EqimqtYWSuN.CARUAsYghL(0X6D0)+DateTime.Now.Day.ToString());
+                if (!dateDirectory.Exists) {
+                    return string.Empty;
+                }
+                var directories = dateDirectory.GetDirectories();
+                if (directories.Length == 0) {
+                    return string.Empty;
+                }
                 Array.Sort(directories,new DirectoryWriteTimeComparer());
                 // Directories are sorted by last write time ascending, so the last entry is the
-                // most recently written one. An empty date folder makes this index -1 and throws.
+                // most recently written one. A missing or empty date folder yields an empty path.
                 basePath = directories[directories.Length - 1].FullName;
             }else {
                 basePath = directoryPath;
