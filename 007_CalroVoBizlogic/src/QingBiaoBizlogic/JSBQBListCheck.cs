@@ -43,6 +43,8 @@ namespace CalroVo.Bizlogic.QingBiaoBizlogic
 
         private string _tbFilePath = null;
 
+        private volatile bool _anBiaoRunning = false;
+
         /// <summary>
         /// 文件验证结果（全局共享）
         /// </summary>
@@ -78,14 +80,23 @@ namespace CalroVo.Bizlogic.QingBiaoBizlogic
                     if (QingBiaoHelper.AnBiaoHelper.GetAnBiaoFilePath().isSuccess)
                     {
                         QingBiaoModel.GlobalQingBiao.gDate.AnBiaoInfo.ErrCnt = 0;
-                        // The progress thread loops forever and is never stopped; IsBackground
-                        // lets the process exit while it still runs.
+                        // The progress thread loops until the error count is done and is then
+                        // stopped; IsBackground lets the process exit while it still runs.
+                        _anBiaoRunning = true;
                         System.Threading.Thread thread = new System.Threading.Thread(ProcessBarShow);
                         thread.IsBackground = true;
                         thread.Start();
 
-                        //获取错误个数
-                        QingBiaoHelper.AnBiaoHelper.GetAnBiaoErrCnt();
+                        try
+                        {
+                            //获取错误个数
+                            QingBiaoHelper.AnBiaoHelper.GetAnBiaoErrCnt();
+                        }
+                        finally
+                        {
+                            _anBiaoRunning = false;
+                            thread.Join();
+                        }
                     }
                 }
             }
@@ -149,9 +160,10 @@ namespace CalroVo.Bizlogic.QingBiaoBizlogic
             }
             catch (Exception ex)
             {
-                // Import errors are logged but do not change rInfo, so the result can still report
-                // success.
+                // Import errors are logged and reported through rInfo.
                 CalroVo.ZTBIntelligentEvaluation.Common.Log.Write2LogFiles("导入信息出错：" + ex.Message + Environment.NewLine + ex.StackTrace);
+                rInfo.isSuccess = false;
+                rInfo.msg = "导入信息出错";
             }
             // Reached after the import whether or not it threw, so the bar always ends at 100.
             ImportProgressBar("处理完成", 100, "");
@@ -161,7 +173,7 @@ namespace CalroVo.Bizlogic.QingBiaoBizlogic
         private void ProcessBarShow()
         {
             int process = 0;
-            while (true)
+            while (_anBiaoRunning)
             {
                 process += 10;
                 // Wraps before reaching 100 so the bar cycles 10..90 (10,20,...,90,10) while the
