@@ -79,8 +79,11 @@ namespace Tests.Part007
             File.WriteAllBytes(utf8, Encoding.UTF8.GetBytes("清标文件"));
             string utf16 = Path.Combine(_dir, "b.txt");
             File.WriteAllBytes(utf16, new byte[] { 0xFF, 0xFE, 0x41, 0x00 });
+            string utf16cn = Path.Combine(_dir, "c.txt");
+            File.WriteAllBytes(utf16cn, new byte[] { 0xFF, 0xFE, 0x2D, 0x4E });
             Assert.Equal(Encoding.UTF8, FileEncodingHelper.GetType(utf8));
             Assert.Equal(Encoding.Unicode, FileEncodingHelper.GetType(utf16));
+            Assert.Equal(Encoding.Unicode, FileEncodingHelper.GetType(utf16cn));
             Assert.Equal(Encoding.Default, FileEncodingHelper.GetType(Path.Combine(_dir, "none.txt")));
         }
 
