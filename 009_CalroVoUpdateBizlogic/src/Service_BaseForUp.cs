@@ -161,7 +161,7 @@ namespace CalroVo.Update.Bizlogic
                 // The timestamp subclass's Do always returns false, even on success, so the
                 // negated check is the only path that reads the server time; Result blocks until
                 // that request ends.
-                if (!stt.GetTask().Result)
+                if (!stt.GetTask().Result && !string.IsNullOrEmpty(stt.TimeStamp))
                 {
                     s = stt.TimeStamp;
                 }

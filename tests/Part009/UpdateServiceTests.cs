@@ -123,6 +123,11 @@ namespace Tests.Part009
             Assert.Equal("638400000000000000", results[1]);
             Assert.Equal(0, (int)results[0]);
             Assert.Equal(new[] { "//GetLastPubTicks" }, RequestPaths());
+
+            // 取不到服务器时间时用本机时钟（毫秒）
+            answers["//GetLastPubTicks"] = "";
+            results = RunWithUrl(baseUrl + "/", UserAreaInDomain);
+            Assert.True(long.Parse((string)results[1]) > 1500000000000L);
         }
     }
 }
