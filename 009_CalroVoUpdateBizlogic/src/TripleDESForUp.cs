@@ -65,8 +65,10 @@ namespace CalroVo.Update.Bizlogic
             //设置密钥及密钥向量
             CryptoStream csDecrypt = new CryptoStream(msDecrypt, tdes.CreateDecryptor(key, IV), CryptoStreamMode.Read);
             byte[] fromEncrypt = new byte[data.Length];
-            csDecrypt.Read(fromEncrypt, 0, fromEncrypt.Length);
-            return Encoding.UTF8.GetString(fromEncrypt);
+            int total = 0, n;
+            while (total < fromEncrypt.Length && (n = csDecrypt.Read(fromEncrypt, total, fromEncrypt.Length - total)) > 0)
+                total += n;
+            return Encoding.UTF8.GetString(fromEncrypt, 0, total);
         }
     }
 }
