@@ -158,7 +158,7 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                 }
                 // Example: base 1000, weight 0.5, filtered mean 950, factor 0.98 gives (500 + 475)
                 // * 0.98 = 955.5.
-                dValue = (basePrice * weight + sum / count * (1 - weight)) * factor;
+                dValue = (basePrice * weight + (count == 0 ? decimal.Zero : sum / count) * (1 - weight)) * factor;
                 dValue = Math.Round(dValue, 2, MidpointRounding.AwayFromZero);
                 return true;
             }
@@ -259,7 +259,7 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                     // down when the next price differs from the one just removed, so ties are
                     // stripped together. Example with 90, 90, 95, 100 and removeCount 1: both 90s
                     // go and the result is 95.
-                    while (removeCount != 0)
+                    while (removeCount != 0 && prices.Count > 1)
                     {
                         previous = prices[0];
                         prices.RemoveAt(0);
@@ -417,7 +417,7 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                     }
                     prices.Sort();
                     decimal previous = 0;
-                    while (removeCount != 0)
+                    while (removeCount != 0 && prices.Count > 1)
                     {
                         previous = prices[0];
                         prices.RemoveAt(0);
@@ -538,7 +538,7 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                     sum += prices[i];
                 }
                 // The divisor is the number of prices the loop actually summed.
-                sum = sum / (prices.Count - dropLow - dropHigh);
+                sum = prices.Count - dropLow - dropHigh <= 0 ? decimal.Zero : sum / (prices.Count - dropLow - dropHigh);
                 dValue = Math.Round(sum * factorA * factorB, 2, MidpointRounding.AwayFromZero);
                 return true;
             }
@@ -652,7 +652,7 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
                 {
                     average += prices[i];
                 }
-                average = average / (prices.Count - dropLow - dropHigh);
+                average = prices.Count - dropLow - dropHigh <= 0 ? decimal.Zero : average / (prices.Count - dropLow - dropHigh);
                 dValue = Math.Round(average, 2, MidpointRounding.AwayFromZero);
                 return true;
             }
