@@ -172,7 +172,7 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc.RegionIndividua
                 }
                 else
                 {
-                    dValue = (basePrice * weight + sum / count * (1 - weight)) * factor;
+                    dValue = (basePrice * weight + (count == 0 ? decimal.Zero : sum / count) * (1 - weight)) * factor;
                 }
                 dValue = Math.Round(dValue, 2, MidpointRounding.AwayFromZero);
                 return true;
@@ -562,7 +562,7 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc.RegionIndividua
                 {
                     sum += prices[i];
                 }
-                sum = sum / (prices.Count - lowCount - highCount);
+                sum = (prices.Count - lowCount - highCount) == 0 ? decimal.Zero : sum / (prices.Count - lowCount - highCount);
                 dValue = Math.Round(sum * firstFactor * secondFactor, 2, MidpointRounding.AwayFromZero);
                 return true;
             }
