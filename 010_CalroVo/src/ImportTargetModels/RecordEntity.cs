@@ -93,6 +93,7 @@ namespace ImportTargetModels
             return @"
             FJMC NVARCHAR (50)                              , 
             SFWXSYJY int                              , 
+            SUMMARY NTEXT                              , 
 ";
         }
 
