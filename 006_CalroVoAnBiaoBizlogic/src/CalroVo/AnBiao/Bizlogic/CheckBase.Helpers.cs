@@ -267,7 +267,7 @@ namespace CalroVo.AnBiao.Bizlogic
         public void FirstLineIndentBodyTempMethod(FormatInfo formatInfo, List<DocErrorPoint> errorPoints, Paragraph paragraph, string taskName, Document doc)
         {
             double indent = paragraph.ParagraphFormat.FirstLineIndent;
-            if (indent >= formatInfo.BodyMinFirstLineIndent && indent <= formatInfo.BodyMaxFirstLineIndent)
+            if (indent >= NumberUtils.CentiMeter2Pount(formatInfo.BodyMinFirstLineIndent) && indent <= NumberUtils.CentiMeter2Pount(formatInfo.BodyMaxFirstLineIndent))
             {
                 return;
             }
