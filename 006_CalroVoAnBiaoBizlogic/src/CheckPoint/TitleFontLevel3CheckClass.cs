@@ -74,7 +74,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                     }
                     // List-numbered headings are judged by their list label font, all others by
                     // their first run's font.
-                    this.CheckTitle(sectionName, currentParagraph, currentParagraph.ListFormat.ListLevelNumber > 0 ? currentParagraph.ListLabel.Font : currentParagraph.Runs[0].Font, firstPointStr2, FormatInfo, doc, pageNo);
+                    this.CheckTitle(sectionName, currentParagraph, currentParagraph.ListFormat.ListLevelNumber > 0 ? currentParagraph.ListLabel.Font : (currentParagraph.Runs.Count > 0 ? currentParagraph.Runs[0].Font : currentParagraph.ParagraphBreakFont), firstPointStr2, FormatInfo, doc, pageNo);
                 }
             }
 
@@ -107,7 +107,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                             return null;
                         }
                     }
-                    this.CheckTitle(sectionName, currentParagraph, currentParagraph.ListFormat.ListLevelNumber > 0 ? currentParagraph.ListLabel.Font : currentParagraph.Runs[0].Font, firstPointStr3, FormatInfo, doc, pageNo);
+                    this.CheckTitle(sectionName, currentParagraph, currentParagraph.ListFormat.ListLevelNumber > 0 ? currentParagraph.ListLabel.Font : (currentParagraph.Runs.Count > 0 ? currentParagraph.Runs[0].Font : currentParagraph.ParagraphBreakFont), firstPointStr3, FormatInfo, doc, pageNo);
                 }
             }
             return rtnMsg;
