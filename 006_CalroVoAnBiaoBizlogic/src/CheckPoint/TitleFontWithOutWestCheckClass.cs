@@ -44,11 +44,11 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
             List<KeyValuePair<string, OutlineLevel>> outlineLevelTitleStyleNameLst = new List<KeyValuePair<string, OutlineLevel>>();
             for (int outlineLevel = 1; outlineLevel <= 9; outlineLevel++)
             {
-                string styleName = ThToDocClientUtil.GetStyleNameOrName(doc, (OutlineLevel)outlineLevel);
+                string styleName = ThToDocClientUtil.GetStyleNameOrName(doc, (OutlineLevel)(outlineLevel - 1));
 
                 // Extra names come as style name and level pairs, and are added before the
                 // empty-name test below.
-                List<KeyValuePair<string, OutlineLevel>> outlineLevelTitleStyleNameTempLst = GetOutlineLevelMoreTitleStyleNameLst(doc, exceptionBodyTextStyleNameBool: true, exceptionIndentLevelStyleNameBool: false, (OutlineLevel)outlineLevel);
+                List<KeyValuePair<string, OutlineLevel>> outlineLevelTitleStyleNameTempLst = GetOutlineLevelMoreTitleStyleNameLst(doc, exceptionBodyTextStyleNameBool: true, exceptionIndentLevelStyleNameBool: false, (OutlineLevel)(outlineLevel - 1));
 
                 outlineLevelTitleStyleNameLst? .AddRange(outlineLevelTitleStyleNameTempLst);
 
@@ -56,7 +56,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                 {
                     continue;
                 }
-                var xxx = new KeyValuePair<string, OutlineLevel>(styleName, (OutlineLevel)outlineLevel);
+                var xxx = new KeyValuePair<string, OutlineLevel>(styleName, (OutlineLevel)(outlineLevel - 1));
                 // KeyValuePair compares by value, so the same style and level pair is never added
                 // twice here. Pairs from AddRange may still repeat, which only affects lookups.
                 if (!outlineLevelTitleStyleNameLst.Contains(xxx))
@@ -295,7 +295,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                             return;
                         }
 
-                        if (!enterOutLineLevelItems.Contains(((int)para.ParagraphFormat.OutlineLevel).ToString()))
+                        if (!enterOutLineLevelItems.Contains(((int)para.ParagraphFormat.OutlineLevel + 1).ToString()))
                         {
                             return;
                         }
