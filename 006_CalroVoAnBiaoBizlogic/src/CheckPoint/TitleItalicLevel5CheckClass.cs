@@ -47,7 +47,8 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
             Font font = null;
             DocumentBuilder builder = new DocumentBuilder(docs);
             //如果段落已经在之前的引言中修改倾斜,则退出操作
-            if (isExistFormated(docs, para, formatInfo))
+            if (isExistFormated(docs, para, formatInfo) &&
+                para.Runs.Where(o => !string.IsNullOrWhiteSpace(o.Text)).All(o => FormatInfo.GetFontJudgeNull(o.Font.Italic, formatInfo.titleCurBody) == formatInfo.TitleDitalicGrade))
                 return null;
 
             // Matches any configured grade containing "二级斜体", but setItalicLevel acts only on the
