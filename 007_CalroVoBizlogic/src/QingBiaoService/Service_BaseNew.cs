@@ -82,7 +82,7 @@ namespace CalroVo.Bizlogic.QingBiaoService
                 param1.Add("tokenid", _validateData);
                 string timeStr = "";
                 Service_GetCurrentTimeStampForUp task = new Service_GetCurrentTimeStampForUp(new Dictionary<string, object>());
-                if (!task.GetTask().Result)
+                if (!task.GetTask().Result && !string.IsNullOrEmpty(task.TimeStamp))
                 {
                     timeStr = task.TimeStamp;
                 }
