@@ -276,10 +276,9 @@ namespace Alvorio.ImportMem
         private void OpenUp(XmData f)
         {
 
-            // This assumes at least one sub-project has Lb 3; otherwise FirstOrDefault returns
-            // null and the access throws. Only the first such sub-project supplies the
-            // project-level totals.
-            var zj = f.gGcList.FirstOrDefault(o => o.Lb == 3).ListQtxmEx.FirstOrDefault(o => o.DataType == EnumDataType.TypeA);
+            // Nothing is copied when no sub-project has Lb 3. Only the first such sub-project
+            // supplies the project-level totals.
+            var zj = f.gGcList.FirstOrDefault(o => o.Lb == 3)?.ListQtxmEx.FirstOrDefault(o => o.DataType == EnumDataType.TypeA);
 
             if (zj != null)
             {
