@@ -132,6 +132,11 @@ namespace Alvorio.ImportMem
                 QingBiaoData sub = new QingBiaoData();
                 foreach (QingBiaoData o in cslb1)
                 {
+                    if (i > 1)
+                    {
+                        _06.Children.Add(sub);
+                        sub = new QingBiaoData();
+                    }
                     sub.DicData.Add(nameof(o.Xh), _06.Xh + "." + i);
                     sub.DicData.Add(nameof(o.DataType), EnumDataType.Zcbfwf.ToString("d"));
                     sub.DicData.Add(nameof(o.Xmmc), "其中：暂列金额");
