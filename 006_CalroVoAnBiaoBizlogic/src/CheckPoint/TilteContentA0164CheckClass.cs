@@ -130,7 +130,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
             var newFormat = format != null ? format : default(FormatInfo);
 
             // Config comes from format.TocSetting.checkItem, not from a parameter.
-            var result = formatSetting(newFormat.TocSetting.checkItem, doc, checkItem, format, layoutCollector, 1,
+            var result = formatSetting(newFormat?.TocSetting.checkItem, doc, checkItem, format, layoutCollector, 1,
                 progressId);
 
             io_Progress.DoneAStep(progressId, 1);
