@@ -59,6 +59,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
             {
                 Run runoff = runlist[m];
                 string valText = runoff.Text;
+                bool commaReported = false;
                 for (int j = 0; j < valText.Length; j++)
                 {
                     CommonData.CrtFontFEConHead fEConHead = CommonData.FEConHead;
@@ -89,12 +90,13 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                     else
                     {
                         //测试需求中此处是多于1个文字就没有_，改成多余逗号
-                        if (valText.IndexOf(",") >= 0)
+                        if (valText.IndexOf(",") >= 0 && !commaReported)
                         {
-                            // The test looks at the whole run text, so each non-set character of a
-                            // run that contains an ASCII comma adds one finding, anchored on the
-                            // paragraph's first run. The result depends on the comma only. The
-                            // run's underline is merely recorded.
+                            // The test looks at the whole run text, so a run that contains an
+                            // ASCII comma adds one finding, anchored on the paragraph's first run.
+                            // The result depends on the comma only. The run's underline is merely
+                            // recorded.
+                            commaReported = true;
                             DocErrorPoint docErrorPointVo = new DocErrorPoint();
                             docErrorPointVo.Document = doc;
                             docErrorPointVo.Paragraph = para;
