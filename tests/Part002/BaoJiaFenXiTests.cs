@@ -13,6 +13,7 @@ namespace Tests.Part002
     /// <summary>
     /// 报价分析处理类：经 GetObjectByJson（FullName 选地区）在测试自建的 SQLite 标段库上运行
     /// </summary>
+    [Collection("Part007")]
     public class BaoJiaFenXiTests : IDisposable
     {
         private readonly string dir;
