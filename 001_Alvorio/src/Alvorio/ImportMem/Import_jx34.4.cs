@@ -70,7 +70,7 @@ namespace Alvorio.ImportMem
             // Cslb 0, 1 and 3 add to the itemised total and Cslb 2 subtracts from it. The four
             // rounded fields are added at 2 decimals, the same values written below, so the total
             // matches the shown items.
-            var fengbu = f.gGcList.Where(o => o.Cslb == 0).Sum(o => o.Heji) + f.gGcList.Where(o => o.Cslb == 1).Sum(o => o.Heji) - f.gGcList.Where(o => o.Cslb == 2).Sum(o => o.Heji) + Math.Round(r4C8hvD4kg, 2, MidpointRounding.AwayFromZero) + f.gGcList.Where(o => o.Cslb == 3).Sum(o => o.Heji) + Math.Round(K1O81pfACG, 2, MidpointRounding.AwayFromZero) + Math.Round(tf08iv6ET4, 2, MidpointRounding.AwayFromZero) + Math.Round(wpH8w4seTX, 2, MidpointRounding.AwayFromZero);
+            var fengbu = f.gGcList.Where(o => o.Cslb == 0).Sum(o => o.Heji) + f.gGcList.Where(o => o.Cslb == 1).Sum(o => o.Heji) - f.gGcList.Where(o => o.Cslb == 2).Sum(o => o.Heji) + Math.Round(damen, 2, MidpointRounding.AwayFromZero) + f.gGcList.Where(o => o.Cslb == 3).Sum(o => o.Heji) + Math.Round(weiqiang, 2, MidpointRounding.AwayFromZero) + Math.Round(lajichi, 2, MidpointRounding.AwayFromZero) + Math.Round(yumaishuiguan, 2, MidpointRounding.AwayFromZero);
 
             var ZhanGCFeiYongZhuangZhi = 0M;
             if (fengbu != 0M)
@@ -80,10 +80,10 @@ namespace Alvorio.ImportMem
                 ZhanGCFeiYongZhuangZhi = Math.Abs(fengbu - gczj) / fengbu;
             }
             // Dictionary.Add throws on a duplicate key, so this runs at most once per DicData.
-            f.xmdw.DicData.Add("大门", Math.Round(r4C8hvD4kg, 2, MidpointRounding.AwayFromZero).ToString());
-            f.xmdw.DicData.Add("围墙", Math.Round(K1O81pfACG, 2, MidpointRounding.AwayFromZero).ToString());
-            f.xmdw.DicData.Add("垃圾池", Math.Round(tf08iv6ET4, 2, MidpointRounding.AwayFromZero).ToString());
-            f.xmdw.DicData.Add("预埋水管", Math.Round(wpH8w4seTX, 2, MidpointRounding.AwayFromZero).ToString());
+            f.xmdw.DicData.Add("大门", Math.Round(damen, 2, MidpointRounding.AwayFromZero).ToString());
+            f.xmdw.DicData.Add("围墙", Math.Round(weiqiang, 2, MidpointRounding.AwayFromZero).ToString());
+            f.xmdw.DicData.Add("垃圾池", Math.Round(lajichi, 2, MidpointRounding.AwayFromZero).ToString());
+            f.xmdw.DicData.Add("预埋水管", Math.Round(yumaishuiguan, 2, MidpointRounding.AwayFromZero).ToString());
             f.xmdw.DicData.Add("占工程项目费用作用（≤2%）", Math.Round(ZhanGCFeiYongZhuangZhi, 9, MidpointRounding.AwayFromZero).ToString());
             f.xmdw.DicData.Add("清单费", fengbu.ToString());
         }
