@@ -67,7 +67,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
             // The flag is true only for the bsslw and dsslw thesis types.
             OnceAndOnlyOneMsg(doc, (fi.thesisType.Equals(ThesisType.bsslw) || fi.thesisType.Equals(ThesisType.dsslw)), surplus, false, out int startIndex);
 
-            MyTraversingNodes.LKxtDBcEyy23D0Dp8lIU(doc, new MyTraversingNodes.LCKm6mHSpWfuiKDjumnH(null), (node) =>
+            MyTraversingNodes.Traverse(doc, new MyTraversingNodes.TraversingOption(null), (node) =>
             {
                 if (node.NodeType != NodeType.Paragraph)
                 {
@@ -167,7 +167,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
         {
             // Each rule entry's msg decides the mode: a bool string in run-level mode, or a level
             // list otherwise.
-            List<AutomaticMsgBase> collection = fi.XKIQpnS0P0VNNZ4T36kN("N6sWj2aPQ_Pd6danU3Tl", "MR9yW0aP1_g7QeGglgQa", "8JxYRF9USyaCwGcpbxCR", "Rule", "检查所有行");
+            List<AutomaticMsgBase> collection = fi.GetAutomaticMsgs("N6sWj2aPQ_Pd6danU3Tl", "MR9yW0aP1_g7QeGglgQa", "8JxYRF9USyaCwGcpbxCR", "Rule", "检查所有行");
 
 
 
@@ -182,9 +182,9 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                 {
                     var box = LineNumUtil.GetRunBox(paragraph);
 
-                    LineNumUtil.LyBgmOikT1l2SX8aJI1Z line = null;
+                    LineNumUtil.Line line = null;
 
-                    List<LineNumUtil.LyBgmOikT1l2SX8aJI1Z> lis = LineNumUtil.GetLyBgmOikT1l2SX8aJI1Z(box, doc, block: false);
+                    List<LineNumUtil.Line> lis = LineNumUtil.GetLines(box, doc, block: false);
 
                     if (lis != null && lis.Count > 0)
                     {
@@ -201,7 +201,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                     {
                         continue;
                     }
-                    line.EgQONwo24A();
+                    line.LoadRuns();
                     // Only the first Run on that line is checked; other inline nodes are passed
                     // over.
                     foreach (var item in line.lineRuns)
@@ -219,9 +219,9 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                         {
                             if (font.Underline != Underline.None && font.Underline != Underline.DotsHeavy)
                             {
-                                MessageUtil.KwA95ToxVux1RBJGhIJB(item2: new KeyValuePair<string, string>(
-                                    auto.XKIQpnS0P0VNNZ4T36kN("4XLjFZ9USyaCwGcpbxCR"),
-                                    auto.XKIQpnS0P0VNNZ4T36kN("644zXM9USyaCwGcpbxCR")), auto: auto,
+                                MessageUtil.AddFontMessage(item2: new KeyValuePair<string, string>(
+                                    auto.GetText("4XLjFZ9USyaCwGcpbxCR"),
+                                    auto.GetText("644zXM9USyaCwGcpbxCR")), auto: auto,
                                     pobj: paragraph, lc: null, checkType: checkType, fi: fi,
                                     cp: null, doc: doc, surplus: surplus
                                     , font: font, run: run, line: line);
@@ -235,9 +235,9 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                 // example, start 120 and an 8-character run give "120~128".
                                 string txt1 = "'行 '" + line.lineStart + "'，第 '" + paragraph.Range.Start + "'~'" + (paragraph.Range.Start + run.Text.Length) + "'个字符'";
                                 string txt2 = "'行'" + line.lineStart + "'，第 '" + paragraph.Range.Start + "'~'" + (paragraph.Range.Start + run.Text.Length) + "'个字符 的字体被设置为没有下划线'";
-                                MessageUtil.KwA95ToxVux1RBJGhIJB(item2: new KeyValuePair<string, string>(
-                                    auto.XKIQpnS0P0VNNZ4T36kN("4XLjFZ9USyaCwGcpbxCR", exceptionTxt1: txt1),
-                                    auto.XKIQpnS0P0VNNZ4T36kN("644zXM9USyaCwGcpbxCR", exceptionTxt2: txt2)), auto: auto,
+                                MessageUtil.AddFontMessage(item2: new KeyValuePair<string, string>(
+                                    auto.GetText("4XLjFZ9USyaCwGcpbxCR", exceptionTxt1: txt1),
+                                    auto.GetText("644zXM9USyaCwGcpbxCR", exceptionTxt2: txt2)), auto: auto,
                                     pobj: paragraph, lc: null, checkType: checkType, fi: fi,
                                     cp: null, doc: doc, surplus: surplus
                                     , font: font, run: run, line: line);
@@ -280,7 +280,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                         return;
                     }
                     // Walks the entire document, independent of the paragraph passed in.
-                    MyTraversingNodes.LKxtDBcEyy23D0Dp8lIU(doc, new MyTraversingNodes.LCKm6mHSpWfuiKDjumnH(null), (node) =>
+                    MyTraversingNodes.Traverse(doc, new MyTraversingNodes.TraversingOption(null), (node) =>
                     {
                         if (node.NodeType != NodeType.Paragraph)
                         {
@@ -314,10 +314,10 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                         {
                             var box = LineNumUtil.GetParagraphBox(para);
 
-                            List<LineNumUtil.LyBgmOikT1l2SX8aJI1Z> lineList = LineNumUtil.GetLyBgmOikT1l2SX8aJI1Z(box, doc);
+                            List<LineNumUtil.Line> lineList = LineNumUtil.GetLines(box, doc);
                             foreach (var line in lineList)
                             {
-                                line.EgQONwo24A();
+                                line.LoadRuns();
 
                                 // Reset for each line, so the same Font can be reported again on a
                                 // later line.
@@ -340,9 +340,9 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                     {
                                         if (font.Underline != Underline.None && font.Underline != Underline.DotsHeavy)
                                         {
-                                            MessageUtil.KwA95ToxVux1RBJGhIJB(item2: new KeyValuePair<string, string>(
-                                                auto.XKIQpnS0P0VNNZ4T36kN("4XLjFZ9USyaCwGcpbxCR"),
-                                                auto.XKIQpnS0P0VNNZ4T36kN("644zXM9USyaCwGcpbxCR")), auto: auto,
+                                            MessageUtil.AddFontMessage(item2: new KeyValuePair<string, string>(
+                                                auto.GetText("4XLjFZ9USyaCwGcpbxCR"),
+                                                auto.GetText("644zXM9USyaCwGcpbxCR")), auto: auto,
                                                 pobj: para, lc: null, checkType: checkType, fi: fi,
                                                 cp: null, doc: doc, surplus: surplus
                                                 , font: font, run: run, line: line);
@@ -356,9 +356,9 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                             string txt2 = "'行'" + line.lineStart + "'，第 '" + para.Range.Start + "'~'" + (para.Range.Start + run.Text.Length) + "'个字符 的字体被设置为没有下划线'";
 
 
-                                            MessageUtil.KwA95ToxVux1RBJGhIJB(item2: new KeyValuePair<string, string>(
-                                                auto.XKIQpnS0P0VNNZ4T36kN("4XLjFZ9USyaCwGcpbxCR", exceptionTxt1: txt1),
-                                                auto.XKIQpnS0P0VNNZ4T36kN("644zXM9USyaCwGcpbxCR", exceptionTxt2: txt2)), auto: auto,
+                                            MessageUtil.AddFontMessage(item2: new KeyValuePair<string, string>(
+                                                auto.GetText("4XLjFZ9USyaCwGcpbxCR", exceptionTxt1: txt1),
+                                                auto.GetText("644zXM9USyaCwGcpbxCR", exceptionTxt2: txt2)), auto: auto,
                                                 pobj: para, lc: null, checkType: checkType, fi: fi,
                                                 cp: null, doc: doc, surplus: surplus
                                                 , font: font, run: run, line: line);
@@ -395,7 +395,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
         private void CheckTitleFontName(string checkType, Paragraph paragraph, Font font, string msg, FormatInfo fi, Document doc, int surplus, Run run = null)
         {
             // The rule entries are looked up with surplus as text.
-            List<AutomaticMsgBase> collection = fi.XKIQpnS0P0VNNZ4T36kN("WHJRuy9USyaCwGcpbxCR", surplus.ToString());
+            List<AutomaticMsgBase> collection = fi.GetAutomaticMsgs("WHJRuy9USyaCwGcpbxCR", surplus.ToString());
             foreach (var auto in collection)
             {
                 if (string.IsNullOrEmpty(msg))
@@ -418,9 +418,9 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                               ")不匹配，应为英文'" + msg + "'";
 
 
-                    MessageUtil.TuVIanYEQ1a8nHsCfKqx(item2: new KeyValuePair<string, string>(
-                        auto.XKIQpnS0P0VNNZ4T36kN("4XLjFZ9USyaCwGcpbxCR"),
-                        auto.XKIQpnS0P0VNNZ4T36kN("m8ni8D9USyaCwGcpbxCR", exceptionTxt4: exceptionTxt4)), auto: auto,
+                    MessageUtil.AddParagraphMessage(item2: new KeyValuePair<string, string>(
+                        auto.GetText("4XLjFZ9USyaCwGcpbxCR"),
+                        auto.GetText("m8ni8D9USyaCwGcpbxCR", exceptionTxt4: exceptionTxt4)), auto: auto,
                         pobj: paragraph, lc: null, checkType: checkType, fi: fi,
                         cp: null, doc: doc, surplus: surplus);
 

@@ -34,7 +34,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
             // The flag is true only for the bsslw and dsslw thesis types.
             OnceAndOnlyOneMsg(doc, (fi.thesisType.Equals(ThesisType.bsslw) || fi.thesisType.Equals(ThesisType.dsslw)), surplus, false, out int startIndex);
 
-            MyTraversingNodes.LKxtDBcEyy23D0Dp8lIU(doc, new MyTraversingNodes.LCKm6mHSpWfuiKDjumnH(null), (node) =>
+            MyTraversingNodes.Traverse(doc, new MyTraversingNodes.TraversingOption(null), (node) =>
             {
                 if (node.NodeType != NodeType.Paragraph)
                 {
@@ -64,7 +64,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                 #endregion
 
                 // The rule entries are fetched again for every level-1 paragraph.
-                List<AutomaticMsgBase> collection = fi.XKIQpnS0P0VNNZ4T36kN("ibGMfJ9USyaCwGcpbxCR", "pe4R1g9USyaCwGcpbxCR", "SH6vjR9USyaCwGcpbxCR");
+                List<AutomaticMsgBase> collection = fi.GetAutomaticMsgs("ibGMfJ9USyaCwGcpbxCR", "pe4R1g9USyaCwGcpbxCR", "SH6vjR9USyaCwGcpbxCR");
                 foreach (var auto in collection)
                 {
 
@@ -83,9 +83,9 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                             // The document is corrected before the finding is reported, so later
                             // checks see the new indent.
                             para.ParagraphFormat.FirstLineIndent = double.Parse(auto.msg) * 2;
-                            MessageUtil.TuVIanYEQ1a8nHsCfKqx(item2: new KeyValuePair<string, string>(
-                                        auto.XKIQpnS0P0VNNZ4T36kN("4XLjFZ9USyaCwGcpbxCR"),
-                                        auto.XKIQpnS0P0VNNZ4T36kN("m8ni8D9USyaCwGcpbxCR", exceptionTxt2: exceptionTxt1)), auto: auto,
+                            MessageUtil.AddParagraphMessage(item2: new KeyValuePair<string, string>(
+                                        auto.GetText("4XLjFZ9USyaCwGcpbxCR"),
+                                        auto.GetText("m8ni8D9USyaCwGcpbxCR", exceptionTxt2: exceptionTxt1)), auto: auto,
                                         pobj: para, lc: null, checkType: checkType, fi: fi,
                                         cp: null, doc: doc, surplus: surplus);
 
@@ -116,9 +116,9 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                 para.ParagraphFormat.CharsPerLine = -1;
                                 para.ParagraphFormat.LeftIndent = 0;
 
-                                MessageUtil.TuVIanYEQ1a8nHsCfKqx(item2: new KeyValuePair<string, string>(
-                                            auto.XKIQpnS0P0VNNZ4T36kN("4XLjFZ9USyaCwGcpbxCR"),
-                                            auto.XKIQpnS0P0VNNZ4T36kN("m8ni8D9USyaCwGcpbxCR", exceptionTxt2: exceptionTxt1)), auto: auto,
+                                MessageUtil.AddParagraphMessage(item2: new KeyValuePair<string, string>(
+                                            auto.GetText("4XLjFZ9USyaCwGcpbxCR"),
+                                            auto.GetText("m8ni8D9USyaCwGcpbxCR", exceptionTxt2: exceptionTxt1)), auto: auto,
                                             pobj: para, lc: null, checkType: checkType, fi: fi,
                                             cp: null, doc: doc, surplus: surplus);
 
@@ -146,9 +146,9 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                 para.ParagraphFormat.FarEastCharsPerLine = -1;
                                 para.ParagraphFormat.LeftIndent = 0;
 
-                                MessageUtil.TuVIanYEQ1a8nHsCfKqx(item2: new KeyValuePair<string, string>(
-                                            auto.XKIQpnS0P0VNNZ4T36kN("4XLjFZ9USyaCwGcpbxCR"),
-                                            auto.XKIQpnS0P0VNNZ4T36kN("m8ni8D9USyaCwGcpbxCR", exceptionTxt2: exceptionTxt1)), auto: auto,
+                                MessageUtil.AddParagraphMessage(item2: new KeyValuePair<string, string>(
+                                            auto.GetText("4XLjFZ9USyaCwGcpbxCR"),
+                                            auto.GetText("m8ni8D9USyaCwGcpbxCR", exceptionTxt2: exceptionTxt1)), auto: auto,
                                             pobj: para, lc: null, checkType: checkType, fi: fi,
                                             cp: null, doc: doc, surplus: surplus);
                             }

@@ -246,7 +246,7 @@ namespace CalroVo.AnBiao.Core.Model
         /// <summary>
         /// 按编码取自动检查消息规则（模板中有的才返回）
         /// </summary>
-        public List<AutomaticMsgBase> XKIQpnS0P0VNNZ4T36kN(params string[] codes)
+        public List<AutomaticMsgBase> GetAutomaticMsgs(params string[] codes)
         {
             List<AutomaticMsgBase> list = new List<AutomaticMsgBase>();
             foreach (string code in codes)

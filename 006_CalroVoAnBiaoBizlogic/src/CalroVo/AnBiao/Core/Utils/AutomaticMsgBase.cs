@@ -20,7 +20,7 @@ namespace CalroVo.AnBiao.Core.Utils
         /// <summary>
         /// 按编码取提示文本并填入例外说明；没有该编码时返回编码本身
         /// </summary>
-        public string XKIQpnS0P0VNNZ4T36kN(string code, string exceptionTxt1 = "", string exceptionTxt2 = "", string exceptionTxt3 = "", string exceptionTxt4 = "")
+        public string GetText(string code, string exceptionTxt1 = "", string exceptionTxt2 = "", string exceptionTxt3 = "", string exceptionTxt4 = "")
         {
             string text;
             if (code == null || !Texts.TryGetValue(code, out text))

@@ -25,7 +25,7 @@ namespace CalroVo.AnBiao.Core.Utils
         /// <summary>
         /// 一行：起始字符位置与行中的节点
         /// </summary>
-        public class LyBgmOikT1l2SX8aJI1Z
+        public class Line
         {
             /// <summary>
             /// 行首在文档中的字符位置
@@ -33,7 +33,7 @@ namespace CalroVo.AnBiao.Core.Utils
             public int lineStart { get; set; }
 
             /// <summary>
-            /// 行中的节点（EgQONwo24A 之后可用）
+            /// 行中的节点（LoadRuns 之后可用）
             /// </summary>
             public List<Node> lineRuns { get; set; } = new List<Node>();
 
@@ -42,7 +42,7 @@ namespace CalroVo.AnBiao.Core.Utils
             /// <summary>
             /// 载入行中的节点
             /// </summary>
-            public void EgQONwo24A()
+            public void LoadRuns()
             {
                 lineRuns = new List<Node>(Nodes);
             }
@@ -67,15 +67,15 @@ namespace CalroVo.AnBiao.Core.Utils
         /// <summary>
         /// 取范围内的各行；block 为 false 时整段作为一行
         /// </summary>
-        public static List<LyBgmOikT1l2SX8aJI1Z> GetLyBgmOikT1l2SX8aJI1Z(LineBox box, Document doc, bool block = true)
+        public static List<Line> GetLines(LineBox box, Document doc, bool block = true)
         {
-            List<LyBgmOikT1l2SX8aJI1Z> lines = new List<LyBgmOikT1l2SX8aJI1Z>();
+            List<Line> lines = new List<Line>();
             if (box == null || box.Paragraph == null)
             {
                 return lines;
             }
             int position = box.Paragraph.Range.Start;
-            LyBgmOikT1l2SX8aJI1Z line = new LyBgmOikT1l2SX8aJI1Z { lineStart = position };
+            Line line = new Line { lineStart = position };
             lines.Add(line);
             foreach (Node node in box.Paragraph.GetChildNodes(NodeType.Any, false))
             {
@@ -84,7 +84,7 @@ namespace CalroVo.AnBiao.Core.Utils
                 position += text.Length;
                 if (block && node is Run && text.EndsWith(ControlChar.LineBreak))
                 {
-                    line = new LyBgmOikT1l2SX8aJI1Z { lineStart = position };
+                    line = new Line { lineStart = position };
                     lines.Add(line);
                 }
             }

@@ -13,7 +13,7 @@ namespace CalroVo.AnBiao.Core.Utils
         /// <summary>
         /// 段落级提示
         /// </summary>
-        public static void TuVIanYEQ1a8nHsCfKqx(KeyValuePair<string, string> item2, AutomaticMsgBase auto, object pobj, LayoutCollector lc,
+        public static void AddParagraphMessage(KeyValuePair<string, string> item2, AutomaticMsgBase auto, object pobj, LayoutCollector lc,
             string checkType, FormatInfo fi, object cp, Document doc, int surplus)
         {
             ErrorMsg.Add(CreatePoint(item2, auto, pobj, lc, checkType, fi, doc));
@@ -22,8 +22,8 @@ namespace CalroVo.AnBiao.Core.Utils
         /// <summary>
         /// 行内字体级提示：记下字体、Run 与行首位置
         /// </summary>
-        public static void KwA95ToxVux1RBJGhIJB(KeyValuePair<string, string> item2, AutomaticMsgBase auto, object pobj, LayoutCollector lc,
-            string checkType, FormatInfo fi, object cp, Document doc, int surplus, Font font, Run run, LineNumUtil.LyBgmOikT1l2SX8aJI1Z line)
+        public static void AddFontMessage(KeyValuePair<string, string> item2, AutomaticMsgBase auto, object pobj, LayoutCollector lc,
+            string checkType, FormatInfo fi, object cp, Document doc, int surplus, Font font, Run run, LineNumUtil.Line line)
         {
             DocErrorPoint point = CreatePoint(item2, auto, pobj, lc, checkType, fi, doc);
             point.SourceRun = run;

@@ -11,14 +11,14 @@ namespace CalroVo.AnBiao.Core.Utils
         /// <summary>
         /// 遍历选项：跳过条件（为空时遍历全部节点）
         /// </summary>
-        public class LCKm6mHSpWfuiKDjumnH
+        public class TraversingOption
         {
             /// <summary>
             /// 返回 true 的节点连同其子节点都不遍历
             /// </summary>
             public Func<Node, bool> Skip { get; }
 
-            public LCKm6mHSpWfuiKDjumnH(Func<Node, bool> skip)
+            public TraversingOption(Func<Node, bool> skip)
             {
                 Skip = skip;
             }
@@ -27,7 +27,7 @@ namespace CalroVo.AnBiao.Core.Utils
         /// <summary>
         /// 按文档顺序（先根）遍历全部节点，对每个节点执行 action
         /// </summary>
-        public static void LKxtDBcEyy23D0Dp8lIU(Document doc, LCKm6mHSpWfuiKDjumnH option, Action<Node> action)
+        public static void Traverse(Document doc, TraversingOption option, Action<Node> action)
         {
             if (doc == null || action == null)
             {
@@ -36,7 +36,7 @@ namespace CalroVo.AnBiao.Core.Utils
             Visit(doc, option, action);
         }
 
-        private static void Visit(Node node, LCKm6mHSpWfuiKDjumnH option, Action<Node> action)
+        private static void Visit(Node node, TraversingOption option, Action<Node> action)
         {
             if (option != null && option.Skip != null && option.Skip(node))
             {
