@@ -136,12 +136,13 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                 rtnErrorMsgLst.Add(docErrorPointVo);
                 return;
             }
-            // The trimmed East Asian name is mapped by LangName and then must equal ChinaFontName
-            // exactly.
+            // A run already reported is not reported again.
             if (rtnErrorMsgLst.Any(e => e.SourceRun == runval && checkchar.Equals(e.ErrorOtherValue)))
             {
                 return;
             }
+            // The trimmed East Asian name is mapped by LangName and then must equal ChinaFontName
+            // exactly.
             string fontname = runval.Font.NameFarEast.Trim();
             string localFontName = CommonData.GetFEAlterCharOfWest(fontname, Lang_Zone_info.FormatInfo.LangName);
             // Both branches make the same comparison and record the same fields.
