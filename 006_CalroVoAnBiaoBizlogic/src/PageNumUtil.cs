@@ -44,20 +44,7 @@ namespace CalroVo.AnBiao.Bizlogic
                 var paraTextArray = point.ParagraphAddition.Select(the => the.Text).ToArray();
                 var text = string.Join(" ", paraTextArray);
                 textReq.Text = text.Replace("•", "").TrimEnd();
-                textReq.OriginText = point.ParagraphCopy.GetText();
-                // Strips field markers, bullets, line and page breaks and both half- and
-                // full-width spaces, so a paragraph compares equal to its PDF line however it was
-                // laid out.
-                textReq.OriginText = textReq.OriginText.Replace("•", "")
-                .Replace("\u0013", "").Replace("\u0014", "")
-                .Replace("\u0015", "")
-                .Replace("\r", "")  // 段落标记符
-                .Replace("\n", "")  // 垂直制表符/换行符
-                .Replace("\t", "")  // 制表符
-                .Replace("\f", "")  // 分页符
-                .Replace(" ", "")   // 半角空格
-                .Replace("　", "")  // 全角空格
-                .TrimEnd();
+                textReq.OriginText = NormalizeOriginText(point.ParagraphCopy.GetText());
                 return textReq;
             });
             return textLst.ToList();
@@ -85,9 +72,8 @@ namespace CalroVo.AnBiao.Bizlogic
                 // point looks up the empty-string key, and a missing key throws
                 // KeyNotFoundException.
                 var linesResults = pagesResults[fileName];
-                // Results are tied to this point by exact OriginText, so the text must be
-                // normalised the same way GetTargetTextLst built it, or no match is found and the
-                // point is skipped.
+                // Results are tied to this point by exact OriginText, so the text is normalised
+                // as GetTargetTextLst built it, or no match is found and the point is skipped.
                 var originText = NormalizeOriginText(point.ParagraphCopy.GetText());
                 var firstResult = linesResults.FirstOrDefault(x => x.OriginText == originText);
                 if (firstResult == null)
@@ -148,17 +134,20 @@ namespace CalroVo.AnBiao.Bizlogic
             return targetErrLst;
         }
 
+        // Strips field markers, bullets, line and page breaks and both half- and
+        // full-width spaces, so a paragraph compares equal to its PDF line however it was
+        // laid out.
         private static string NormalizeOriginText(string text)
         {
             return text.Replace("•", "")
                 .Replace("\u0013", "").Replace("\u0014", "")
                 .Replace("\u0015", "")
-                .Replace("\r", "")
-                .Replace("\n", "")
-                .Replace("\t", "")
-                .Replace("\f", "")
-                .Replace(" ", "")
-                .Replace("　", "")
+                .Replace("\r", "")  // 段落标记符
+                .Replace("\n", "")  // 垂直制表符/换行符
+                .Replace("\t", "")  // 制表符
+                .Replace("\f", "")  // 分页符
+                .Replace(" ", "")   // 半角空格
+                .Replace("　", "")  // 全角空格
                 .TrimEnd();
         }
 
