@@ -26,6 +26,7 @@ namespace Tests.Part001
             "<QuotaMaterial categroy=\"DeX\" bh=\"code\" mc=\"name\" sl=\"qty\" dj=\"price\"/>" +
             "<Comp categroy=\"zhdj\" bh=\"code\" mc=\"name\"/>" +
             "<Material categroy=\"Rcj\" bh=\"code\" mc=\"name\" sl=\"qty\" dj=\"price\" rcjlb=\"kind\"/>" +
+            "<Cert categroy=\"DwZs\" mc=\"name\"/>" +
             "</NodeList>";
 
         private const string Bill =
@@ -62,14 +63,14 @@ namespace Tests.Part001
             try { Directory.Delete(dir, true); } catch (IOException) { }
         }
 
-        private XmData ImportThroughHandle(string className, out IXml2Memery import)
+        private XmData ImportThroughHandle(string className, out IXml2Memery import, string billText = Bill)
         {
             string area = Path.Combine(dir, "area");
             Directory.CreateDirectory(area);
             string attr = className == null ? "" : " className=\"" + className + "\"";
             File.WriteAllText(Path.Combine(area, "config.xml"), Encrypt(string.Format(Config, attr)));
             string bill = Path.Combine(dir, "bill.xml");
-            File.WriteAllText(bill, Bill);
+            File.WriteAllText(bill, billText);
 
             var handle = new Handle();
             handle.Log = new ClassLog(dir);
@@ -120,6 +121,42 @@ namespace Tests.Part001
             Dwgc[] units = xm.gGcList.Where(g => g.Lb == 3).ToArray();
             Assert.Equal("100", units[0].DicData["施管费"]);
             Assert.Equal("0", units[1].DicData["施管费"]);
+        }
+
+        [Fact]
+        public void LongCertificateSection_IsReadWhole()
+        {
+            string certs = string.Concat(Enumerable.Repeat("<Z a=\"1\"/>", 100000));
+            string bill = Bill.Replace("</Unit><Unit code=\"U2\"", "<Cert name=\"Cert\">" + certs + "</Cert></Unit><Unit code=\"U2\"");
+            XmData xm = ImportThroughHandle(null, out IXml2Memery import, bill);
+            Dwgc[] units = xm.gGcList.Where(g => g.Lb == 3).ToArray();
+            Assert.Equal(100000, units[0].ListQtxmEx.Single().Children.Count);
+            Assert.Equal(100m, units[1].Zzj);
+        }
+
+        [Fact]
+        public void TaizhouFeeSummary_OneRowPerLumpSumMeasure()
+        {
+            var gc = new Dwgc(3);
+            foreach (string fylb in new[] { "23.0", "2.0" })
+            {
+                var fee = new QingBiaoData();
+                fee.DicData["fylb"] = fylb;
+                fee.DicData["xh"] = fylb == "2.0" ? "2" : "3";
+                gc.ListDwhz.Add(fee);
+            }
+            foreach (string hj in new[] { "10", "20" })
+            {
+                var cs = new QingBiaoData { Cslb = 1 };
+                cs.DicData["xmlb"] = "/";
+                cs.DicData["hj"] = hj;
+                gc.ListCsxm.Add(cs);
+            }
+            typeof(Import_taizhou).GetMethod("BuildFeeSummary", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(new Import_taizhou(), new object[] { gc });
+            QingBiaoData fb = gc.ListDwhz.Single(q => q.Fylb == "2.0");
+            Assert.Equal(new[] { "2.1", "2.2" }, fb.Children.Select(c => c.DicData["费用汇总_序号"]).ToArray());
+            Assert.Equal(new[] { "10", "20" }, fb.Children.Select(c => c.DicData["人工机械费用"]).ToArray());
         }
 
         [Fact]

@@ -493,33 +493,36 @@ namespace Alvorio.ImportMem
                 // Admission gate: once the parallel count reaches MaxThread_Mem, this call spins
                 // until a slot frees, then re-checks under the lock so two waiters cannot both
                 // take the same freed slot.
-                if (Thread_mem >= MaxThread_Mem)
+                lock (lockObj)
                 {
-                    while (true)
+                    if (Thread_mem >= MaxThread_Mem)
                     {
-                        //检查当前可访问线程数是否有较多减少，防止大家都卡在这里不出去
-                        if (Thread_mem < MaxThread_Mem)
+                        while (true)
                         {
-                            lock (lockObj)
+                            //检查当前可访问线程数是否有较多减少，防止大家都卡在这里不出去
+                            if (Thread_mem < MaxThread_Mem)
                             {
-                                if (Thread_mem < MaxThread_Mem)
+                                lock (lockObj)
                                 {
-                                    Interlocked.Increment(ref Thread_mem);
-                                    locked = true;
-                                    break;
-                                }
+                                    if (Thread_mem < MaxThread_Mem)
+                                    {
+                                        Interlocked.Increment(ref Thread_mem);
+                                        locked = true;
+                                        break;
+                                    }
 
+                                }
                             }
+                            Thread.Yield();
+                            Thread.Sleep(1);
                         }
-                        Thread.Yield();
-                        Thread.Sleep(1);
                     }
-                }
-                // Callers that found a free slot on the first check increment without the lock, so
-                // the count can briefly exceed MaxThread_Mem when several arrive together.
-                if (!locked)
-                {
-                    Interlocked.Increment(ref Thread_mem);
+                    // Callers that found a free slot on the first check increment under the same lock,
+                    // so the count cannot exceed MaxThread_Mem when several arrive together.
+                    if (!locked)
+                    {
+                        Interlocked.Increment(ref Thread_mem);
+                    }
                 }
                 string str2 = "并行线程数:" + Thread_mem;
                 _log.WriteLog(str2);

@@ -48,33 +48,36 @@ namespace Alvorio.ImportMem
                 // Entry gate that caps concurrent parses at MaxThread_Mem. Callers over the cap
                 // spin below until a slot frees; the count is re-checked inside the lock so two
                 // waiters cannot both take the last slot.
-                if (Thread_mem >= MaxThread_Mem)
+                lock (lockObj)
                 {
-                    //忙等待锁（自旋锁）
-                    while (true)
+                    if (Thread_mem >= MaxThread_Mem)
                     {
-                        //先判断线程数量，再加锁。
-                        if (Thread_mem < MaxThread_Mem)
+                        //忙等待锁（自旋锁）
+                        while (true)
                         {
-                            lock (lockObj)
+                            //先判断线程数量，再加锁。
+                            if (Thread_mem < MaxThread_Mem)
                             {
-                                if (Thread_mem < MaxThread_Mem)
+                                lock (lockObj)
                                 {
-                                    Interlocked.Increment(ref Thread_mem);
-                                    lockIn = true;
-                                    break;
+                                    if (Thread_mem < MaxThread_Mem)
+                                    {
+                                        Interlocked.Increment(ref Thread_mem);
+                                        lockIn = true;
+                                        break;
+                                    }
                                 }
                             }
+                            Thread.Yield();
+                            Thread.Sleep(1);
                         }
-                        Thread.Yield();
-                        Thread.Sleep(1);
                     }
-                }
-                // A caller that got its slot in the spin loop has already incremented, so it must
-                // not count itself twice; the finally block always decrements once.
-                if (!lockIn)
-                {
-                    Interlocked.Increment(ref Thread_mem);
+                    // A caller that got its slot in the spin loop has already incremented, so it must
+                    // not count itself twice; the finally block always decrements once.
+                    if (!lockIn)
+                    {
+                        Interlocked.Increment(ref Thread_mem);
+                    }
                 }
                 var nowActiveThread = "解析文件，当前线程" + Thread_mem;
                 _log.WriteLog(nowActiveThread);
@@ -229,61 +232,66 @@ namespace Alvorio.ImportMem
         }
 
         /// <summary>
-        /// Reads one node per call and recurses until the end tag of the root's Mc is met. Depth is
-        /// one stack frame per node, so a very long section can overflow the stack.
+        /// Reads one node per pass until the end tag of the root's Mc is met or the input ends.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         void ReadQingBiaoNodes(XmlReader reader, QingBiaoData qdparent = null)
         {
-            QingBiaoData qd = null;
-            if (reader.Read())
+            while (true)
             {
-                if (reader.NodeType == XmlNodeType.Element)
+                QingBiaoData qd = null;
+                if (reader.Read())
                 {
-                    string lab = reader.Name;
-                    qd = new QingBiaoData();
-                    qd.str2decimal = dataFun.Str2Decimal;
-                    qd.Level = reader.Depth;
-                    qd.DicData.Add("type_", lab);
-                    for (int i = 0; i < reader.AttributeCount; i++)
+                    if (reader.NodeType == XmlNodeType.Element)
                     {
-                        reader.MoveToAttribute(i);
+                        string lab = reader.Name;
+                        qd = new QingBiaoData();
+                        qd.str2decimal = dataFun.Str2Decimal;
+                        qd.Level = reader.Depth;
+                        qd.DicData.Add("type_", lab);
+                        for (int i = 0; i < reader.AttributeCount; i++)
+                        {
+                            reader.MoveToAttribute(i);
 
-                        qd.DicData.Add(reader.Name, reader.Value);
+                            qd.DicData.Add(reader.Name, reader.Value);
 
+                        }
+                    }
+                    else if (reader.NodeType == XmlNodeType.EndElement)
+                    {
+                        QingBiaoData rootqd = qdparent;
+                        // Walks up to the root to check whether this end tag closes the whole section.
+                        while (rootqd.Parent != null)
+                        {
+                            rootqd = rootqd.Parent;
+                        }
+                        if (rootqd.Mc == reader.Name)
+                            return;
+                        qdparent = qdparent.Parent;
                     }
                 }
-                else if (reader.NodeType == XmlNodeType.EndElement)
+                else
                 {
-                    QingBiaoData rootqd = qdparent;
-                    // Walks up to the root to check whether this end tag closes the whole section.
-                    while (rootqd.Parent != null)
+                    return;
+                }
+
+                if (qd != null)
+                {
+                    // A deeper node becomes a child. A node at the same depth becomes a sibling under
+                    // the same parent. A shallower node is left unattached.
+                    if (qd.Level > qdparent.Level)
                     {
-                        rootqd = rootqd.Parent;
+                        qdparent.Children.Add(qd);
+                        qd.Parent = qdparent;
                     }
-                    if (rootqd.Mc == reader.Name)
-                        return;
-                    qdparent = qdparent.Parent;
+                    else if (qd.Level == qdparent.Level)
+                    {
+                        qd.Parent = qdparent.Parent;
+                        qd.Parent.Children.Add(qd);
+                    }
                 }
+                qdparent = qd ?? qdparent;
             }
-
-            if (qd != null)
-            {
-                // A deeper node becomes a child. A node at the same depth becomes a sibling under
-                // the same parent. A shallower node is left unattached.
-                if (qd.Level > qdparent.Level)
-                {
-                    qdparent.Children.Add(qd);
-                    qd.Parent = qdparent;
-                }
-                else if (qd.Level == qdparent.Level)
-                {
-                    qd.Parent = qdparent.Parent;
-                    qd.Parent.Children.Add(qd);
-                }
-            }
-            ReadQingBiaoNodes(reader, qd ?? qdparent);
-
         }
 
 

@@ -509,32 +509,35 @@ namespace Alvorio.ImportMem
                 // frees. The count is checked again under lockObj, so two waiters cannot both take
                 // the last slot. yield records that the slot was already taken inside the loop, so
                 // the increment below is skipped.
-                if (Thread_mem >= MaxThread_Mem)
+                lock (lockObj)
                 {
-                    while (true)
+                    if (Thread_mem >= MaxThread_Mem)
                     {
-                        if (Thread_mem < MaxThread_Mem)
+                        while (true)
                         {
-                            lock (lockObj)
+                            if (Thread_mem < MaxThread_Mem)
                             {
-                                if (Thread_mem < MaxThread_Mem)
+                                lock (lockObj)
                                 {
-                                    Interlocked.Increment(ref Thread_mem);
-                                    yield = true;
-                                    break;
+                                    if (Thread_mem < MaxThread_Mem)
+                                    {
+                                        Interlocked.Increment(ref Thread_mem);
+                                        yield = true;
+                                        break;
+                                    }
                                 }
+
                             }
 
+                            Thread.Yield();
+                            Thread.Sleep(1);
                         }
-
-                        Thread.Yield();
-                        Thread.Sleep(1);
                     }
+                    // The first check and this increment are under the lock too, so callers
+                    // arriving together cannot go past MaxThread_Mem.
+                    if (!yield)
+                        Interlocked.Increment(ref Thread_mem);
                 }
-                // The first check and this increment are not under the lock, so two callers
-                // arriving together can both pass and go past MaxThread_Mem for a moment.
-                if (!yield)
-                    Interlocked.Increment(ref Thread_mem);
 
 
                 string mDebug3 = "解析文件加锁" + Thread_mem;

@@ -213,9 +213,6 @@ namespace Alvorio.ImportMem
                                         // 2, quota quantity 5, bill quantity 10 adds 1.
                                         cl_zb.DicData["ZSXSL"] = (cl_zb.Sl + (zsxsl == 0 ? 0 : rcjzsxsl * de_sl / zsxsl)).ToString();//实际数量
                                         cl_zb.DicData["DJYH_TOTAL"] = (cl_zb.Dj * Convert.ToDecimal(cl_zb.DicData["ZSXSL"] == "" ? "0" : cl_zb.DicData["ZSXSL"])).ToString();//总的用量
-                                        // Skips the rest of this resource, including the over-use
-                                        // entry and the composite breakdown loop.
-                                        continue;
                                     }
                                     else
                                     {

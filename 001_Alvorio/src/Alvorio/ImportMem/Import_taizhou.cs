@@ -195,11 +195,11 @@ namespace Alvorio.ImportMem
             if (bql_cs != null && bql_fbhj != null)
             {
                 int j = 1;
-                var bql_fbqd1 = new QingBiaoData();
                 // The child number is the "2.0" row number, a dot, then a running counter starting
                 // at 1.
                 foreach (var bean in bql_qdhj)
                 {
+                    var bql_fbqd1 = new QingBiaoData();
                     bql_fbqd1.DicData.Add("费用汇总_序号", bql_fbhj.Xh + "." + j);
                     bql_fbqd1.DicData.Add("费用汇总_名称", "分部整体工程");
                     bql_fbqd1.DicData.Add("费用汇总_计费基础", "FBZTGC");
@@ -207,8 +207,8 @@ namespace Alvorio.ImportMem
                     bql_fbqd1.DicData.Add("费用汇总_金额(元)", "分部分项工程和单价措施项目费");
                     bql_fbqd1.DicData.Add("人工机械费用", bean.Hj.ToString());
                     j++;
+                    bql_fbhj.Children.Add(bql_fbqd1);
                 }
-                bql_fbhj.Children.Add(bql_fbqd1);
                 bql_fbhj.DicData["费用汇总_金额(元)"] = "分部分项工程和单价措施项目费";
             }
             var bql_zb = gc.ListDwhz.Where((QingBiaoData o) => o.Fylb == "1.0").FirstOrDefault();
