@@ -24,9 +24,12 @@ namespace Tests.Part001
             calc.Variable += (ref string name, ref decimal value, ref decimal accept) =>
             {
                 if (name == "F(2)") { value = 10; accept = 1; }
+                if (name == "a") { value = 2; accept = 1; }
             };
             calc.L = "F(2)*3+1";
             Assert.Equal(31m, calc.Val);
+            calc.L = "a*3+1";
+            Assert.Equal(7m, calc.Val);
 
             calc.L = "G(1)+1";
             Assert.Throws<Exception>(() => calc.Val);

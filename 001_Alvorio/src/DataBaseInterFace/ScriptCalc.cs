@@ -120,7 +120,8 @@ namespace DataBaseInterFace
                     }
                     else
                     {
-                        text = text.Substring(0, text.Length - 1);
+                        if (text.EndsWith(")"))
+                            text = text.Substring(0, text.Length - 1);
                         i += text.Length;
                         outS += text + "|";
                     }
