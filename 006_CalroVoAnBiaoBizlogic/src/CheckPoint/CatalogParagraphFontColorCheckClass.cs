@@ -44,12 +44,13 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                 foreach (Run item in paragraph.Node)
                 {
                     // Runs with fewer than two characters after TrimText are skipped, so a
-                    // single-character run is never reported.
-                    if (item.Text.Length > 0 && item.TrimText().Length > 1)
+                    // single-character run is never reported; so is a run already in the
+                    // expected colour.
+                    if (item.Text.Length > 0 && item.TrimText().Length > 1 && !isFontColorEqual(item.Font.Color, formatInfo.value))
                     {
                         var cr = new DocErrorPoint() { pid = pid, pageIndex = pageIndex, IsHead = false, text = item.Text };
                         // Records the expected value from formatInfo beside the run's actual
-                        // colour name, for each run that passes the length filter.
+                        // colour name, for each run whose colour differs from it.
                         cr.Add("字体颜色", formatInfo.text, formatInfo.value, item.Text, item.Font.Color.Name);
                         rtnErrorMsgLst.Add(cr);
 
