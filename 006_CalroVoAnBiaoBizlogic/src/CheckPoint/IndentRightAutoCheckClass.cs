@@ -200,10 +200,11 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                         }
                                     );
                             }
-                        // The character unit writes MinCharsWithGrid, not MirrorIndents.
+                        // The character unit reads and writes MinCharsWithGrid, not MirrorIndents.
                         case "字符":
+                            value = x.MinCharsWithGrid;
                             x.MinCharsWithGrid = y!;
-                            if (value != x.MirrorIndents)
+                            if (value != y!)
                             {
                                 return new CheckMsg(
                                         info.CheckName,
