@@ -51,10 +51,10 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                 // when GetText matched.
                 pDelay_EN = checkbase.GetAllParagraphs(doc).Where(p => System.Text.RegularExpressions.Regex.IsMatch(p.GetText().Trim(), pattern_EN, System.Text.RegularExpressions.RegexOptions.IgnoreCase) && p.ToString(Aspose.Words.SaveFormat.Text).Trim().Length>0).ToList();
                 pDelay_CH = checkbase.GetAllParagraphs(doc).Where(p => System.Text.RegularExpressions.Regex.IsMatch(p.GetText().Trim(), pattern_ch, System.Text.RegularExpressions.RegexOptions.IgnoreCase) && p.ToString(Aspose.Words.SaveFormat.Text).Trim().Length > 0).ToList();
-                // Headings with zero space before are dropped here, so they are never reported,
-                // even when TitleSpaceBefore is non-zero.
-                pDelay_EN = pDelay_EN.FindAll(t => t.ParagraphFormat.SpaceBefore != 0);
-                pDelay_CH = pDelay_CH.FindAll(t => t.ParagraphFormat.SpaceBefore != 0);
+                // Headings with zero space before are dropped here only when TitleSpaceBefore is
+                // zero too; otherwise they are compared and reported like the rest.
+                pDelay_EN = pDelay_EN.FindAll(t => t.ParagraphFormat.SpaceBefore != 0 || formatInfo.TitleSpaceBefore != 0);
+                pDelay_CH = pDelay_CH.FindAll(t => t.ParagraphFormat.SpaceBefore != 0 || formatInfo.TitleSpaceBefore != 0);
                 double spaceBefore = formatInfo.TitleSpaceBefore;
                 var errorPoints = new List<DocErrorPoint>();
                 if (pDelay_EN.Count != 0)
