@@ -72,7 +72,7 @@ namespace CalroVo.Bizlogic.QingBiaoHelper
         /// 标题级别
         /// </summary>
         public static Dictionary<string, string> TitleLevelDic = new Dictionary<string, string>() {
-              {"一级标题","zero"},
+              {"一级标题","one"},
               {"二级标题","two"},
               {"三级标题","three"},
               {"四级标题","four"}

@@ -19,11 +19,9 @@ namespace CalroVo.ZTBIntelligentEvaluation.Evaluation.BaoJiaCalc
 		protected decimal GetFaithLowBaoJia(DataView dv, string valueField, string cxfValue, int assignedRow, string sequenceDirection)
 		{
 			DataView dataView = new DataView((DataTable)ToDataTable(dv));
-			// The seed is read before the sort, so it is the first row in the copy's original
-			// order. It takes part in the minimum even when it is not among the first assignedRow
-			// sorted rows.
-			decimal result = Convert.ToDecimal(dataView[0][valueField]);
 			dataView.Sort = cxfValue + ResourceStrings.KsvnwQpG4(18696) + sequenceDirection;
+			// The seed is the first row in sorted order, so it is one of the ranked rows.
+			decimal result = Convert.ToDecimal(dataView[0][valueField]);
 			// When assignedRow is 0 or less the loop does not run and the seed is returned.
 			for (int i = 0; i < assignedRow; i++)
 			{
