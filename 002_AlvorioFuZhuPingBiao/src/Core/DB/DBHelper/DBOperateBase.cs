@@ -61,9 +61,8 @@ public  class DBOperateBase
     {
      ProviderType proType = GlobalContent.DBType;
      thisProviderType = proType;
-     // Only Access2007 and Sqlite get a connection here. For SqlClient or any other type,
-     // idbConnection stays null, so OpenConn throws a NullReferenceException before any SqlClient
-     // branch below can run.
+     // Only Access2007, Sqlite and SqlClient get a connection here. For any other type,
+     // idbConnection stays null, so OpenConn throws a NullReferenceException.
      switch (thisProviderType)
         {
      case ProviderType.Access2007:
@@ -78,6 +77,12 @@ public  class DBOperateBase
             {
                 strConn = @"Data Source=" + GlobalContent.DBPath;
                 idbConnection = new SQLiteConnection(strConn);
+                break;
+            }
+         case ProviderType.SqlClient:
+            {
+                strConn = GlobalContent.DBPath;
+                idbConnection = new SqlConnection(strConn);
                 break;
             }
          default:
