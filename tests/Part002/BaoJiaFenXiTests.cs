@@ -71,20 +71,20 @@ namespace Tests.Part002
         [Fact]
         public void SiChuanMeasureDeviation_IsComputedFromItemsAndStored()
         {
-            const string bd = "92500c59-42aa-4e98-9e0b-6b563746bd87";
+            const string bd = "bd-sichuan";
             Exec("INSERT INTO sz_Tb_QingDanItem (Code, ChangDu, ZhiShu, BiaoDuanGuid) VALUES (@p0, @p1, @p2, @p3)", "90", "100", "1", bd);
             Exec("INSERT INTO cc_Temp_PingBiao_DQQingDan_3 (YanSuanFeiYong, ExeYanSuanFeiYong, InnerType) VALUES (@p0, @p1, @p2)", "10", "20", "台账");
             Exec("INSERT INTO cb_Combine_QingDan_SC (DanJia, ExeDanJia, CaiLiaoDanJia, InnerType, BiaoDuanGuid) VALUES (@p0, @p1, @p2, @p3, @p4)", "5", "6", "", "清单", bd);
 
             // 措施：(90+10-5)=95 对 (100+20)=120，偏离 25/120 超过 0.1
-            object ret = new BidGroupPriceHeightAnalysis().GetObjectByJson(Json("DQSiChuanS", "BtnBphCuoShiCalcuate", "BphCuoShiBJRatio", "0.1", "Bac2PriceMoshi", "101"));
+            object ret = new BidGroupPriceHeightAnalysis().GetObjectByJson(Json("DQSiChuanS", "BtnBphCuoShiCalcuate", "BiaoDuanGuid", bd, "BphCuoShiBJRatio", "0.1", "Bac2PriceMoshi", "101"));
 
             Assert.Equal(95m, decimal.Parse((string)ret));
             Assert.Equal(95m, decimal.Parse(ExtValue(bd, "PreLuoBiaoFen")));
             Assert.Equal(0.1m, decimal.Parse(ExtValue(bd, "BphJuLoungBJRatio")));
 
             // 偏离未超过比例时记 0，覆盖前值
-            ret = new BidGroupPriceHeightAnalysis().GetObjectByJson(Json("DQSiChuanS", "BtnBphCuoShiCalcuate", "BphCuoShiBJRatio", "0.3", "Bac2PriceMoshi", "101"));
+            ret = new BidGroupPriceHeightAnalysis().GetObjectByJson(Json("DQSiChuanS", "BtnBphCuoShiCalcuate", "BiaoDuanGuid", bd, "BphCuoShiBJRatio", "0.3", "Bac2PriceMoshi", "101"));
             Assert.Equal(0m, decimal.Parse((string)ret));
             Assert.Equal(0m, decimal.Parse(ExtValue(bd, "PreLuoBiaoFen")));
         }
@@ -107,17 +107,18 @@ namespace Tests.Part002
         [Fact]
         public void NingXiaCompareRatio_IsStoredAndPriceReadBack()
         {
-            Exec("INSERT INTO tbl_ExtValue (Guid, Val1, ParentGuid, keyName) VALUES (@p0, @p1, @p2, @p3)", Guid.NewGuid().ToString(), "50", "biaoduanguid", "BphProejectFenBuBJ");
+            const string bd = "bd-ningxia";
+            Exec("INSERT INTO tbl_ExtValue (Guid, Val1, ParentGuid, keyName) VALUES (@p0, @p1, @p2, @p3)", Guid.NewGuid().ToString(), "50", bd, "BphProejectFenBuBJ");
             // 只有一个控制价时也取第一个
             GlobalQingBiao.gDate.listKzjBj_TbZj.Add("200");
-            new TouBiaoJBBPHPGResult().GetObjectByJson(Json("DQNingXia", "SetBphBJRatio"));
-            Assert.Equal(0.25m, decimal.Parse(ExtValue("biaoduanguid", "bphbjcompareratio")));
+            new TouBiaoJBBPHPGResult().GetObjectByJson(Json("DQNingXia", "SetBphBJRatio", "BiaoDuanGuid", bd));
+            Assert.Equal(0.25m, decimal.Parse(ExtValue(bd, "bphbjcompareratio")));
             GlobalQingBiao.gDate.listKzjBj_TbZj.AddRange(new[] { "180", "190" });
 
-            new TouBiaoJBBPHPGResult().GetObjectByJson(Json("DQNingXia", "SetBphBJRatio"));
-            object price = new TouBiaoJBBPHPGResult().GetObjectByJson(Json("DQNingXia", "GetBphBJPrice"));
+            new TouBiaoJBBPHPGResult().GetObjectByJson(Json("DQNingXia", "SetBphBJRatio", "BiaoDuanGuid", bd));
+            object price = new TouBiaoJBBPHPGResult().GetObjectByJson(Json("DQNingXia", "GetBphBJPrice", "BiaoDuanGuid", bd));
 
-            Assert.Equal(0.25m, decimal.Parse(ExtValue("biaoduanguid", "bphbjcompareratio")));
+            Assert.Equal(0.25m, decimal.Parse(ExtValue(bd, "bphbjcompareratio")));
             Assert.Equal("50", price);
         }
     }

@@ -15,9 +15,7 @@ namespace Alvorio.FuZhu.PingBiao.DQMianYang.PingBiao_Eco.BaoJiaFenXi
         {
             try
             {
-                // The literal "biaoduanguid" is passed as the section key, not a value read from
-                // JsonObject.
-                string result = new DB_PingBiao_Tb_QingDanItem().GetBphFenBuBJ("biaoduanguid");//按照分部的平均
+                string result = new DB_PingBiao_Tb_QingDanItem().GetBphFenBuBJ(BaoJiaFenXiId);//按照分部的平均
                 return result;
             }
             catch (Exception ex)
@@ -33,7 +31,7 @@ namespace Alvorio.FuZhu.PingBiao.DQMianYang.PingBiao_Eco.BaoJiaFenXi
             {
                 // Uses the MianYang query class, resolved through the MiveTro.Bizlogic2
                 // namespace import.
-                new DB_PingBiao_Tb_QingDanItem_MianYang().SetBphBJCompareRatio("biaoduanguid");
+                new DB_PingBiao_Tb_QingDanItem_MianYang().SetBphBJCompareRatio(BaoJiaFenXiId);
             }
             catch (Exception e)
             {

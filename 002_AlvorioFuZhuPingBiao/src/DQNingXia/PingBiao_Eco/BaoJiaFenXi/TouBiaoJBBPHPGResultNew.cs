@@ -15,9 +15,7 @@ namespace Alvorio.FuZhu.PingBiao.DQNingXia.PingBiao_Eco.BaoJiaFenXi
         {
             try
             {
-                // The literal "biaoduanguid" is passed as the section key, not a value read from
-                // JsonObject.
-                string result = new DB_PingBiao_Tb_QingDanItem().GetBphFenBuBJ("biaoduanguid");//按照分部的平均
+                string result = new DB_PingBiao_Tb_QingDanItem().GetBphFenBuBJ(BiaoDuanGuid);//按照分部的平均
                 return result;
             }
             catch (Exception ex)
@@ -33,7 +31,7 @@ namespace Alvorio.FuZhu.PingBiao.DQNingXia.PingBiao_Eco.BaoJiaFenXi
             {
                 // Delegates to the NingXia class, which stores both the control price and the
                 // ratio.
-                new DB_PingBiao_Tb_QingDanItem_NingXia().SetBphBJCompareRatio("biaoduanguid");
+                new DB_PingBiao_Tb_QingDanItem_NingXia().SetBphBJCompareRatio(BiaoDuanGuid);
             }
             catch (Exception e)
             {

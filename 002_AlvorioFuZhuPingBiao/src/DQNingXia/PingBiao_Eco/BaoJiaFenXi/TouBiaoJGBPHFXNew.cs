@@ -18,8 +18,7 @@ namespace Alvorio.FuZhu.PingBiao.DQNingXia.PingBiao_Eco.BaoJiaFenXi
             {
                 // A missing or non-numeric ratio field throws here before any data is touched.
                 decimal BphCuoShiBJRatio = Convert.ToDecimal(jsonDataRow["bphcuoshibjratio"].ToString());
-                // The section key passed is the literal "biaoduanguid", not a value from the JSON.
-                str = new DB_PingBiao_Tb_QingDanItem_NingXia().GetBphCuoShiCalcuate("biaoduanguid", BphCuoShiBJRatio);
+                str = new DB_PingBiao_Tb_QingDanItem_NingXia().GetBphCuoShiCalcuate(BiaoDuanGuid, BphCuoShiBJRatio);
             }
             catch (Exception ex)
             {

@@ -23,7 +23,7 @@ namespace Alvorio.FuZhu.PingBiao.DQShanDongS.PingBiao_Eco.BaoJiaFenXi
                 // The ratio must parse as a decimal, for example "0.05"; otherwise the exception
                 // propagates to the caller.
                 decimal BphCuoShiBJRatio = (decimal)Convert.ToDecimal(dataRow["BphCuoShiBJRatio"].ToString());
-                Result = new DB_PingBiao_Tb_QingDanItem_ShanDong().GetBphCuoShiCalcuate("e97a386e-407d-43f5-b3b7-76ec7ab5b591", BphCuoShiBJRatio);
+                Result = new DB_PingBiao_Tb_QingDanItem_ShanDong().GetBphCuoShiCalcuate(BiaoDuanGuid, BphCuoShiBJRatio);
             }
             catch (Exception ex)
             {

@@ -4,7 +4,7 @@ using System;
 namespace Alvorio.FuZhu.PingBiao.DQSiChuanS.PingBiao_Eco.BaoJiaFenXi
 {
     /// <summary>
-    /// Overrides the base result page with a fixed bid section key for this region.
+    /// Overrides the base result page with this region's data class for the requested section.
     /// </summary>
     public class TouBiaoJBBPHPGResultNew : Alvorio.FuZhu.PingBiao.WebForm.PingBiao_Eco.BaoJiaFenXi.TouBiaoJBBPHPGResult
     {
@@ -15,9 +15,7 @@ namespace Alvorio.FuZhu.PingBiao.DQSiChuanS.PingBiao_Eco.BaoJiaFenXi
         {
             try
             {
-                // The JsonObject argument is ignored; the ratio is set for the one section key
-                // hard-coded here.
-                new DB_PingBiao_Tb_QingDanItem_SiChuan().SetBphBJCompareRatio("8e29a247-16f7-4e88-96db-fb65214bc653");
+                new DB_PingBiao_Tb_QingDanItem_SiChuan().SetBphBJCompareRatio(BiaoDuanGuid);
             }
             catch (Exception ex)
             {
@@ -32,8 +30,8 @@ namespace Alvorio.FuZhu.PingBiao.DQSiChuanS.PingBiao_Eco.BaoJiaFenXi
         {
             try
             {
-                // Reads summed bid-item prices for the same fixed section; JsonObject is not used.
-                return new Alvorio.FuZhu.PingBiao.Bizlogic2.Eco.XiangXiPS.DB_PingBiao_Tb_QingDanItem().GetBphFenBuBJ("8e29a247-16f7-4e88-96db-fb65214bc653");
+                // Reads summed bid-item prices for the same section.
+                return new Alvorio.FuZhu.PingBiao.Bizlogic2.Eco.XiangXiPS.DB_PingBiao_Tb_QingDanItem().GetBphFenBuBJ(BiaoDuanGuid);
             }
             catch (Exception ex)
             {

@@ -29,7 +29,7 @@ namespace Alvorio.FuZhu.PingBiao.DQSiChuanS.PingBiao_Eco.BaoJiaFenXi
                 // The mode string is passed through unchecked; a missing column throws before any
                 // calculation.
                 string Bac2PriceMoshi = dataRow["Bac2PriceMoshi"].ToString();
-                Result = new DB_PingBiao_Tb_QingDanItem_SiChuan().GetBphCuoShiCalcuate("92500c59-42aa-4e98-9e0b-6b563746bd87", BphCuoShiBJRatio, Bac2PriceMoshi);
+                Result = new DB_PingBiao_Tb_QingDanItem_SiChuan().GetBphCuoShiCalcuate(BiaoDuanGuid, BphCuoShiBJRatio, Bac2PriceMoshi);
             }
             catch (Exception ex)
             {

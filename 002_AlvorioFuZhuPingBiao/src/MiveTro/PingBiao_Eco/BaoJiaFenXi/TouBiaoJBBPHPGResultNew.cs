@@ -17,7 +17,7 @@ namespace Alvorio.FuZhu.PingBiao.MiveTro.PingBiao_Eco.BaoJiaFenXi
 
             try
             {
-                str = new DB_PingBiao_Tb_QingDanItem().GetBphFenBuBJ("");
+                str = new DB_PingBiao_Tb_QingDanItem().GetBphFenBuBJ(BiaoDuanGuid);
             }
             catch (Exception ex)
             {
@@ -33,7 +33,7 @@ namespace Alvorio.FuZhu.PingBiao.MiveTro.PingBiao_Eco.BaoJiaFenXi
         {
             try
             {
-                new DB_PingBiao_Tb_QingDanItem_GuangAn().SetBphBJCompareRatio("");
+                new DB_PingBiao_Tb_QingDanItem_GuangAn().SetBphBJCompareRatio(BiaoDuanGuid);
             }
             catch (Exception ex)
             {

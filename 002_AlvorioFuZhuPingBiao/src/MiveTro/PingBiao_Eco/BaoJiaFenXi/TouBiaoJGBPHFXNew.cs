@@ -7,7 +7,7 @@ using System.Data;
 namespace Alvorio.FuZhu.PingBiao.MiveTro.PingBiao_Eco.BaoJiaFenXi
 {
     /// <summary>
-    /// GuangAn override of the section list and batch calculation. Both always query with an empty
+    /// GuangAn override of the section list and batch calculation. Both query with the requested
     /// section GUID.
     /// </summary>
     public class TouBiaoJGBPHFXNew : BidGroupPriceHeightAnalysis
@@ -18,7 +18,7 @@ namespace Alvorio.FuZhu.PingBiao.MiveTro.PingBiao_Eco.BaoJiaFenXi
         {
             try
             {
-                return new DB_PingBiao_Tb_QingDanItem_GuangAn().GetQingDanCompareByBD("");
+                return new DB_PingBiao_Tb_QingDanItem_GuangAn().GetQingDanCompareByBD(BiaoDuanGuid);
             }
             catch (Exception exception)
             {
@@ -36,7 +36,7 @@ namespace Alvorio.FuZhu.PingBiao.MiveTro.PingBiao_Eco.BaoJiaFenXi
                 // BphCompareRatio must exist in the JSON row and convert to decimal, or the call
                 // throws.
                 decimal bphCompareRatio = Convert.ToDecimal(row["BphCompareRatio"].ToString());
-                return new DB_PingBiao_Tb_QingDanItem_GuangAn().GetBphFenBuCalcuate("", bphCompareRatio);
+                return new DB_PingBiao_Tb_QingDanItem_GuangAn().GetBphFenBuCalcuate(BiaoDuanGuid, bphCompareRatio);
             }
             catch (Exception exception2)
             {
