@@ -121,5 +121,20 @@ namespace Tests.Part002
             Assert.Equal(0.25m, decimal.Parse(ExtValue(bd, "bphbjcompareratio")));
             Assert.Equal("50", price);
         }
+
+        [Fact]
+        public void AnHuiAndHeBeiMeasureDeviation_WorkOnTheRequestedSection()
+        {
+            const string bd = "bd-measure";
+            // 该标段无措施清单项：结果 0，与比例一同存入所请求的标段
+            object ret = new BidGroupPriceHeightAnalysis().GetObjectByJson(Json("DQAnHuiS", "BtnBphCuoShiCalcuate", "BiaoDuanGuid", bd, "BphCompareRatio", "0.1"));
+            Assert.Equal("0", ret);
+            Assert.Equal(0.1m, decimal.Parse(ExtValue(bd, "Bph_CuoShiBJRatio")));
+            Assert.Equal("0", ExtValue(bd, "Bph_CuoShiBJTotalRatio"));
+
+            // 河北的查询语句不在源码中，到查询即止；其前比例已存入所请求的标段
+            Assert.Throws<System.Reflection.TargetInvocationException>(() => new BidGroupPriceHeightAnalysis().GetObjectByJson(Json("DQHeBei", "BtnBphCuoShiCalcuate", "BiaoDuanGuid", bd, "BphCuoShiBJRatio", "0.1")));
+            Assert.Equal(0.1m, decimal.Parse(ExtValue(bd, "BphCuoShiBJRatio")));
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace Alvorio.FuZhu.PingBiao.DQAnHuiS.PingBiao_Eco.BaoJiaFenXi
 {
     /// <summary>
     /// AnHui override of the batch measure-cost calculation. It reads the threshold from the JSON
-    /// and hands it to the AnHui data layer with an empty section GUID.
+    /// and hands it to the AnHui data layer with the requested section GUID.
     /// </summary>
     public class TouBiaoJGBPHFXNew : WebForm.PingBiao_Eco.BaoJiaFenXi.BidGroupPriceHeightAnalysis
     {
@@ -24,7 +24,7 @@ namespace Alvorio.FuZhu.PingBiao.DQAnHuiS.PingBiao_Eco.BaoJiaFenXi
                 // propagates to the caller.
                 decimal bphCompareRatio = Convert.ToDecimal(aDataRow["BphCompareRatio"].ToString());
 
-                result = new DB_PingBiao_Tb_QingDanItem_AnHui().GetBphCuoShiCalcuate("", bphCompareRatio);
+                result = new DB_PingBiao_Tb_QingDanItem_AnHui().GetBphCuoShiCalcuate(BiaoDuanGuid, bphCompareRatio);
             }
             catch (Exception ex)
             {

@@ -16,9 +16,7 @@ namespace Alvorio.FuZhu.PingBiao.DQHeBei.PingBiao_Eco.BaoJiaFenXi
                 // Throws if the field is missing, empty or not a number in the current culture.
                 decimal m_BphCuoShiBJRatio = Convert.ToDecimal(dr["BphCuoShiBJRatio"].ToString());
 
-                // The section GUID is fixed, so the result never depends on the posted JSON apart
-                // from the ratio.
-                m_encrypt = new Alvorio.FuZhu.PingBiao.DQHeBei.Bizlogic2.DB_PingBiao_Tb_QingDanItem_DQHeBei().GetBphCuoShiCalcuate("76f43708-7c4a-4b8e-bf21-c86882cde0a2", m_BphCuoShiBJRatio);
+                m_encrypt = new Alvorio.FuZhu.PingBiao.DQHeBei.Bizlogic2.DB_PingBiao_Tb_QingDanItem_DQHeBei().GetBphCuoShiCalcuate(BiaoDuanGuid, m_BphCuoShiBJRatio);
 
 
                 rValue = m_encrypt;
