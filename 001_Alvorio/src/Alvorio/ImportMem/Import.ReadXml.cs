@@ -489,41 +489,8 @@ namespace Alvorio.ImportMem
             try
             {
                 //有一个判断的线程已经进入，当目前线程多于一个的时候且有判断进入。开启多线程同时进入此方法时需要进行排队
-                bool locked = false;
-                // Admission gate: once the parallel count reaches MaxThread_Mem, this call spins
-                // until a slot frees, then re-checks under the lock so two waiters cannot both
-                // take the same freed slot.
-                lock (lockObj)
-                {
-                    if (Thread_mem >= MaxThread_Mem)
-                    {
-                        while (true)
-                        {
-                            //检查当前可访问线程数是否有较多减少，防止大家都卡在这里不出去
-                            if (Thread_mem < MaxThread_Mem)
-                            {
-                                lock (lockObj)
-                                {
-                                    if (Thread_mem < MaxThread_Mem)
-                                    {
-                                        Interlocked.Increment(ref Thread_mem);
-                                        locked = true;
-                                        break;
-                                    }
-
-                                }
-                            }
-                            Thread.Yield();
-                            Thread.Sleep(1);
-                        }
-                    }
-                    // Callers that found a free slot on the first check increment under the same lock,
-                    // so the count cannot exceed MaxThread_Mem when several arrive together.
-                    if (!locked)
-                    {
-                        Interlocked.Increment(ref Thread_mem);
-                    }
-                }
+                // Waits for one of the MaxThread_Mem parse slots shared by every Import instance.
+                TakeParseSlot();
                 string str2 = "并行线程数:" + Thread_mem;
                 _log.WriteLog(str2);
                 Console.WriteLine(str2);

@@ -44,41 +44,8 @@ namespace Alvorio.ImportMem
             }
             try
             {
-                bool lockIn = false;
-                // Entry gate that caps concurrent parses at MaxThread_Mem. Callers over the cap
-                // spin below until a slot frees; the count is re-checked inside the lock so two
-                // waiters cannot both take the last slot.
-                lock (lockObj)
-                {
-                    if (Thread_mem >= MaxThread_Mem)
-                    {
-                        //忙等待锁（自旋锁）
-                        while (true)
-                        {
-                            //先判断线程数量，再加锁。
-                            if (Thread_mem < MaxThread_Mem)
-                            {
-                                lock (lockObj)
-                                {
-                                    if (Thread_mem < MaxThread_Mem)
-                                    {
-                                        Interlocked.Increment(ref Thread_mem);
-                                        lockIn = true;
-                                        break;
-                                    }
-                                }
-                            }
-                            Thread.Yield();
-                            Thread.Sleep(1);
-                        }
-                    }
-                    // A caller that got its slot in the spin loop has already incremented, so it must
-                    // not count itself twice; the finally block always decrements once.
-                    if (!lockIn)
-                    {
-                        Interlocked.Increment(ref Thread_mem);
-                    }
-                }
+                // Waits for one of the MaxThread_Mem parse slots shared by every Import instance.
+                TakeParseSlot();
                 var nowActiveThread = "解析文件，当前线程" + Thread_mem;
                 _log.WriteLog(nowActiveThread);
                 Console.WriteLine(nowActiveThread);

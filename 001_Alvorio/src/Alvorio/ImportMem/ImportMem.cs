@@ -141,6 +141,24 @@ namespace Alvorio.ImportMem
         public volatile static int MaxThread_Mem = 2;
         #endregion
 
+        /// <summary>
+        /// Takes a parse slot, spinning under lockObj while all MaxThread_Mem slots are taken, so
+        /// callers arriving together cannot go past the cap. The caller's finally block frees it.
+        /// </summary>
+        private static void TakeParseSlot()
+        {
+            lock (lockObj)
+            {
+                //忙等待锁（自旋锁）
+                while (Thread_mem >= MaxThread_Mem)
+                {
+                    Thread.Yield();
+                    Thread.Sleep(1);
+                }
+                Interlocked.Increment(ref Thread_mem);
+            }
+        }
+
         #endregion
 
         #region
@@ -503,41 +521,8 @@ namespace Alvorio.ImportMem
             // 一行一行取值
             try
             {
-                bool yield = false;
-                // Parse slots are shared by every Import instance through the static Thread_mem
-                // counter. A caller that finds all MaxThread_Mem slots taken spins here until one
-                // frees. The count is checked again under lockObj, so two waiters cannot both take
-                // the last slot. yield records that the slot was already taken inside the loop, so
-                // the increment below is skipped.
-                lock (lockObj)
-                {
-                    if (Thread_mem >= MaxThread_Mem)
-                    {
-                        while (true)
-                        {
-                            if (Thread_mem < MaxThread_Mem)
-                            {
-                                lock (lockObj)
-                                {
-                                    if (Thread_mem < MaxThread_Mem)
-                                    {
-                                        Interlocked.Increment(ref Thread_mem);
-                                        yield = true;
-                                        break;
-                                    }
-                                }
-
-                            }
-
-                            Thread.Yield();
-                            Thread.Sleep(1);
-                        }
-                    }
-                    // The first check and this increment are under the lock too, so callers
-                    // arriving together cannot go past MaxThread_Mem.
-                    if (!yield)
-                        Interlocked.Increment(ref Thread_mem);
-                }
+                // Waits for one of the MaxThread_Mem parse slots shared by every Import instance.
+                TakeParseSlot();
 
 
                 string mDebug3 = "解析文件加锁" + Thread_mem;
