@@ -156,6 +156,17 @@ namespace Tests.Part006
                 Para("正文"));
             Assert.Equal(new[] { "ParagraphPictureForQingHai|2|当前【一、小节\r\n】处存在错误：章节下无图形或图片但是没有子章节。" },
                 Check(path, Template("A0213")));
+
+            // 标题下只有表格的不报；同级标题紧接同级标题的报出
+            path = MakeDoc("技术标3.docx",
+                Para("第一章 概述", "Heading1"),
+                Para("一、表格", "Heading2"),
+                new Table(new TableRow(new TableCell(Para("表格文字")))),
+                Para("二、空节", "Heading2"),
+                Para("三、小节", "Heading2"),
+                Para("正文"));
+            Assert.Equal(new[] { "ParagraphPictureForQingHai|1|当前【二、空节\r\n】处存在错误：章节下无图形或图片但是没有子章节。" },
+                Check(path, Template("A0213")));
         }
 
         /// <summary>

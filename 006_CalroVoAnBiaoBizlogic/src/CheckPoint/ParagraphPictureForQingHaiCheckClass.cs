@@ -65,23 +65,23 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                         if (3 >= levelcurrent)
                         {
                             // The last sibling is never reported. If no next paragraph is found,
-                            // levelnext stays 0.
+                            // levelnext stays 0; a table or other non-paragraph counts as body text.
                             if ((nodeitem as Node).NextSibling != null)
                             {
                                 Node nextsiblingwithoutnone = this.GetNextSiblingWithoutNone(paraitem);
 
                                 int levelnext = 0;
 
-                                if (nextsiblingwithoutnone != null && (nextsiblingwithoutnone as Paragraph).ParagraphFormat.OutlineLevel != null)
+                                if (nextsiblingwithoutnone != null)
                                 {
-                                    levelnext = Convert.ToInt32(Enum.Parse(typeof(OutlineLevel), (nextsiblingwithoutnone as Paragraph).ParagraphFormat.OutlineLevel.ToString()));
+                                    levelnext = Convert.ToInt32(Enum.Parse(typeof(OutlineLevel), ((nextsiblingwithoutnone as Paragraph)?.ParagraphFormat.OutlineLevel ?? OutlineLevel.BodyText).ToString()));
                                 }
 
-                                // A heading is reported when the next paragraph sits at a higher
-                                // level. For example, Level3 (2) followed by Level1 (0) is
-                                // reported, but it is not reported when followed by Level4 (3) or
-                                // body text (9). Level1 (0) is never reported.
-                                if (levelcurrent > levelnext)
+                                // A heading is reported when the next paragraph sits at the same or
+                                // a higher level. For example, Level3 (2) followed by Level3 (2) or
+                                // Level1 (0) is reported, but it is not reported when followed by
+                                // Level4 (3) or body text (9).
+                                if (levelcurrent >= levelnext)
                                 {
                                     this.rtnErrorMsgLst.Add(doc.SetDocErrorPoint(new DocErrorPoint { ErrMsg = "当前【" + paraitem.ToString(SaveFormat.Text) + "】处存在错误：章节下无图形或图片但是没有子章节。", ErrorType = ErrorType.ERRO, OldText = paraitem.ToString(SaveFormat.Text) }, paraitem));
                                 }
