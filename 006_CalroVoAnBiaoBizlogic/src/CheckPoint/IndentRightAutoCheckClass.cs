@@ -75,9 +75,9 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                                         return false;
                                                     // z picks the property. With 1, MinCharsWithGrid is
                                                     // an upper bound under "≤" and must match exactly
-                                                    // otherwise. With 2 or any other value,
-                                                    // MirrorIndents must match exactly whatever the
-                                                    // command.
+                                                    // otherwise. With 2, MirrorIndents is a lower bound
+                                                    // under "≥"; otherwise, and with any other value,
+                                                    // MirrorIndents must match exactly.
                                                     if (z == 1)
 
                                                     {
@@ -101,7 +101,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 
                                                         {
 
-                                                            return x.MirrorIndents == y!;
+                                                            return x.MirrorIndents >= y!;
 
                                                         }
 
