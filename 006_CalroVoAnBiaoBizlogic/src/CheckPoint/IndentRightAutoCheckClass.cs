@@ -15,7 +15,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
 {
     /// <summary>
     /// Compares a paragraph's MinCharsWithGrid or MirrorIndents with the template value and can
-    /// write that value back. The unit text comes from value_Unit.
+    /// write that value back. Optimize takes the unit text from value_Unit, the rule detail from Unit.
     /// </summary>
     [CheckMethod("Paragraph", "Paragraph", true)]
     public class IndentRightAutoCheckClass : CheckBase
@@ -268,10 +268,10 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                 }
 
                 // The stored text carries comparison and unit only when a comparison is chosen:
-                // "≤", "2" and "厘米" give "≤2厘米", and an empty comparison gives "2". unit is the
-                // field from the last parse and adds nothing when null.
+                // "≤", "2" and "厘米" give "≤2厘米", and an empty comparison gives "2". The unit is
+                // the setting's Unit, not the one parsed from a template entry.
                 IndentInfo<string> info_buf = new IndentInfo<string>(
-                    command == "" ? val : command + val + unit,
+                    command == "" ? val : command + val + Unit,
                     null,
                     val,
                     null
@@ -290,21 +290,21 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                     if (command == "≤")
                     {
                         command = "\u2264";
-                        details.Add("，右缩进" + command + string.Format("{0:N1}", info_buf.MinValue) + unit + ",右缩进：硬回车、列表项除外；");
+                        details.Add("，右缩进" + command + string.Format("{0:N1}", info_buf.MinValue) + Unit + ",右缩进：硬回车、列表项除外；");
                         // string.Format fills only {n} holes, so %s and %f stay as literal text
                         // and the extra arguments are not inserted.
-                        result = string.Format("段落的右侧的前10个字符“%s”的右缩进值是不符合模版要求,原值为%f, 应为" + command + "%f" + unit, GetCheckProperty(), info_buf.MinValue);
+                        result = string.Format("段落的右侧的前10个字符“%s”的右缩进值是不符合模版要求,原值为%f, 应为" + command + "%f" + Unit, GetCheckProperty(), info_buf.MinValue);
                     }
                     else
                     {
-                        details.Add("，右缩进" + command + string.Format("{0:N1}", info_buf.MinValue) + unit + ",右缩进：硬回车、列表项除外；");
-                        result = string.Format("段落的右侧的前10个字符“%s”的右缩进值是不符合模版要求,原值为%f, 应为" + command + "%f" + unit, GetCheckProperty(), info_buf.MinValue);
+                        details.Add("，右缩进" + command + string.Format("{0:N1}", info_buf.MinValue) + Unit + ",右缩进：硬回车、列表项除外；");
+                        result = string.Format("段落的右侧的前10个字符“%s”的右缩进值是不符合模版要求,原值为%f, 应为" + command + "%f" + Unit, GetCheckProperty(), info_buf.MinValue);
                     }
 
                     return new
                     {
                         minValue = info_buf.MinValue,
-                        Details = $"{command ?? "="}{val}" + unit + "，右缩进：硬回车、列表项除外；",
+                        Details = $"{command ?? "="}{val}" + Unit + "，右缩进：硬回车、列表项除外；",
                         resultTemplate = result
                     };
                 }
@@ -314,19 +314,19 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                     if (command == "≥")
                     {
                         command = "\u2265";
-                        details.Add("，右缩进" + command + string.Format("{0:N1}", info_buf.MinValue) + unit + ",最小镜像缩进：硬回车、列表项除外；");
-                        result = string.Format("段落的右侧的前10个字符“%s”的右缩进值是不符合模版要求,原值为%f, 应为" + command + "%f" + unit, GetCheckProperty(), info_buf.MinValue);
+                        details.Add("，右缩进" + command + string.Format("{0:N1}", info_buf.MinValue) + Unit + ",最小镜像缩进：硬回车、列表项除外；");
+                        result = string.Format("段落的右侧的前10个字符“%s”的右缩进值是不符合模版要求,原值为%f, 应为" + command + "%f" + Unit, GetCheckProperty(), info_buf.MinValue);
                     }
                     else
                     {
-                        details.Add("，最小镜像缩进" + command + string.Format("{0:N1}", info_buf.MinValue) + unit + ",最小镜像缩进：硬回车、列表项除外；");
-                        result = string.Format("段落的右侧的前10个字符“%s”的右缩进值是不符合模版要求,原值为%f, 应为" + command + "%f" + unit, GetCheckProperty(), info_buf.MinValue);
+                        details.Add("，最小镜像缩进" + command + string.Format("{0:N1}", info_buf.MinValue) + Unit + ",最小镜像缩进：硬回车、列表项除外；");
+                        result = string.Format("段落的右侧的前10个字符“%s”的右缩进值是不符合模版要求,原值为%f, 应为" + command + "%f" + Unit, GetCheckProperty(), info_buf.MinValue);
                     }
 
                     return new
                     {
                         minValue = info_buf.MinValue,
-                        Details = $"{command ?? "="}{val}" + unit + "，最小镜像缩进：硬回车、列表项除外；",
+                        Details = $"{command ?? "="}{val}" + Unit + "，最小镜像缩进：硬回车、列表项除外；",
                         resultTemplate = result
                     };
                 }
