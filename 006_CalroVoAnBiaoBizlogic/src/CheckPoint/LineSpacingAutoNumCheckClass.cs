@@ -374,11 +374,23 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                                    else
 
                                                    {
-                                                       // Other modes switch only the rule and keep the
-                                                       // number, so Exactly 24 becomes Multiple 24, which
-                                                       // is 2 lines. No message is returned.
+                                                       // Other modes switch the rule to Multiple and write
+                                                       // the template value, as mode 1 does for "倍".
+                                                       var value = x.LineSpacing;
+                                                       var oldRule = x.LineSpacingRule;
                                                        x.LineSpacingRule = LineSpacingRule.Multiple;
-                                                       return default;
+                                                       x.LineSpacing = y!;
+                                                       return new CheckMsg(
+                                                                info.CheckName,
+                                                                info.CheckPointDomain,
+                                                                "Paragraph",
+                                                                CheckState.ok,
+                                                                new
+                                                                {
+                                                                    msg = $"段落文本\"{((Paragraph)obj).GetText()}\"的行间距优化前为{LineSpacingRuleDetail[oldRule]}“{value}”，优化为了{LineSpacingRuleDetail[LineSpacingRule.Multiple]}为“{y}”",
+                                                                    defaultValue = value
+                                                                }
+                                                            );
                                                    }
 
                                                });
