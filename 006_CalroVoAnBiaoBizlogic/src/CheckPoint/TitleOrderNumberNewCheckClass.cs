@@ -117,17 +117,25 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                             string orderTextPre = preTitle.OrderNumText;
                             if (indexPre > 0)
                                 orderTextPre = orderTextPre.Substring(indexPre + "》 序号结构为--".Length);
-                            // The comparison ignores case. The first differing pair returns oMsg
-                            // with nothing committed; when every pair matches, the result is null.
+                            // The comparison ignores case. The first differing pair is recorded
+                            // and committed below; when every pair matches, the result is null.
                             if (string.Compare(orderTextFind, orderTextPre, true) != 0)
                             {
-                                return oMsg;
+                                DocErrorPoint errorPoint = new DocErrorPoint();
+                                errorPoint.CurMsg = titleFormatFind.OrderNumText + "，与上一同级标题的序号结构“" + orderTextPre + "”不一致。";
+                                QBRectRange qBRectRange = new QBRectRange();
+                                titleFormatFind.ownerPara.ToQBRectRange(qBRectRange);
+                                errorPoint.RectRange = qBRectRange;
+                                errorPoint.PageNum = qBRectRange.Page;
+                                rtnErrorMsgLst.Add(errorPoint);
+                                break;
                             }
                         }
                         preTitle = titleFormatFind;
                     }
                 }
-                return null;
+                if (rtnErrorMsgLst.Count < 1)
+                    return null;
             }
 
             #region 检测文本存在问题
