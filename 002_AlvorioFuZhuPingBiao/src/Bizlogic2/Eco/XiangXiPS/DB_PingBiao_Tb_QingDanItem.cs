@@ -348,15 +348,17 @@ namespace Alvorio.FuZhu.PingBiao.Bizlogic2.Eco.XiangXiPS
                     }
                 }
 
-                // Stored before the division, so the chosen coefficient or the message persists
-                // even if the conversion below throws.
+                // Stored before the division, so the chosen coefficient persists even if the
+                // conversion below throws. With no coefficient filled in, only the message is
+                // stored; there is nothing to divide by.
                 dbBd.SetBiaoDuanExtValue(BiaoDuanGuid, "BphBJCompareRatio", BJRatioCompare);
+                if (BJRatioCompare == "未填市、县级系数")
+                    return;
 
                 decimal BphBJCuoShiRatio = Convert.ToDecimal(GetBphCuoShiBJ(BiaoDuanGuid));
                 decimal BphBJFenBuRatio = Convert.ToDecimal(GetBphFenBuBJ(BiaoDuanGuid));
-                // When the message text was chosen, Convert.ToDecimal throws FormatException. A
-                // coefficient of 0 throws DivideByZeroException. In both cases the computed value
-                // is not saved.
+                // A coefficient of 0 throws DivideByZeroException, and then the computed value is
+                // not saved.
                 decimal BphBJCompareValue = (BphBJCuoShiRatio + BphBJFenBuRatio) / Convert.ToDecimal(BJRatioCompare);
 
                 dbBd.SetBiaoDuanExtValue(BiaoDuanGuid, "", BphBJCompareValue.ToString());
