@@ -272,7 +272,7 @@ namespace CalroVo.AnBiao.Bizlogic.OrderNum
             // 验证子节点序列的连续性
             if (node.Children.Count > 0)
             {
-                // Sequence checks run on the children's LevelNumber values.
+                // Sequence checks run on the children's chapter numbers (ChapterNumber).
                 AreNumbersConsecutiveWithErrors(node.Children, node.Page, errors);
             }
 
@@ -316,8 +316,9 @@ namespace CalroVo.AnBiao.Bizlogic.OrderNum
             var numbers = new List<int>();
             foreach (var node in nodes)
             {
-                var number = node.LevelNumber;
-                // Level-0 nodes are left out of the duplicate, start and gap checks.
+                // Level-0 nodes are left out of the duplicate, start and gap checks, and so are
+                // nodes whose text carries no chapter number.
+                var number = node.LevelNumber > 0 ? ChapterNumber(node) : 0;
                 if (number > 0) // 只有大于0的数字才被纳入检查
                 {
                     numbers.Add(number);
@@ -346,7 +347,7 @@ namespace CalroVo.AnBiao.Bizlogic.OrderNum
                 foreach (var kv in duplicates.Where(kv => kv.Value > 1))
                 {
                     // 找出有问题的节点
-                    var col = nodes.Where(n =>  n.LevelNumber == kv.Key).ToList();
+                    var col = nodes.Where(n => n.LevelNumber > 0 && ChapterNumber(n) == kv.Key).ToList();
                     string text = col.Count > 0 ? col[0].Text : "";
 
                     errors.Add(new OutlineError
@@ -379,7 +380,7 @@ namespace CalroVo.AnBiao.Bizlogic.OrderNum
                 if (numbers[i + 1] - numbers[i] > 1 )
                 {
                     // 找出有问题的节点
-                    var index = nodes.FindIndex(n => n.LevelNumber == numbers[i]);
+                    var index = nodes.FindIndex(n => n.LevelNumber > 0 && ChapterNumber(n) == numbers[i]);
                     string text = index != -1 ? nodes[index].Text : "";
                     // The predecessor is taken in list order, not sorted order, and is empty when
                     // the node is first.
@@ -393,6 +394,33 @@ namespace CalroVo.AnBiao.Bizlogic.OrderNum
                     });
                 }
             }
+        }
+
+        /// <summary>
+        /// 取节点文本开头的章节编号：第一个匹配的层级模式的最后一组，阿拉伯或中文数字
+        /// （"1.2"取2，"第三章"取3，"十二、"取12）；取不到时为0
+        /// </summary>
+        /// <param name="node">大纲节点</param>
+        /// <returns>章节编号</returns>
+        private static int ChapterNumber(OutlineNode node)
+        {
+            foreach (string pattern in LevelPatterns)
+            {
+                Match match = Regex.Match(node.Text, pattern);
+                if (!match.Success) continue;
+                string value = match.Groups[match.Groups.Count - 1].Value;
+                if (int.TryParse(value, out int number)) return number;
+                // 中文数字：十、百、千乘以前一位（没有前一位时为1），其余为个位
+                int total = 0, digit = 0;
+                foreach (char c in value)
+                {
+                    int unit = ChineseNumberBase[c.ToString()];
+                    if (unit >= 10) { total += (digit == 0 ? 1 : digit) * unit; digit = 0; }
+                    else digit = unit;
+                }
+                return total + digit;
+            }
+            return 0;
         }
 
         /// <summary>
