@@ -159,10 +159,9 @@ namespace CalroVo.AnBiao.Bizlogic
             {
                 return null;
             }
-            // The test is one-sided: a candidate more than 3 pages after the point is dropped, but
-            // any earlier page passes. With point page 10, page 13 is kept, page 14 is not, and
-            // page 1 is kept.
-            var pages = pagesResults.Where(p => p.PageNumber - pageNumberOther <= 3).ToList();
+            // A candidate more than 3 pages before or after the point is dropped. With point page
+            // 10, pages 7 and 13 are kept, and pages 6 and 14 are not.
+            var pages = pagesResults.Where(p => Math.Abs(p.PageNumber - pageNumberOther) <= 3).ToList();
             if (pages.Count == 0)
             {
                 return pages;
