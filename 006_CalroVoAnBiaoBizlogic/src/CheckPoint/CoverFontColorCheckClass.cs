@@ -274,8 +274,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
         /// <summary>
         /// Same walk and conditions as Check, but the offending run or WordArt shape is recoloured
         /// to the configured colour. Detection still compares against 000000 whatever colour is
-        /// configured. The walk stops soon after the first recolour, so nodes beyond that point
-        /// keep their colour until Optimize runs again.
+        /// configured. The walk goes on after each recolour, so every offending node is changed.
         /// </summary>
         public override CheckMsg Optimize(Document doc, object param, FormatInfo baseConfig, LayoutCollector layoutCollector, int pageNumber)
         {
@@ -314,9 +313,9 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                     }
                                 };
                                 (runNode as Run).Font.Color = Tools.HexToArgb(targetfontColor);
-                                // The recolour happens before the break, so the node in errorPoint
-                                // is the one just changed.
-                                break;
+                                // errorPoint names the node just changed; the walk goes on to the
+                                // next node.
+                                continue;
                             }
                             if (param != null && param == "allowTableFontColor")
                             {
@@ -336,7 +335,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                         }
                                     };
                                     (runNode as Run).Font.Color = Tools.HexToArgb(targetfontColor);
-                                    break;
+                                    continue;
                                 }
                             }
                         }
@@ -370,7 +369,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                                         }
                                                     };
                                                     (t4 as Run).Font.Color = Tools.HexToArgb(targetfontColor);
-                                                    break;
+                                                    continue;
                                                 }
                                                 if (param != null && param == "allowTableFontColor")
                                                 {
@@ -387,21 +386,12 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                                             }
                                                         };
                                                         (t4 as Run).Font.Color = Tools.HexToArgb(targetfontColor);
-                                                        break;
+                                                        continue;
                                                     }
                                                 }
                                             }
                                         }
                                     }
-                                    // Unwinds the cell and row loops after a recolour.
-                                    if (errorPoint != null)
-                                    {
-                                        break;
-                                    }
-                                }
-                                if (errorPoint != null)
-                                {
-                                    break;
                                 }
                             }
                         }
@@ -427,7 +417,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                         }
                                     };
                                     (runNode as Aspose.Words.Drawing.Shape).Fill.Color = Tools.HexToArgb(targetfontColor);
-                                    break;
+                                    continue;
                                 }
                                 if (param != null && param == "allowTableFontColor")
                                 {
@@ -444,16 +434,11 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                             }
                                         };
                                         (runNode as Aspose.Words.Drawing.Shape).Fill.Color = Tools.HexToArgb(targetfontColor);
-                                        break;
+                                        continue;
                                     }
                                 }
                             }
                         }
-                    }
-                    // Ends the body walk once a recolour has set errorPoint.
-                    if (errorPoint != null)
-                    {
-                        break;
                     }
                 }
                 // 处理表格对象
@@ -485,7 +470,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                                 }
                                             };
                                             (t4 as Run).Font.Color = Tools.HexToArgb(targetfontColor);
-                                            break;
+                                            continue;
                                         }
                                         if (param != null && param == "allowTableFontColor")
                                         {
@@ -502,7 +487,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                                     }
                                                 };
                                                 (t4 as Run).Font.Color = Tools.HexToArgb(targetfontColor);
-                                                break;
+                                                continue;
                                             }
                                         }
                                     }
@@ -525,7 +510,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                                     }
                                                 };
                                                 (t4 as Aspose.Words.Drawing.Shape).Fill.Color = Tools.HexToArgb(targetfontColor);
-                                                break;
+                                                continue;
                                             }
                                             if (param != null && param == "allowTableFontColor")
                                             {
@@ -542,21 +527,13 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                                                         }
                                                     };
                                                     (t4 as Aspose.Words.Drawing.Shape).Fill.Color = Tools.HexToArgb(targetfontColor);
-                                                    break;
+                                                    continue;
                                                 }
                                             }
                                         }
                                     }
                                 }
                             }
-                            if (errorPoint != null)
-                            {
-                                break;
-                            }
-                        }
-                        if (errorPoint != null)
-                        {
-                            break;
                         }
                     }
                 }
