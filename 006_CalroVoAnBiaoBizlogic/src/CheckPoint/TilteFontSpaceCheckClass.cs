@@ -142,13 +142,14 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                     //还原默认操作、克隆模板文件，获取文档中默认样式名称，返回克隆的文档对象
                     tempDoc = SecondReplace.Reduction(tempDoc);
                 }
-                return CheckMsg.NewInstance(true, CheckRiskResult.PASS, "文档标题中的空格优化完毕");
+                // The copy is not applied to doc and no space is inserted, so the titles stay as
+                // they were and the result is not a pass.
+                return CheckMsg.NewInstance(false, CheckRiskResult.ALERT, "文档标题中的空格未优化");
             }
             catch (Exception ex)
             {
-                // A failure here is still returned as true and PASS. Only the message text shows
-                // that it failed.
-                return CheckMsg.NewInstance(true, CheckRiskResult.PASS, "文档标题中的空格优化失败:" + ex.Message);
+                // A failure is returned as false and ALERT, as in Check.
+                return CheckMsg.NewInstance(false, CheckRiskResult.ALERT, "文档标题中的空格优化失败:" + ex.Message);
             }
         }
 
@@ -273,27 +274,34 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                 {
                     //条款标题空格核对
                     Regex rx = new Regex("^(" + JoinPatterns(val1, val2, val3, val4) + ")[^0-9]");
+                    // The same numbers without the required spaces (a letter may not follow), to
+                    // tell a numbered title from other text.
+                    Regex rxNum = new Regex("^(" + JoinPatterns(val1, val2, val3, val4).Replace(" {1,2}", "(?![A-Za-z])") + ")[^0-9]");
 
                     //附录标题空格核对
                     Regex rxfl = new Regex("^(" + JoinPatterns(val5, val6) + ")");
+                    Regex rxflNum = new Regex("^(" + JoinPatterns(val5, val6).Replace(" {1,2}", "(?![A-Za-z])") + ")");
 
                     //去掉文本起始可能有一个或多个空格的情况
                     string text = para.GetText().Trim();
 
-                    // The appendix pattern is tried first. The clause pattern runs only when the
-                    // appendix pattern fails, so a paragraph gets at most one report from this
-                    // block.
+                    // A title is reported when it starts with a number of a checked level that
+                    // lacks the required spaces; "5 范围" passes and "5范围" is reported. An
+                    // appendix number is looked at first, and only when appendix levels are
+                    // checked; otherwise the clause patterns apply, so a paragraph gets at most
+                    // one report from this block.
                     Match mfl = rxfl.Match(text);
-                    if (mfl.Success)
+                    if (JoinPatterns(val5, val6) != "" && rxflNum.IsMatch(text))
                     {
                         // Reporting uses the first run's font, so the paragraph must have at least
                         // one run.
-                        ReportError(docId, para, para.Runs[0].Font, "章条名称与编号后应是半角空格;", formatInfo, doc, 2);
+                        if (!mfl.Success)
+                            ReportError(docId, para, para.Runs[0].Font, "章条名称与编号后应是半角空格;", formatInfo, doc, 2);
                     }
                     else
                     {
                         Match m = rx.Match(text);
-                        if (m.Success)
+                        if (!m.Success && rxNum.IsMatch(text))
                         {
                             ReportError(docId, para, para.Runs[0].Font, "章条名称与编号后应是半角空格;", formatInfo, doc, 2);
                         }
