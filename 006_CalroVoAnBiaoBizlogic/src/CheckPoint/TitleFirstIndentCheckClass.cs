@@ -237,9 +237,9 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                             if (paragraph.ListFormat.ListLevelNumber != null)
                             {
                                 // A list whose name equals a document style name other than 147
-                                // SCLR psubtitle takes this branch. A null list name throws, and
-                                // the inner catch skips the paragraph.
-                                if (doc.Styles.Any(t => t.Name.Trim() == paragraph.ListFormat.List.Name.Trim() && t.Name.Trim() != "147 SCLR psubtitle"))
+                                // SCLR psubtitle takes this branch. A paragraph with no list or an
+                                // unnamed list takes the branch below.
+                                if (doc.Styles.Any(t => t.Name.Trim() == paragraph.ListFormat.List?.Name?.Trim() && t.Name.Trim() != "147 SCLR psubtitle"))
                                 {
                                     if (WordHelper.IsWenhaoListLevel1(paragraph, formatInfo, 0))
                                     {

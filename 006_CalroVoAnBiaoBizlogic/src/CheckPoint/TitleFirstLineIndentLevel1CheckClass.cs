@@ -179,9 +179,9 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                             if (paragraph.ListFormat.ListLevelNumber != null)
                             {
                                 // Matches a document style named like the list, other than 147
-                                // SCLR psubtitle. A null list name throws, and the paragraph is
-                                // skipped.
-                                if (doc.Styles.Any(t => t.Name.Trim() == paragraph.ListFormat.List.Name.Trim() && t.Name.Trim() != "147 SCLR psubtitle"))
+                                // SCLR psubtitle. A paragraph with no list or an unnamed list
+                                // matches no style.
+                                if (doc.Styles.Any(t => t.Name.Trim() == paragraph.ListFormat.List?.Name?.Trim() && t.Name.Trim() != "147 SCLR psubtitle"))
                                 {
                                     if (IsWenhaoListLevel1(paragraph, formatInfo, 0))
                                     {
