@@ -27,6 +27,9 @@ namespace Tests.Part001
             "<Comp categroy=\"zhdj\" bh=\"code\" mc=\"name\"/>" +
             "<Material categroy=\"Rcj\" bh=\"code\" mc=\"name\" sl=\"qty\" dj=\"price\" rcjlb=\"kind\"/>" +
             "<Cert categroy=\"DwZs\" mc=\"name\"/>" +
+            "<Machine categroy=\"Zbgyjx\" ID=\"id\" Name=\"name\"/>" +
+            "<Cost categroy=\"Rcj\" ID=\"id\" ParentID=\"pid\" Name=\"name\" ProID=\"pro\" Unit=\"unit\" Code=\"code\" PriceBeforeTax=\"price\" FeeType=\"fee\"/>" +
+            "<CostRow categroy=\"RcjMx\" Code=\"code\" Quantity=\"qty\"/>" +
             "</NodeList>";
 
         private const string Bill =
@@ -132,6 +135,18 @@ namespace Tests.Part001
             Dwgc[] units = xm.gGcList.Where(g => g.Lb == 3).ToArray();
             Assert.Equal(100000, units[0].ListQtxmEx.Single().Children.Count);
             Assert.Equal(100m, units[1].Zzj);
+        }
+
+        [Fact]
+        public void Sdsl20_MachineListedTwiceInSummary_TakesItsShiftCost()
+        {
+            string cost = "<Cost id=\"{0}\" pid=\"M1\" name=\"挖掘机\" pro=\"607\" unit=\"台班\" code=\"J1\" price=\"500\" fee=\"\"/><CostRow code=\"G1\" qty=\"2\"/>";
+            string bill = "<Project code=\"P1\" name=\"水利\"><Single code=\"D1\" name=\"泵站\"><Unit code=\"U1\" name=\"土建\">" +
+                "<Machine id=\"M1\" name=\"挖掘机\"/>" + string.Format(cost, "R1") + string.Format(cost, "R2") +
+                "<Cost id=\"R3\" pid=\"\" name=\"人工费\" pro=\"1\" unit=\"工日\" code=\"G1\" price=\"100\" fee=\"\"/>" +
+                "</Unit></Single></Project>";
+            XmData xm = ImportThroughHandle("Alvorio.ImportMem.Import_sdsl20", out IXml2Memery import, bill);
+            Assert.Equal("200.00", xm.gGcList.Single(g => g.Lb == 3).ListQtxmEx.Single().DicData["hrgj"]);
         }
 
         [Fact]

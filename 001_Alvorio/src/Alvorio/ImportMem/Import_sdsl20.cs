@@ -117,24 +117,23 @@ namespace Alvorio.ImportMem
                     // can differ from it by a cent.
                     var totalsAmount = totalPrice + rgf;
 
-                    // Dictionary.Add throws if the key already exists. Running this step twice on
-                    // the same item, or matching one item through several children with ProID 607
-                    // and unit 台班, fails on the second write.
-                    item.DicData.Add("hrgj", rgf.ToString("0.00"));
-                    item.DicData.Add("hrglp", rj.ToString("0.00"));
-                    item.DicData.Add("hrgh", clf.ToString("0.00"));
+                    // The keys are set, not added: when several summary rows with ProID 607 and
+                    // unit 台班 belong to the same item, the last one's figures stand.
+                    item.DicData["hrgj"] = rgf.ToString("0.00");
+                    item.DicData["hrglp"] = rj.ToString("0.00");
+                    item.DicData["hrgh"] = clf.ToString("0.00");
                     // Keys and values do not line up by name: hclf gets fwTotals, hage gets
                     // aqwmsgf, oqwmsgf gets jjcl and hjxf gets zgf. The second region writes hclf
                     // from the same FeeType rule, so readers of these keys see the same meaning
                     // from both regions.
-                    item.DicData.Add("hclf", fwTotals.ToString("0.00"));
-                    item.DicData.Add("hage", aqwmsgf.ToString("0.00"));
-                    item.DicData.Add("oqwmsgf", jjcl.ToString("0.00"));
-                    item.DicData.Add("hjxf", zgf.ToString("0.00"));
-                    item.DicData.Add("hzcf", zcf.ToString("0.00"));
-                    item.DicData.Add("hqtf", qtf.ToString("0.00"));
-                    item.DicData.Add("TotalPrice", totalPrice.ToString("0.00"));
-                    item.DicData.Add("TotalAmount", System.Math.Round(totalsAmount, 2).ToString());
+                    item.DicData["hclf"] = fwTotals.ToString("0.00");
+                    item.DicData["hage"] = aqwmsgf.ToString("0.00");
+                    item.DicData["oqwmsgf"] = jjcl.ToString("0.00");
+                    item.DicData["hjxf"] = zgf.ToString("0.00");
+                    item.DicData["hzcf"] = zcf.ToString("0.00");
+                    item.DicData["hqtf"] = qtf.ToString("0.00");
+                    item.DicData["TotalPrice"] = totalPrice.ToString("0.00");
+                    item.DicData["TotalAmount"] = System.Math.Round(totalsAmount, 2).ToString();
                 }
             }
 
