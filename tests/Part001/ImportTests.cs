@@ -27,6 +27,7 @@ namespace Tests.Part001
             "<Comp categroy=\"zhdj\" bh=\"code\" mc=\"name\"/>" +
             "<Material categroy=\"Rcj\" bh=\"code\" mc=\"name\" sl=\"qty\" dj=\"price\" rcjlb=\"kind\"/>" +
             "<Cert categroy=\"DwZs\" mc=\"name\"/>" +
+            "<Advance categroy=\"Zjxmjdk\" mc=\"name\"/><AdvanceRow categroy=\"ZjxmjdkMx\" mc=\"name\"/>" +
             "<Machine categroy=\"Zbgyjx\" ID=\"id\" Name=\"name\"/>" +
             "<Cost categroy=\"Rcj\" ID=\"id\" ParentID=\"pid\" Name=\"name\" ProID=\"pro\" Unit=\"unit\" Code=\"code\" PriceBeforeTax=\"price\" FeeType=\"fee\"/>" +
             "<CostRow categroy=\"RcjMx\" Code=\"code\" Quantity=\"qty\"/>" +
@@ -135,6 +136,14 @@ namespace Tests.Part001
             Dwgc[] units = xm.gGcList.Where(g => g.Lb == 3).ToArray();
             Assert.Equal(100000, units[0].ListQtxmEx.Single().Children.Count);
             Assert.Equal(100m, units[1].Zzj);
+        }
+
+        [Fact]
+        public void ProgressPaymentRows_GoUnderTheirPaymentItem()
+        {
+            string bill = Bill.Replace("</Unit><Unit code=\"U2\"", "<Advance name=\"进度款\"/><AdvanceRow name=\"一期\"/></Unit><Unit code=\"U2\"");
+            XmData xm = ImportThroughHandle(null, out IXml2Memery import, bill);
+            Assert.Equal("一期", xm.gGcList.First(g => g.Lb == 3).ListQtxmEx.Single().Children.Single().Mc);
         }
 
         [Fact]

@@ -320,9 +320,9 @@ namespace Alvorio.ImportMem
                     AddToList(rdr, cfgdata, curDw.ListQtxmEx).DataType = EnumDataType.ZjxmjdkzffjMx;
                     break;
                 case "ZjxmjdkMx":
-                    // The parent searched for has type Zjxmjdkzffj, but Zjxmjdk sets
-                    // ZjxmjdkzffjMx, so details are dropped when no matching parent exists.
-                    QingBiaoData zjxmjdkPar = curDw.ListQtxmEx.LastOrDefault(item => item.DataType == EnumDataType.Zjxmjdkzffj);
+                    // Details go under the last Zjxmjdk row (type ZjxmjdkzffjMx); without one
+                    // they are dropped.
+                    QingBiaoData zjxmjdkPar = curDw.ListQtxmEx.LastOrDefault(item => item.DataType == EnumDataType.ZjxmjdkzffjMx);
                     if (zjxmjdkPar != null)
                     {
                         AddToList(rdr, cfgdata, zjxmjdkPar.Children);
