@@ -31,6 +31,7 @@ namespace Tests.Part001
             "<Machine categroy=\"Zbgyjx\" ID=\"id\" Name=\"name\"/>" +
             "<Cost categroy=\"Rcj\" ID=\"id\" ParentID=\"pid\" Name=\"name\" ProID=\"pro\" Unit=\"unit\" Code=\"code\" PriceBeforeTax=\"price\" FeeType=\"fee\"/>" +
             "<CostRow categroy=\"RcjMx\" Code=\"code\" Quantity=\"qty\"/>" +
+            "<汇总值 categroy=\"QDQDhz\" 单价合计=\"单项工程名称:QingDan,,,dj\"/>" +
             "</NodeList>";
 
         private const string Bill =
@@ -136,6 +137,13 @@ namespace Tests.Part001
             Dwgc[] units = xm.gGcList.Where(g => g.Lb == 3).ToArray();
             Assert.Equal(100000, units[0].ListQtxmEx.Single().Children.Count);
             Assert.Equal(100m, units[1].Zzj);
+        }
+
+        [Fact]
+        public void SummaryRow_ItemWithoutPriceAddsNothing()
+        {
+            XmData xm = ImportThroughHandle(null, out IXml2Memery import, Bill.Replace(" price=\"100\" amount=\"100\"><Comp", " amount=\"100\"><Comp"));
+            Assert.Equal("15.0", xm.gGcList.First(g => g.Lb == 3).ListDwhz.Single().DicData["表达式"]);
         }
 
         [Fact]

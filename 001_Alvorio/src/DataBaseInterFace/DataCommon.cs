@@ -253,7 +253,8 @@ namespace DataBaseInterFace
                         List<QingBiaoData> qtxxList = GetDataList(xm.QtxxList, datatype, filterStrArr[1], value);
                         foreach (var item in qtxxList)
                         {
-                            sum += GetPropValue(item, filterStrArr[3]);
+                            decimal itemValue = GetPropValue(item, filterStrArr[3]);
+                            if (itemValue != int.MinValue) sum += itemValue;
                         }
                         break;
                     case "Gc":
@@ -461,8 +462,10 @@ namespace DataBaseInterFace
             decimal sum = 0.0M;
             foreach (QingBiaoData data in datalist)
             {
-                // Each int.MinValue error result from GetPropValue is added into the sum as it is.
-                sum += GetPropValue(data, arr[3]);
+                // An item whose value is missing or does not parse (GetPropValue's int.MinValue,
+                // already logged) adds nothing to the sum.
+                decimal value = GetPropValue(data, arr[3]);
+                if (value != int.MinValue) sum += value;
             }
             if (curDataList != null)
             {
@@ -484,7 +487,8 @@ namespace DataBaseInterFace
             decimal sum = 0.0M;
             foreach (QingBiaoData data in datalist)
             {
-                sum += GetPropValue(data, arr[3]);
+                decimal value = GetPropValue(data, arr[3]);
+                if (value != int.MinValue) sum += value;
             }
             return sum;
         }
