@@ -556,7 +556,7 @@ namespace ElnoLia
                 {
                     // The paths are set to empty so that RemainValueStream and Encode treat both
                     // streams as owned by the caller: they are never opened or closed here, only
-                    // repositioned.
+                    // repositioned (and the target emptied).
                     this.m_InitInputFilePath = string.Empty;
                     this.m_TargetOutputFilePath = string.Empty;
                     this.m_SourceInputStream = inputStream;
@@ -566,10 +566,11 @@ namespace ElnoLia
                     // finishes.
                     this.m_InitInPosition = this.m_SourceInputStream.Position;
                     this.m_InitOutPosition = this.m_TargetOutputStream.Position;
-                    // Encoding always starts from the start of the source and writes from the
-                    // start of the target, whatever positions the caller left.
+                    // Encoding always starts from the start of the source and replaces the whole
+                    // target, whatever positions the caller left, as FileMode.Create does for a
+                    // target path.
                     this.m_SourceInputStream.Seek(0, SeekOrigin.Begin);
-                    this.m_TargetOutputStream.Seek(0, SeekOrigin.Begin);
+                    this.m_TargetOutputStream.SetLength(0);
 
                     this.RemainValueStream();
                 }
@@ -853,7 +854,8 @@ namespace ElnoLia
                     this.m_InitOutPosition = this.m_TargetOutputStream.Position;
 
                     this.m_SourceInputStream.Seek(0, SeekOrigin.Begin);
-                    this.m_TargetOutputStream.Seek(0, SeekOrigin.Begin);
+                    // The decoded bytes replace the whole target, as with a target path.
+                    this.m_TargetOutputStream.SetLength(0);
 
                     this.RemainValueStream();
                 }

@@ -77,5 +77,40 @@ namespace Tests.Part004
                 }
             }
         }
+
+        [Fact]
+        public void Files_CallerStreams_ReplaceLongerOldContent()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "p004_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                byte[] data = Data(1000);
+                string src = Path.Combine(dir, "src.bin");
+                string b64 = Path.Combine(dir, "src.b64");
+                string back = Path.Combine(dir, "back.bin");
+                File.WriteAllBytes(src, data);
+                File.WriteAllText(b64, new string('x', 3000));
+                File.WriteAllText(back, new string('x', 3000));
+
+                using (var input = new FileStream(src, FileMode.Open))
+                using (var output = new FileStream(b64, FileMode.Open))
+                {
+                    new Base64Encoding.FilesEncoding.FilesBase64Encoder(input, output).Encode();
+                }
+                Assert.Equal(Convert.ToBase64String(data), File.ReadAllText(b64));
+
+                using (var input = new FileStream(b64, FileMode.Open))
+                using (var output = new FileStream(back, FileMode.Open))
+                {
+                    new Base64Encoding.FilesEncoding.FilesBase64Decoder(input, output).Decode();
+                }
+                Assert.Equal(data, File.ReadAllBytes(back));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }
