@@ -65,6 +65,22 @@ namespace Tests.Part004
 
                 decodedByString = new Base64Encoding.FilesEncoding.FilesBase64Decoder().Decode_String(Convert.ToBase64String(data));
                 Assert.Equal(data, File.ReadAllBytes(decodedByString));
+
+                // 调用方传入的流里原有更长的内容：结果整个替换它
+                File.WriteAllText(b64, new string('x', 3000));
+                File.WriteAllText(back, new string('x', 3000));
+                using (var input = new FileStream(src, FileMode.Open))
+                using (var output = new FileStream(b64, FileMode.Open))
+                {
+                    new Base64Encoding.FilesEncoding.FilesBase64Encoder(input, output).Encode();
+                }
+                Assert.Equal(Convert.ToBase64String(data), File.ReadAllText(b64));
+                using (var input = new FileStream(b64, FileMode.Open))
+                using (var output = new FileStream(back, FileMode.Open))
+                {
+                    new Base64Encoding.FilesEncoding.FilesBase64Decoder(input, output).Decode();
+                }
+                Assert.Equal(data, File.ReadAllBytes(back));
                 // 只留下调用方的文件:临时文件都已删掉
                 Assert.Equal(3, Directory.GetFiles(dir).Length);
             }
@@ -75,41 +91,6 @@ namespace Tests.Part004
                 {
                     File.Delete(decodedByString);
                 }
-            }
-        }
-
-        [Fact]
-        public void Files_CallerStreams_ReplaceLongerOldContent()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "p004_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            try
-            {
-                byte[] data = Data(1000);
-                string src = Path.Combine(dir, "src.bin");
-                string b64 = Path.Combine(dir, "src.b64");
-                string back = Path.Combine(dir, "back.bin");
-                File.WriteAllBytes(src, data);
-                File.WriteAllText(b64, new string('x', 3000));
-                File.WriteAllText(back, new string('x', 3000));
-
-                using (var input = new FileStream(src, FileMode.Open))
-                using (var output = new FileStream(b64, FileMode.Open))
-                {
-                    new Base64Encoding.FilesEncoding.FilesBase64Encoder(input, output).Encode();
-                }
-                Assert.Equal(Convert.ToBase64String(data), File.ReadAllText(b64));
-
-                using (var input = new FileStream(b64, FileMode.Open))
-                using (var output = new FileStream(back, FileMode.Open))
-                {
-                    new Base64Encoding.FilesEncoding.FilesBase64Decoder(input, output).Decode();
-                }
-                Assert.Equal(data, File.ReadAllBytes(back));
-            }
-            finally
-            {
-                Directory.Delete(dir, true);
             }
         }
     }
