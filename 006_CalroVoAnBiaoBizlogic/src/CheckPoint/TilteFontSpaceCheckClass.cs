@@ -273,14 +273,16 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                 if (isRunlevel == false) //带圈序号的情况下这里都为空。无序列表显示带圈序号，需要执行在下面的代码
                 {
                     //条款标题空格核对
-                    Regex rx = new Regex("^(" + JoinPatterns(val1, val2, val3, val4) + ")[^0-9]");
+                    string clausePattern = JoinPatterns(val1, val2, val3, val4);
+                    Regex rx = new Regex("^(" + clausePattern + ")[^0-9]");
                     // The same numbers without the required spaces (a letter may not follow), to
                     // tell a numbered title from other text.
-                    Regex rxNum = new Regex("^(" + JoinPatterns(val1, val2, val3, val4).Replace(" {1,2}", "(?![A-Za-z])") + ")[^0-9]");
+                    Regex rxNum = new Regex("^(" + clausePattern.Replace(" {1,2}", "(?![A-Za-z])") + ")[^0-9]");
 
                     //附录标题空格核对
-                    Regex rxfl = new Regex("^(" + JoinPatterns(val5, val6) + ")");
-                    Regex rxflNum = new Regex("^(" + JoinPatterns(val5, val6).Replace(" {1,2}", "(?![A-Za-z])") + ")");
+                    string appendixPattern = JoinPatterns(val5, val6);
+                    Regex rxfl = new Regex("^(" + appendixPattern + ")");
+                    Regex rxflNum = new Regex("^(" + appendixPattern.Replace(" {1,2}", "(?![A-Za-z])") + ")");
 
                     //去掉文本起始可能有一个或多个空格的情况
                     string text = para.GetText().Trim();
@@ -291,7 +293,7 @@ namespace CalroVo.AnBiao.Bizlogic.CheckPoint
                     // checked; otherwise the clause patterns apply, so a paragraph gets at most
                     // one report from this block.
                     Match mfl = rxfl.Match(text);
-                    if (JoinPatterns(val5, val6) != "" && rxflNum.IsMatch(text))
+                    if (appendixPattern != "" && rxflNum.IsMatch(text))
                     {
                         // Reporting uses the first run's font, so the paragraph must have at least
                         // one run.
